@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum AimState
+{
+	Damper,
+	Shooting,
+	Gain,
+	Lost
+}

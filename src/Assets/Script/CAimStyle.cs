@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CAimStyle {
+	Common,
+	BigArc,
+	SmallArc,
+	Vertical,
+}

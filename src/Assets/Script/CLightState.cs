@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum CLightState {
+	NULL,
+	Showing,
+	Show,
+	Dismissing,
+	Dismiss,
+}

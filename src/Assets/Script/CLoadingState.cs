@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CLoadingState {
+	Loading,
+	LoadFinished,
+	Cliked,
+}

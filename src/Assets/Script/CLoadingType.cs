@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum CLoadingType {
+	ShowBgCircle,
+	ShowCircle,
+	Black,
+	ShowBgCircleBottomBar,
+	ShowCircleBottomBar,
+	ShowBlackBottomBar,
+	
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum CShowDismissState {
+	NULL,
+	Showing,
+	Show,
+	Dismissing,
+	Dismiss,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CTipType {
+	Addition,
+	Weapon,
+	Mercenary,
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public enum CTutorialHint {
+	DragLeft,
+	PressFire,
+	PressReload,
+	BuyBullet,
+	ChangeSensitvie,
+	UseGrenade,
+	UseBlood,
+	ChangeGun,
+	PressPause,
+	PressResume,
+}

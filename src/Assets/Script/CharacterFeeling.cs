@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CharacterFeeling {
+	Happy,
+	Sad,
+	Tired,
+	Sorry,
+}

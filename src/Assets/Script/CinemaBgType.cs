@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum CinemaBgType {
+	Ambush,
+	Heaven,
+	Hell,
+	Nude,
+	Light,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum GunState{
+	STATE_IDLE = 0,
+	STATE_SHOOT,
+	STATE_UNEQUIP,
+	STATE_RELOAD,
+	STATE_EQUIP,
+	STATE_WAIT_TIME,
+	STATE_LONG_SHOOT,
+}

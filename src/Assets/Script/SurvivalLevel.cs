@@ -1,0 +1,830 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StageData
+{
+    public StageData()
+    {
+    }
+
+    public StageData(int i)
+    {
+        this.mapLocation = i;
+        this.FromDB();
+    }
+   
+    public LevelMode mode;
+
+    public MapType mapType;
+
+    public string fileIndex;
+
+    public int comboHard;
+
+    public int mapLocation;
+
+    public int cashReward;
+
+    public int goldReward;
+
+    public int xpReward;
+
+    public int maxEnemyNumPerWave;
+
+    public EnemyType bossType;
+
+    public int killNumber;
+
+    public int surviveTime;
+
+    public int mistLevel;
+
+    public bool isClicked;
+
+    public bool isInUse;
+
+    public bool isWhiteStage;
+
+    public string missionIndexString = string.Empty;
+
+    public string missionIndexString1 = string.Empty;
+
+    public LevelEvtabexType levelEvtabexType;
+
+    public float lastTime;
+
+    public long bonusCreateSecond;
+
+    public string bonusCreateSecondString = string.Empty;
+
+    public string bonusTimeString;
+
+    public bool isBonusFinished;
+
+    public GameWordItem wordItem;
+
+    public int index;
+
+    private static long bonusExistTime = 900L;
+ 
+    public bool ContainLoadingWord()
+    {
+        if (this.wordItem != null && this.wordItem.loadingWord != string.Empty)
+        {
+            return true;
+        }
+        return false;
+    } 
+
+    public bool ContainPreword()
+    {
+        if (this.wordItem != null && !this.wordItem.preWord.Trim().Equals(string.Empty))
+        {
+            return true;
+        }
+        return false;
+    } 
+
+    public bool ContainEndDescripWord()
+    {
+        if (this.wordItem != null && !this.wordItem.endDescripWord.Trim().Equals(string.Empty))
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public bool ContainEndword()
+    {
+        if (this.wordItem != null && !this.wordItem.endWord.Trim().Equals(string.Empty))
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public bool ContainEndDescripWord1()
+    {
+        if (this.wordItem != null && !this.wordItem.endDescripWord1.Trim().Equals(string.Empty))
+        {
+            return true;
+        }
+        return false;
+    } 
+    
+    public bool ContainCinematicsWord()
+    {
+        if (this.wordItem != null && !this.wordItem.cinematicsWord.Trim().Equals(string.Empty))
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public void Set(GameWordItem itemShow, GameWordItem itemUse)
+    {
+        this.missionIndexString = itemShow.missionIndex;
+        this.missionIndexString1 = itemUse.missionIndex;
+        GameWordItem gameWordItem = new GameWordItem();
+        gameWordItem.missionName = itemUse.missionName;
+        gameWordItem.bossType = itemUse.bossType;
+        gameWordItem.cashReward = (int)((float)itemUse.cashReward * 0.8f);
+        gameWordItem.cinemaExistType = CinemaExistType.NoCinema;
+        gameWordItem.description = itemShow.description;
+        gameWordItem.endDescripWord = string.Empty;
+        gameWordItem.endDescripWord1 = string.Empty;
+        gameWordItem.endWord = string.Empty;
+        gameWordItem.goldReward = 0;
+        gameWordItem.killEnemy = itemUse.killEnemy;
+        gameWordItem.levelMode = itemUse.levelMode;
+        gameWordItem.loadingWord = itemUse.loadingWord; 
+        gameWordItem.mapType = itemUse.mapType;
+        gameWordItem.surviveTime = itemUse.surviveTime;
+        gameWordItem.xpReward = 180;
+        this.wordItem = gameWordItem;
+        string text = this.missionIndexString1.Replace('-', '_');
+        text = "line_" + text;
+        this.fileIndex = text;
+        this.mode = (LevelMode)this.wordItem.levelMode;
+        this.killNumber = this.wordItem.killEnemy;
+        this.surviveTime = this.wordItem.surviveTime;
+        this.bossType = (EnemyType)this.wordItem.bossType;
+        this.mapType = this.wordItem.mapType;
+        this.cashReward = this.wordItem.cashReward;
+        this.xpReward = this.wordItem.xpReward;
+        this.goldReward = this.wordItem.goldReward;
+    }
+
+    public void Set(GameWordItem item)
+    {
+        this.missionIndexString = item.missionIndex;
+        this.wordItem = item;
+        if (this.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE)
+        {
+            this.mode = LevelMode.LEVEL_BOSS;
+            this.fileIndex = "line_1";
+        }
+        else if (item.storyType == LevelEvtabexType.LEVEL_MAIN_LINE || item.storyType == LevelEvtabexType.LEVEL_BRANCH_LINE)
+        {
+            this.levelEvtabexType = item.storyType;
+            string text = item.missionIndex.Replace('-', '_');
+            text = "line_" + text;
+            this.fileIndex = text;
+            this.mode = (LevelMode)item.levelMode;
+            this.killNumber = item.killEnemy;
+            this.surviveTime = item.surviveTime;
+            this.bossType = (EnemyType)item.bossType;
+            this.mapType = item.mapType;
+            this.cashReward = item.cashReward;
+            this.xpReward = item.xpReward;
+            this.goldReward = item.goldReward;
+        }
+    }
+
+    public void ToDB()
+    {
+        string text = "stage" + this.mapLocation;
+        if (this.isInUse)
+        {
+            PlayerPrefs.SetInt(text + "mode", (int)this.mode);
+            PlayerPrefs.SetInt(text + "mapType", (int)this.mapType);
+            PlayerPrefs.SetString(text + "fileIndex", this.fileIndex);
+            PlayerPrefs.SetInt(text + "comboHard", this.comboHard);
+            PlayerPrefs.SetInt(text + "mapLocation", this.mapLocation);
+            PlayerPrefs.SetInt(text + "cashReward", this.cashReward); 
+            PlayerPrefs.SetInt(text + "goldReward", this.goldReward);
+            PlayerPrefs.SetInt(text + "xpReward", this.xpReward);
+            PlayerPrefs.SetInt(text + "maxEnemyNumPerWave", this.maxEnemyNumPerWave);
+            PlayerPrefs.SetInt(text + "bossType", (int)this.bossType);
+            PlayerPrefs.SetInt(text + "killNumber", this.killNumber);
+            PlayerPrefs.SetInt(text + "surviveTime", this.surviveTime);
+            PlayerPrefs.SetInt(text + "mistLevel", this.mistLevel);
+            PlayerPrefs.SetInt(text + "isClicked", (!this.isClicked) ? 0 : 1);
+            PlayerPrefs.SetInt(text + "isInUse", (!this.isInUse) ? 0 : 1);
+            PlayerPrefs.SetInt(text + "levelEvtabexType", (int)this.levelEvtabexType);
+            PlayerPrefs.SetString(text + "MissionIndex", this.missionIndexString);
+            PlayerPrefs.SetString(text + "MissionIndex1", this.missionIndexString1);
+            PlayerPrefs.SetString(text + "bonusCreateSecondString", this.bonusCreateSecondString);
+            PlayerPrefs.SetInt(text + "isWhiteStage", (!this.isWhiteStage) ? 0 : 1);
+        }
+        else
+        {
+            PlayerPrefs.SetInt(text + "isInUse", (!this.isInUse) ? 0 : 1);
+        }
+    }
+
+    public void FromDB()
+    {
+        string text = "stage" + this.mapLocation;
+        this.isInUse = (PlayerPrefs.GetInt(text + "isInUse", 0) != 0);
+        if (!this.isInUse)
+        {
+            return;
+        }
+        this.mode = (LevelMode)PlayerPrefs.GetInt(text + "mode", 1);
+        this.mapType = (MapType)PlayerPrefs.GetInt(text + "mapType", 0);
+        this.fileIndex = PlayerPrefs.GetString(text + "fileIndex", "1");
+        this.comboHard = PlayerPrefs.GetInt(text + "comboHard", 0);
+        this.cashReward = PlayerPrefs.GetInt(text + "cashReward", 0);
+        this.goldReward = PlayerPrefs.GetInt(text + "goldReward", 0);
+        this.xpReward = PlayerPrefs.GetInt(text + "xpReward", 0);
+        this.maxEnemyNumPerWave = PlayerPrefs.GetInt(text + "maxEnemyNumPerWave", 0);
+        this.bossType = (EnemyType)PlayerPrefs.GetInt(text + "bossType", 9);
+        this.killNumber = PlayerPrefs.GetInt(text + "killNumber", 0);
+        this.surviveTime = PlayerPrefs.GetInt(text + "surviveTime", 0);
+        this.mistLevel = PlayerPrefs.GetInt(text + "mistLevel", 0);
+        this.isClicked = (PlayerPrefs.GetInt(text + "isClicked", 0) != 0);
+        this.isWhiteStage = (PlayerPrefs.GetInt(text + "isWhiteStage", 0) != 0);
+        this.levelEvtabexType = (LevelEvtabexType)PlayerPrefs.GetInt(text + "levelEvtabexType", 0);
+        this.missionIndexString = PlayerPrefs.GetString(text + "MissionIndex", "1");
+        this.missionIndexString1 = PlayerPrefs.GetString(text + "MissionIndex1", "1");
+        this.bonusCreateSecondString = PlayerPrefs.GetString(text + "bonusCreateSecondString", "0");
+        if (!this.bonusCreateSecondString.Equals(string.Empty))
+        {
+            this.bonusCreateSecond = long.Parse(this.bonusCreateSecondString);
+        }
+    }
+
+    public void setBaseData()
+    {
+        this.maxEnemyNumPerWave = Constant.GetWaveMaxEnemyNumber();
+        this.bossType = Constant.GetBossType();
+        this.mapType = Constant.GetMapType();
+        this.cashReward = Constant.GetStageCashReward();
+        this.xpReward = Constant.GetStageXpReward();
+        this.killNumber = Constant.GetStageKillNumber();
+        this.surviveTime = Constant.GetStageSurviveTime();
+        this.mistLevel = (int)Constant.GetMistLevel();
+        this.isInUse = true;
+    }
+
+    public void Check(Action finishedAction, Action<string> updateAction)
+    {
+        if (this.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE && Time.realtimeSinceStartup - this.lastTime > 1f)
+        {
+            this.lastTime = Time.realtimeSinceStartup;
+            this.isBonusFinished = false;
+            DateTime now = DateTime.Now;
+            long num = now.Ticks / 10000000L;
+            long num2 = StageData.bonusExistTime - (num - this.bonusCreateSecond);
+            if (num2 <= 0L)
+            {
+                this.isBonusFinished = true;
+                this.bonusTimeString = string.Empty;
+                StageDataManager.RemoveStage(this);
+                StageDataManager.SaveStageData();
+                if (finishedAction != null)
+                {
+                    finishedAction();
+                }
+            }
+            else if (num2 < 0L)
+            {
+                this.isBonusFinished = true;
+                this.bonusTimeString = string.Empty;
+            }
+            else
+            {
+                this.bonusTimeString = string.Empty;
+                int num3 = (int)num2;
+                int num4 = num3 % 60;
+                int num5 = num3 / 60;
+                this.bonusTimeString = this.NumToString(num5) + ":" + this.NumToString(num4);
+                if (updateAction != null)
+                {
+                    updateAction(this.bonusTimeString);
+                }
+            }
+        }
+    }
+
+    private string NumToString(int num)
+    {
+        if (num < 10)
+        {
+            return "0" + num;
+        }
+        return string.Empty + num;
+    }
+
+    public string toTheString()
+    {
+        return string.Concat(new object[] { "mapLocation ", this.mapLocation, "mode: ", this.mode, ",fileIndex ", this.fileIndex, ",killNum:", this.killNumber, ",surviveTime:", this.surviveTime, ",boss:", this.bossType, ",mapType:", this.mapType });
+    }
+} 
+
+public class StageFileData
+{
+    public StageFileData()
+    {
+        this.enemyTypes = new List<EnemyItem>();
+        this.enemyNumLine = new DivisionLine();
+    }
+
+    public void fromJsonData(StageFileJsonData sfjd)
+    {
+        this.baseWaveNum = sfjd.BWN;
+        this.enemyNumLine.fromJsonData(sfjd.WENL);
+        this.maxWaveEnemyNum = sfjd.MAWEN;
+        int ea = sfjd.EA.Length;
+        for (int i = 0; i < ea; i++)
+        {
+            EnemyItem enemyItem = new EnemyItem();
+            enemyItem.fromJsonData(sfjd.EA[i]);
+            this.enemyTypes.Add(enemyItem);
+        }
+    }
+
+    public int baseWaveNum;
+
+    public List<EnemyItem> enemyTypes;
+
+    public DivisionLine enemyNumLine;
+
+    public int maxWaveEnemyNum;
+}
+
+public class StageFileJsonData
+{
+    public int BWN;
+
+    public EnemyItemJson[] EA;
+
+    public DivisionLineJson WENL;
+
+    public int MAWEN;
+}
+  
+public class EnemyItem : RandomGenInterface
+{
+    public EnemyItem()
+    {
+        this.behaviours = new List<DivisionLine>();
+        this.enemyProperLine = new DivisionLine();
+    }
+
+    public float getHigherSum(float progress)
+    {
+        return this.enemyProperLine.getHigherSum(progress);
+    }
+
+    public int getType()
+    {
+        return (int)this.type;
+    }
+
+    public void setLowerSum(float percent)
+    {
+        this.enemyProperLine.setLowerSum(percent);
+    }
+
+    public float getLowerSum()
+    {
+        return this.enemyProperLine.getLowerSum();
+    }
+
+    public float getHigherSum()
+    {
+        return this.enemyProperLine.getHigherSum();
+    }
+
+    public void fromJsonData(EnemyItemJson enemyItemJson)
+    {
+        this.name = enemyItemJson.EN;
+        int bs = enemyItemJson.BS.Length;
+        for (int i = 0; i < bs; i++)
+        {
+            DivisionLine divisionLine = new DivisionLine();
+            divisionLine.fromJsonData(enemyItemJson.BS[i]);
+            this.behaviours.Add(divisionLine);
+        }
+        this.enemyProperLine.fromJsonData(enemyItemJson.EPL);
+        this.type = (EnemyType)enemyItemJson.ET;
+    }
+ 
+    public string name;
+
+    public List<DivisionLine> behaviours;
+
+    public EnemyType type;
+
+    public DivisionLine enemyProperLine;
+}
+
+public class EnemyItemJson
+{
+    public string EN;
+
+    public DivisionLineJson[] BS;
+
+    public int ET;
+
+    public DivisionLineJson EPL;
+}
+
+public class DivisionLine : RandomGenInterface
+{
+    public DivisionLine()
+    {
+        this.points = new List<CPoint>();
+    }
+
+    public float getHigherSum(float progress)
+    {
+        this.higherSum = (float)this.getY(progress);
+        return this.higherSum;
+    }
+
+    public int getType()
+    {
+        return this.lineType;
+    }
+
+    public void setLowerSum(float percent)
+    {
+        this.lowerSum = percent;
+    }
+
+    public float getLowerSum()
+    {
+        return this.lowerSum;
+    }
+
+    public float getHigherSum()
+    {
+        return this.higherSum;
+    }
+
+    public void fromJsonData(DivisionLineJson data)
+    {
+        this.lineType = data.LT;
+        this.lineName = data.LN;
+        int lps = data.LPS.Length;
+        for (int i = 0; i < lps; i++)
+        {
+            this.points.Add(data.LPS[i]);
+        }
+    }
+
+    public double getY(float percentX)
+    {
+        int num = 0;
+        for (int i = 0; i < this.points.Count; i++)
+        {
+            if (this.points[i].PX >= percentX)
+            {
+                num = i;
+                break;
+            }
+        }
+        if (num == 0)
+        {
+            return this.points[0].PY;
+        }
+        CPoint cpoint = this.points[num - 1];
+        CPoint cpoint2 = this.points[num];
+        double py = cpoint.PY;
+        double px = cpoint.PX;
+        double py2 = cpoint2.PY;
+        double px2 = cpoint2.PX;
+        return py + (py2 - py) * ((double)percentX - px) / (px2 - px);
+    }
+
+    public int lineType;
+
+    public List<CPoint> points;
+
+    public string lineName;
+     
+    public float lowerSum;  
+
+    public float higherSum;  
+}
+
+public class DivisionLineJson
+{
+    public int LT;
+
+    public CPoint[] LPS;
+
+    public string LN;
+}
+
+public class CPoint
+{
+    public double PX;
+
+    public double PY;
+}
+     
+public class SurvivalLevel : BaseLevel
+{
+    public SurvivalLevel()
+    {
+        this.type = LevelMode.LEVEL_SURVIVE;
+    }
+
+    public override void normalUpdate()
+    {
+        this.updateWithAlert();
+        if (Time.time - this.preTime >= 1f)
+        {
+            this.liveTime = (int)(Time.time - this.startTime);
+            this.preTime = Time.time;
+            if (this.liveTime >= this.stageData.surviveTime)
+            {
+                this.Success();
+            }
+            this.setInfo();
+        }
+    }
+
+    public override void onLoadEnd()
+    {
+    }
+
+    public override void setInfo()
+    {
+        int num = this.stageData.surviveTime - this.liveTime;
+        if (num <= 0)
+        {
+            num = 0;
+        }
+        string surviveTime = this.convertSeconds2Minutes(num);
+        if (num <= 10)
+        {
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[0].ResetFactor();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[0].ResetStart();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[0].Play(true);
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[0].ResetFactor();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[0].ResetStart();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[0].Play(true);
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[1].ResetFactor();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[1].ResetStart();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeScale[1].Play(true);
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[1].ResetFactor();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[1].ResetStart();
+            InGameRoot.instance.inGameUI.topbar.tweenTimeColor[1].Play(true);
+            InGameRoot.instance.inGameUI.topbar.SetTime(surviveTime);
+        }
+        else
+        {
+            InGameRoot.instance.inGameUI.topbar.SetTime(surviveTime);
+            InGameRoot.instance.inGameUI.topbar.SetTime(surviveTime);
+        }
+    }
+
+    public override void ResetLevel()
+    {
+        base.ResetLevel();
+        this.startTime = Time.time;
+    }
+
+    public float startTime;
+
+    private float preTime;
+}
+
+public class Wave
+{
+    public Wave()
+    {
+        if (Wave.enemyIndexGen == null)
+        {
+            Wave.enemyIndexGen = new RandomArrayGen<EnemyItem>();
+            Wave.behaviourIndexGen = new RandomArrayGen<DivisionLine>();
+        }
+    }
+
+    public void init(List<EnemyItem> list, int waveEnemyNum, int enemyInterval, int waveIndex)
+    {
+        this.waveEnemyNum = waveEnemyNum;
+        this.waveEnemyInterval = enemyInterval;
+        this.enemyTypes = list;
+        this.createdEnemyNum = 0;
+        this.createCounter = 0;
+        this.isFinished = false;
+        this.createCounter = this.waveEnemyInterval;
+        this.waveIndex = waveIndex;
+    }
+
+    public void WaveUpdate()
+    {
+        if (!this.isFinished)
+        {
+            if (this.createdEnemyNum < this.waveEnemyNum)
+            {
+                this.createCounter++;
+                if (this.createCounter >= this.waveEnemyInterval)
+                {
+                    this.CreateEnemy();
+                    this.createCounter = 0;
+                }
+            }
+            else
+            {
+                this.finishWave();
+            }
+        }
+    }
+
+    public void finishWave()
+    {
+        this.isFinished = true;
+    }
+
+    public GameObject CreateEnemy(EnemyType type)
+    {
+        string uniKey = Constant.getEnemyUniKey(type);
+        return Pool.INSTANCE.GetItem(uniKey);
+    }
+
+    public GameObject CreateEnemy()
+    {
+        GameObject gameObject = null;
+        this.calculateProper(this.enemyTypes);
+        Wave.enemyIndexGen.reset(this.enemyTypes);
+        EnemyType enemyType = (EnemyType)Wave.enemyIndexGen.generate();
+        int num = 1;
+        int createPosition = Wave.enemyIndexGen.createPosition;
+        EnemyItem enemyItem = this.enemyTypes[createPosition];
+        this.calculateProper(enemyItem.behaviours);
+        Wave.behaviourIndexGen.reset(enemyItem.behaviours);
+        num = Wave.behaviourIndexGen.generate();
+        gameObject = this.CreateEnemy(enemyType);
+        AbsEnemy absEnemy = (AbsEnemy)gameObject.GetComponent(typeof(AbsEnemy));
+        absEnemy.behaviourType = num;
+        absEnemy.getInitInfoOnce();
+        absEnemy.setBehaviour(num);
+        absEnemy.isFlip = true;
+        absEnemy.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+        absEnemy.bar.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+        this.createdEnemyNum++;
+        gameObject.SetActive(true);
+        InGameRoot.instance.levelManager.currentLevel.addObject(absEnemy);
+        if (UnityEngine.Random.Range(0f, 1f) < 0.8f)
+        {
+            GameAudioAssist.PlayZombieAccur(absEnemy);
+        }
+        return gameObject;
+    }
+
+    public void calculateProper(List<EnemyItem> list)
+    {
+        float num = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
+        if (num > 1f)
+        {
+            num = 1f;
+        }
+        int count = list.Count;
+        float num2 = 0f;
+        for (int i = 0; i < count; i++)
+        {
+            list[i].setLowerSum(num2);
+            num2 = list[i].getHigherSum(num);
+        }
+    }
+
+    public void calculateProper(List<DivisionLine> list)
+    {
+        float num = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
+        if (num > 1f)
+        {
+            num = 1f;
+        }
+        int count = list.Count;
+        float num2 = 0f;
+        for (int i = 0; i < count; i++)
+        {
+            list[i].setLowerSum(num2);
+            num2 = list[i].getHigherSum(num);
+        }
+    }
+
+    public string toString()
+    {
+        return string.Concat(new object[] { "\nWave->enemyNum>", this.waveEnemyNum, "  currentNumber>", this.createdEnemyNum, "\nisFinished", this.isFinished, "\n***********end**********" });
+    }
+
+    public const int ENEMY_BEHAVIOUR_SMALL_WALK = 12;
+
+    public const int ENEMY_BEHAVIOUR_SMALL_LEFT_RIGHT_WALK = 13;
+
+    public const int ENEMY_BEHAVIOUR_SMALL_HURT_ANGRY_WALK = 14;
+
+    public const int ENEMY_BEHAVIOUR_SMALL_FLY = 15;
+
+    public const int ENEMY_BEHAVIOUR_SMALL_LEFT_RIGHT_FLY = 16;
+    
+    public int waveEnemyNum;
+     
+    public int waveEnemyInterval;
+     
+    public int waveIndex;
+     
+    public List<EnemyItem> enemyTypes;
+     
+    public int createdEnemyNum;
+     
+    public int createCounter;
+     
+    public bool isFinished;
+
+    public static RandomArrayGen<DivisionLine> behaviourIndexGen;
+     
+    public int enemyCounter;
+     
+    public static bool isEnemyCreated;
+
+    public static RandomArrayGen<EnemyItem> enemyIndexGen = null;
+}
+ 
+public class WormController : MonoBehaviour
+{
+    public WormController()
+    {
+    }
+
+    private void Awake()
+    {
+        this.originalPosition = base.transform.position;
+        this.tweenp = base.GetComponent<TweenPosition>();
+        this.currentX = this.originalPosition.x;
+        this.currentY = this.originalPosition.y;
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        if (!this.isTween)
+        {
+            this.tweenTime -= Time.deltaTime;
+            if (this.tweenTime < 0f)
+            {
+                this.isTween = true;
+                this.tweenTime = (float)UnityEngine.Random.Range(6, 9);
+                float d = 0f;
+                float d2 = 0f;
+                int num = 10;
+                while (num > 0)
+                {
+                    num--;
+                    d = this.currentX + (float)UnityEngine.Random.Range(-100, 100);
+                    if (d >= this.left && d <= this.right)
+                    {
+                        break;
+                    }
+                }
+                num = 10;
+                while (num > 0)
+                {
+                    num--;
+                    d2 = this.currentY + (float)UnityEngine.Random.Range(-100, 100);
+                    if (d2 >= this.bottom && d2 <= this.top)
+                    {
+                        break;
+                    }
+                }
+                this.tweenp.from = base.transform.localPosition;
+                this.tweenp.to = new Vector3(d, d2, this.originalPosition.z);
+                this.tweenp.duration = Vector3.Distance(this.tweenp.from, this.tweenp.to) / 50f;
+                this.tweenp.ResetFactor();
+                this.tweenp.ResetPlay();
+                this.tweenp.Play(true);
+                this.tweenp.eventReceiver = base.gameObject;
+                this.tweenp.callWhenFinished = "moveEnd";
+            }
+        }
+    }
+     
+    private void moveEnd()
+    {
+        this.currentX = base.transform.position.x;
+        this.currentY = base.transform.position.y;
+        this.isTween = false;
+    }
+
+    private Vector3 originalPosition;
+     
+    private float tweenTime;
+     
+    private float currentX;
+     
+    private float currentY;
+     
+    private TweenPosition tweenp;
+     
+    private bool isTween;
+     
+    private float left = -700f;
+     
+    private float right = 700f;
+     
+    private float top = 450f;
+     
+    private float bottom = 350f;
+}

@@ -1,0 +1,2 @@
+public delegate void ListenSemaphore(int semphore, int newsemphore);
+public delegate bool LoadFinishCheck ();

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum OtherObjectType{
+	FOG,
+	BulletAir,
+	BulletLand,
+	GrenadeAir,
+	GrenadeLand,
+}

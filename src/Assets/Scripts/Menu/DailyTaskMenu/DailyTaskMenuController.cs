@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DailyTaskMenuController : MonoBehaviour {
+	public void BackClick() {
+		AudioManager.INSTANCE.Play ("back");
+		Menu.SetTouchable (false);
+		
+		Menu.targetMenu = MenuType.Start;
+		Menu.INSTANCE.dailytaskMenu.Hide ();
+	}
+}

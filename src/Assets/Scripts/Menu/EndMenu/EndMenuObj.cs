@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EndMenuObj : MonoBehaviour {
+
+	public void Show() {
+		gameObject.SetActive(true);
+	}
+}

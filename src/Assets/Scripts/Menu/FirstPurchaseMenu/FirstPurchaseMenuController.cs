@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FirstPurchaseMenuController : MonoBehaviour {
+	public void ShopClick() {
+		Menu.SetTouchable(false);
+		Menu.targetMenu = MenuId.MENU_SHOP;
+		Menu.INSTANCE.firstPurchaseMenu.Hide();
+	}
+
+	public void OkClick() {
+		Menu.SetTouchable(false);
+		Menu.targetMenu = MenuId.MENU_SHOP;
+		Menu.INSTANCE.firstPurchaseMenu.Hide();
+	}
+}

@@ -1,0 +1,19 @@
+public enum HelpType
+{
+    FPWeapon,
+    WeaponInfo,
+    WeaponBuy,
+    WeaponEquip,
+    WeaponAmmo,
+    WeaponUpgrade,
+    WeaponBack,
+    FPMissionDrag,
+    FPMissionAccept,
+    FPShop,
+    FPShopCutoff,
+    FPMercenary,
+    FPAchievemnt,
+    FPDailyTask,
+    FPSlot,
+    FPRANDOM
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Lens flare state.
+/// </summary>
+public enum LensState
+{
+    Null,
+    Showing,
+    Moving,
+    Dismissing
+}

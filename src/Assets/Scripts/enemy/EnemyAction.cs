@@ -1,0 +1,9 @@
+public class EnemyAction
+{
+	//行动类型 只有 攻击 和 移动
+	public int action;
+
+	public EnemyAction ()
+	{
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class EndTalkControllItem : CControllItem {
+
+    public EndTalkControllItem(string name, GameMockData d) {
+        this.name = name;
+        data = d;
+    }
+
+    public override void AddResourceItem() {
+        taskToLoad.Clear();
+        bundleToLoad.Clear();
+
+        bundleToLoad.Add(CBundleResourcesManager.INSTANCE.AddTask(InGameRoot.instance.levelResourceLoader.GetBundleBg()));
+
+        string str = StageDataManager.selectData.wordItem.endWord;
+
+        string[] splits = str.Split('|');
+
+        int num = splits.Length;
+
+        for (int i = 0; i < num; ++i) {
+            string[] sss = splits[i].Split('@');
+            taskToLoad.Add(LanrinixResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(sss[0])));
+        }
+
+        taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
+    }
+
+    public override IEnumerator LoadResource() {
+        CBundleResourcesManager.INSTANCE.StartLoad();
+
+
+        LanrinixResourceManager.DoLoad();
+        isResourceLoad = true;
+        yield return null;
+    }
+
+    public override void Do() {
+        base.Do();
+        if (loadEndAction != null) {
+            loadEndAction();
+        }
+
+        InGameRoot.instance.commonPanelManager.SetBg(StageDataManager.selectData.mapType);
+        string str = StageDataManager.selectData.wordItem.endWord;
+
+        string[] splits = str.Split('|');
+
+        int num = splits.Length;
+
+        string[] contentNames = new string[num];
+        string[] contents = new string[num];
+
+        for (int i = 0; i < num; ++i) {
+            string[] sss = splits[i].Split('@');
+            contentNames[i] = sss[0];
+            contents[i] = sss[1];
+
+        }
+
+        TalkManager.INSTANCE.talk1 = contents;
+        TalkManager.INSTANCE.talk1Talker = contentNames;
+
+        TalkManager.INSTANCE.Show(false);
+        InGameRoot.instance.commonPanelManager.SetCoverVisible(true);
+    }
+}

@@ -1,0 +1,49 @@
+public class ThrowUpdater : EnemyUpdater//中喷
+{
+	public ThrowUpdater() : base()
+	{
+		this.type = EnemyType.THROW_ENEMY;
+	}
+	
+	override public void onSetEnemy (AbsEnemy enemy)
+	{
+	}
+	
+	override public void MyUpdate()
+	{
+		switch (state)
+		{
+		case EnemyState.NORMAL_ATTACK_WAIT:
+			enemy.calculate();
+			enemy.setScaleAndPosition();
+
+			state = EnemyState.NORMAL_ATTACK;
+
+			break;
+		case EnemyState.NORMAL_ATTACK:
+			counter ++;
+			if (counter > enemy.throwInterval)
+			{
+				enemy.setAction(3);
+				counter = 0;
+			}
+			break;
+		case EnemyState.NORMAL_DYE:
+			handleNormalDye();
+			
+			break;
+		}
+		
+	}
+	
+	override public void ResetValue()
+	{
+		enemy.setAction(2);
+		
+		state = EnemyState.NORMAL_ATTACK_WAIT;
+	}
+	
+	override public void CutHp(float hpCut)
+	{
+	}
+}

@@ -1,0 +1,641 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+public class BigCallBossUpdater : EnemyUpdater
+{
+
+    public const int POSITION0 = 0;
+    public const int POSITION1 = 1;
+    public const int POSITION2 = 2;
+    public const int POSITION3 = 3;
+    public const int POSITION4 = 4;
+    public const int POSITION5 = 5;
+    public const int POSITION6 = 6;
+    public const int POSITION7 = 7;
+    public const int POSITION8 = 8;
+    public const int POSITION9 = 9;
+    public const int POSITION10 = 10;
+    public const int POSITION11 = 11;
+
+
+    public const int BOSS_WONDER = 0;
+    public const int BOSS_WALK_CLOCK = 1;
+    public const int BOSS_WALK_ANTI_CLOCK = 2;
+
+
+    public const int MOVE_DIRECTLY = 0;
+    public const int MOVE_INDIRECTLY = 1;
+    public const int MOVE_INDIRECTLYWITHX = 2;
+
+    public const float DIS_MOVE_SHIFT = 0.3f;
+    public const float DIS_MIN = 0.2f;
+    public const float DIS_MIN2 = 0.0400f;
+    public const float DIS_SPECIAL_MIN = 0.5f;
+    public const float DIS_SPECIAL_MIN2 = 0.25f;
+
+    public const float Z0 = 2;
+    public const float Z1 = 5;
+    public const float Z2 = 10;
+    public const float Z3 = 15;
+
+    public const float X0 = -1.5f;
+    public const float X1 = 0;
+    public const float X2 = 1.5f;
+
+    public float[] allZ = {Z0, Z1, Z2, Z3};
+    public float[] allX = {X2, X1, X0};
+
+    bool isHugeDamaged = false;
+    public List<PointInfo> destPoints = new List<PointInfo>();
+    public bool isStarted = false;
+
+    public LinkedPoint currentPoint;
+
+    //record the points of boss
+    public List<LinkedPoint> linkedPoint;
+    public float maxDamage = 100;
+    public float currentDamage = 0;
+
+    public Vector3 destPositionToBoss = new Vector3();
+    public Vector3 tempVector = new Vector3();
+
+    public float k = 1;
+    public float damp = 0.1f;
+
+    public int attackCounter = 0;
+    public int attackD = (int)50;
+    public float attackInterval = 300;
+
+    public bool isClockDirection = false;
+    public float[][] points =
+        {
+                        new float[]{-1.5f,2},  //00
+						new float[]{0,2},	   //01
+						new float[]{1.5f,2},   //02
+
+						new float[]{1.5f,5},   //03
+						new float[]{1.5f,10},	//04
+			
+						new float[]{1.5f,15},  //05
+						new float[]{0,15},	   //06
+						new float[]{-1.5f,15}, //07
+			
+						new float[]{-1.5f,10},//08
+						new float[]{-1.5f,5},	//09
+			
+						new float[]{0,10},	    //10
+
+						new float[]{0,5} 	   //11
+        };
+
+    //************************************************
+
+    public BigCallBossUpdater()
+    {
+        type = 19;
+        initPoint();
+    }
+
+    public override void onSetEnemy(AbsEnemy enemy)
+    {
+
+    }
+
+    public void initPoint()
+    {
+        linkedPoint = new List<LinkedPoint>();
+        int count = points.Length;
+        for (int i = 0; i < count; i++)
+        {
+            LinkedPoint l = new LinkedPoint();
+            l.x = points[i][0];
+            l.z = points[i][1];
+            linkedPoint.Add(l);
+        }
+
+        for (int i = 0; i < count; i++)
+        {
+            if (i != (count - 1))
+            {
+                //off set x an y correlate to boss's position 
+                linkedPoint[i].SetNext(linkedPoint[i + 1]);
+            }
+            else
+            {
+                linkedPoint[i].SetNext(linkedPoint[0]);
+            }
+        }
+
+        currentPoint = linkedPoint[6];
+    }
+
+    public override void MyUpdate()
+    {
+        if (isStarted)
+        {
+            start();
+            isStarted = false;
+        }
+        switch (state)
+        {
+            case 6:
+                this.counter++;
+                if (this.counter < POSITION10)
+                {
+                    SetNextPosition(6);
+                    ChangeState(1102);
+                }
+                break;
+            case 2:
+                //do die code
+                handleBossDye();
+                break;
+            case 1101:
+                this.counter++;
+                if (this.counter > attackD)
+                {
+                    if (enemy.CanCall)
+                    {
+                        if (UnityEngine.Random.Range(0f, 1f) < 0.5f)
+                        {
+                            SetNextPosition(POSITION1);
+                            ChangeState(14);
+                        }
+                        else
+                        {
+                            enemy.SetColor(1, 1, 1, 1);
+                            ChangeState(1106);
+                            enemy.setAction(9);
+                        }
+                    }
+                    else
+                    {
+                        SetNextPosition(POSITION1);
+                        ChangeState(14);
+                    }
+                }
+                break;
+            case 1106:
+                this.counter++;
+                if (this.counter > 70)
+                {
+                    SetNextPosition(6);
+                    enemy.setAction(BOSS_WONDER);
+                    ChangeState(BOSS_WONDER);
+                }
+                break;
+            case 1105:
+                bool result = updateZombieWithDamp(0.5f, true, DIS_MIN, DIS_MIN2);
+                if (result)
+                {
+                    ChangeState(1101);
+                    enemy.setAction(2);
+                }
+                break;
+            case 14:
+                result = updateZombieWithDamp(enemy.speedForward * 0.6f, true, DIS_MIN, DIS_MIN2);
+                if (result)
+                {
+                    ChangeState(BOSS_WALK_CLOCK);
+                    if (enemy.attackMethodNum >= 2)
+                    {
+                        if (UnityEngine.Random.Range(0f, 1f) < 0.5f)
+                        {
+                            enemy.setAction(7);
+                        }
+                        else
+                        {
+                            enemy.setAction(17);
+                        }
+                    }
+                    else
+                    {
+                        enemy.setAction(7);
+                    }
+                }
+                break;
+            case 1102:
+                if (!enemy.ani.isSecondImageOn)
+                {
+                    updateZombieWithDamp(enemy.speedForward * 2, false, 0.5f, DIS_SPECIAL_MIN2);
+                    this.counter++;
+                    if (this.counter >= 200)
+                    {
+                        if (UnityEngine.Random.Range(0f, 1f) > 0.5)
+                        {
+                            enemy.setAction(2);
+                            ChangeState(4);
+                        }
+                        else
+                        {
+                            ChangeState(1104);
+                            SetNextPosition(0, 5);
+                        }
+                    }
+                }
+                break;
+            case BOSS_WALK_CLOCK:
+                this.counter++;
+                if (this.counter > 20)
+                {
+                    currentDamage = 0;
+                    enemy.ani.restoreFrameDuration();
+                    SetNextPosition(6);
+                    ChangeState(1102);
+                    enemy.SetColor(1, 1, 1, 1);
+                }
+                break;
+            case 4:
+                this.counter++;
+                if (this.counter > POSITION10)
+                {
+                    getNextDesPoint();
+                    enemy.setAction(BOSS_WONDER);
+
+                    double ran = UnityEngine.Random.Range(0f, 1f);
+                    if (ran > 0.8f)
+                    {
+                        ChangeState(BOSS_WONDER);
+                    }
+                    else
+                    {
+                        ChangeState(1102);
+                    }
+                }
+                break;
+            case BOSS_WONDER:
+                if (!enemy.ani.isSecondImageOn)
+                {
+                    updateZombieWithDamp(enemy.speedForward, true, DIS_MIN, DIS_MIN2);
+                }
+                counter++;
+                if (counter > 100)
+                {
+                    ChangeState(1104);
+                    SetNextPosition(0, 5);
+                }
+                break;
+            case 1103:
+                this.counter++;
+                if (this.counter > 60)
+                {
+                    SetNextPosition(4);
+                    ChangeState(1102);
+                    enemy.setAction(BOSS_WONDER);
+
+                }
+                break;
+            case 1104:
+                result = updateZombieWithDamp(0.5f, true, DIS_MIN, DIS_MIN2);
+                if (result)
+                {
+                    ChangeState(1103);
+                    enemy.setAction(2);
+                }
+                break;
+        }
+
+        chechAttack();
+
+        if (isHugeDamaged)
+        {
+            ChangeState(6);
+            isHugeDamaged = false;
+            enemy.SetColor(1, 1, 1, 1);
+        }
+    }
+
+    public void chechAttack()
+    {
+        if (attackCounter > attackInterval && state != 1101 && state != 2 && state != 1 && state != 14 && state != 1105)
+        {
+            isClockDirection = !isClockDirection;
+            ChangeState(1105);
+            SetNextPosition(6);
+            enemy.setAction(0);
+            enemy.SetColor(1f, 0.6f, 0.6f, 1f);
+            attackCounter = 0;
+        }
+
+        if (state != 1101 && state != 1 && state != 14)
+        {
+            attackCounter++;
+        }
+    }
+
+    public void SetNextPosition(int positionIndex)
+    {
+        destPoints.Clear();
+        currentPoint = linkedPoint[positionIndex];
+        moveTo(currentPoint.x, currentPoint.z, MOVE_DIRECTLY);
+        setDirectionLine();
+        //allocate animation
+        enemy.setAction(BOSS_WONDER);
+    }
+
+    public void SetNextPosition(float x, float z)
+    {
+        destPoints.Clear();
+        moveTo(x, z, 0);
+        setDirectionLine();
+        enemy.setAction(BOSS_WONDER);
+    }
+
+    //------------------------------------------------------------
+
+    public override void ResetValue()
+    {
+        currentDamage = 0;
+        togatherSpeed = 0;
+        isStarted = true;
+        counter = 0;
+        ChangeState(12);
+        enemy.setAction(BOSS_WONDER);
+
+        maxDamage = enemy.hp / 5f;
+        if (maxDamage < 100)
+        {
+            maxDamage = 100;
+        }
+        else if (maxDamage > 300)
+        {
+            maxDamage = 300;
+        }
+
+        isHugeDamaged = false;
+    }
+
+    public override void CutHp(float hpCut)
+    {
+        if (!isHugeDamaged)
+        {
+            currentDamage += hpCut;
+            if (currentDamage > maxDamage)
+            {
+                currentDamage = 0;
+            }
+        }
+    }
+
+    //*************************************************
+
+    public void start()
+    {
+        getNextDesPoint();
+        ChangeState(0);
+    }
+
+    public bool updateZombieWithDamp(float maxSpeed, bool isNormalRun, float disMin, float disMin2)
+    {
+        if (destPoints.Count > 0)
+        {
+            PointInfo info = destPoints[0];
+
+            if (enemy.isCloseTo(info.point, disMin, disMin2))
+            {
+                destPoints.RemoveAt(0);
+                if (info.isNormalPoint)
+                {
+                    //now it's time for special run
+                    if (isNormalRun)
+                    {
+                        enemy.setAction(2);
+                        enemy.setAction(2);
+						ChangeState(4);
+                    }
+                    else
+                    {
+                        getNextDesPoint();
+                    }
+                    return true;
+                }
+                else
+                {
+                    setDirectionLine();
+                }
+            }
+
+            PointInfo p = destPoints[0];
+            calculateSpeed(p, maxSpeed);
+            enemy.Move();
+            enemy.calculate();
+            enemy.setScaleAndPosition();
+        }
+        return false;
+    }
+
+    public void getNextDesPoint()
+    {
+        if (isClockDirection)
+        {
+            getPreRandom();
+        }
+        else
+        {
+            getNextRandom();
+        }
+
+        moveTo(currentPoint.x, currentPoint.z, MOVE_DIRECTLY);
+        setDirectionLine();
+    }
+
+    public void getNextRandom()
+    {
+        double ran = UnityEngine.Random.Range(0f, 1f);
+        if (ran < 0.2f)
+        {
+            currentPoint = currentPoint.next;
+        }
+        else if (ran < 0.4f)
+        {
+            currentPoint = currentPoint.next.next;
+        }
+        else if (ran < 0.6f)
+        {
+            currentPoint = currentPoint.next.next.next;
+        }
+        else if (ran < 0.8f)
+        {
+            currentPoint = currentPoint.next.next.next.next;
+        }
+        else
+        {
+            currentPoint = currentPoint.next.next.next.next.next;
+        }
+    }
+
+    public void getPreRandom()
+    {
+        double ran = UnityEngine.Random.Range(0f, 1f);
+        if (ran < 0.2f)
+        {
+            currentPoint = currentPoint.pre;
+        }
+        else if (ran < 0.4f)
+        {
+            currentPoint = currentPoint.pre.pre;
+        }
+        else if (ran < 0.6f)
+        {
+            currentPoint = currentPoint.pre.pre.pre;
+        }
+        else if (ran < 0.8f)
+        {
+            currentPoint = currentPoint.pre.pre.pre.pre;
+        }
+        else
+        {
+            currentPoint = currentPoint.pre.pre.pre.pre.pre;
+        }
+    }
+
+    public void setDirectionLine()
+    {
+        Vector3 p = destPoints[0].point;
+        destPositionToBoss.x = p.x - enemy.leftBottomPoint.x;
+        destPositionToBoss.z = p.z - enemy.leftBottomPoint.z;
+    }
+
+    public bool calculateSpeed(PointInfo info, float maxSpeed)
+    {
+
+        float x = info.point.x - enemy.leftBottomPoint.x;
+        float z = info.point.z - enemy.leftBottomPoint.z;
+
+        //let's calculate now!
+        if (Mathf.Abs(x) < E && Mathf.Abs(z) < E)
+        {
+            enemy.speed.x = (0);
+            enemy.speed.z = (0);
+            return false;
+        }
+
+        float powDistance = x * x + z * z;
+        float distance = (float)Math.Sqrt(powDistance);
+
+        tempVector.x = info.point.x - enemy.leftBottomPoint.x;
+        tempVector.z = info.point.z - enemy.leftBottomPoint.z;
+        bool isPos = isPositive();
+        if (isPos)
+        {
+            togatherSpeed = (togatherSpeed + distance * k) * damp;
+        }
+        else
+        {
+            togatherSpeed = (togatherSpeed - distance * k) * damp;
+        }
+
+        if (Mathf.Abs(togatherSpeed) > Mathf.Abs(maxSpeed))
+        {
+            if (togatherSpeed > 0)
+            {
+                togatherSpeed = Mathf.Abs(maxSpeed);
+            }
+            else
+            {
+                togatherSpeed = -Mathf.Abs(maxSpeed);
+            }
+        }
+
+
+        float speedInDirectX = togatherSpeed * 20 * x / distance;
+        float speedInDirectZ = togatherSpeed * 20 * z / distance;
+
+        enemy.speed.x = (speedInDirectX);
+        enemy.speed.z = (speedInDirectZ);
+        enemy.speed.y = (0);
+        //new speed set
+        return true;
+    }
+
+    public void moveTo(float x, float z, int type)
+    {
+        switch (type)
+        {
+            case MOVE_DIRECTLY:
+                PointInfo info = new PointInfo(x, 0, z, true);
+                destPoints.Add(info);
+                break;
+            case MOVE_INDIRECTLY:
+                if (enemy != null)
+                {
+                    destPoints.Add(new PointInfo(x, 0, enemy.leftBottomPoint.z, false));
+                    destPoints.Add(new PointInfo(x, 0, z, true));
+                }
+                break;
+            case MOVE_INDIRECTLYWITHX:
+                if (enemy != null)
+                {
+                    bool isLeft = enemy.leftBottomPoint.x < 0;
+                    float shift = 0;
+                    if (isLeft)
+                    {
+                        shift = DIS_MOVE_SHIFT;
+                    }
+                    else
+                    {
+                        shift = -DIS_MOVE_SHIFT;
+                    }
+                    int p = (int)(enemy.leftBottomPoint.x + x) / 2;
+                    int s = (int)(enemy.leftBottomPoint.z + z) / 2;
+                    destPoints.Add(new PointInfo(p + shift, 0, s, false));
+                    destPoints.Add(new PointInfo(x, 0, z, true));
+                }
+                break;
+        }
+    }
+
+    public bool isPositive()
+    {
+        return (tempVector.x * destPositionToBoss.x +
+              tempVector.z * destPositionToBoss.z) > 0;
+    }
+
+}
+
+public class PointInfo
+{
+    public bool isNormalPoint;
+    public Vector3 point;
+
+    public PointInfo()
+    {
+    }
+
+    public PointInfo(Vector3 point)
+    {
+        this.point = point;
+    }
+
+    public PointInfo(float x, float y, float z, bool isNormalPoint)
+    {
+        point = new Vector3(x, y, z);
+        this.isNormalPoint = isNormalPoint;
+    }
+}
+
+public class LinkedPoint
+{
+    //currenlty we do not use it. but just in case someday we need it 
+    public static int count = 0;
+    public int id;
+    public float x;
+    public float z;
+    public LinkedPoint next;
+    public LinkedPoint pre;
+    public LinkedPoint()
+    {
+        this.id = count;
+        count++;
+    }
+
+    public void SetNext(LinkedPoint p)
+    {
+        if (p != null)
+        {
+            next = p;
+            p.pre = this;
+        }
+    }
+}

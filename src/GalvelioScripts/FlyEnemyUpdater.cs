@@ -1,0 +1,191 @@
+using UnityEngine;
+
+public class FlyEnemyUpdater : EnemyUpdater
+{
+    public Vector3 direction = new Vector3();
+    public float attackPositionZ;
+    public float spriteAlpha;
+
+    public float attackSpeed = 0.2f;
+    public float attackGravity = 0.2f;
+
+    public FlyEnemyUpdater()
+    {
+        type = 4;
+    }
+
+    public override void onSetEnemy(AbsEnemy enemy)
+    {
+
+    }
+
+    public override void MyUpdate()
+    {
+        switch (state)
+        {
+            case 0:
+                enemy.Move();
+                enemy.calculate();
+                enemy.setScaleAndPosition();
+                if (enemy.leftBottomPoint.z <= 1)
+                {
+                    attackPositionZ = enemy.leftBottomPoint.z;
+                    ChangeState(1);
+                }
+                break;
+            //attack
+            case 1:
+                if (counter >= enemy.attackInterval)
+                {
+                    counter = 0;
+                    enemy.attack();
+                    //record his position
+                    enemy.assistVector.x = enemy.leftBottomPoint.x;
+                    enemy.assistVector.y = enemy.leftBottomPoint.y;
+                    enemy.assistVector.z = enemy.leftBottomPoint.z;
+                    //find direction the target
+                    enemy.speed = (ViewCamera.instance.camaraPosition - enemy.assistVector);
+                    enemy.speed.Normalize();
+                    enemy.assistVector = enemy.speed;
+                    //record Gravity
+                    enemy.gravity = enemy.speed;
+                    enemy.speed *= attackSpeed;
+                    enemy.gravity *= attackGravity;
+
+
+                    ChangeState(15);
+                    //record Speed origianl
+                    enemy.speedOriginal = enemy.speed.z;
+                }
+                else
+                {
+                    counter++;
+                }
+                break;
+            case 15:
+                if (counter <= 0)
+                {
+                    //option 1
+                    enemy.Move();
+                    if (enemy.leftBottomPoint.z < 0)
+                    {
+                        //... I don't want to cache any number
+                        float disToCamera = (0 - enemy.leftBottomPoint.z);
+                        //option 2 
+                        float rate = 0.2f;
+                        if (enemy.speed.z != 0)
+                        {
+                            rate = disToCamera / enemy.speed.z;
+                        }
+                        enemy.speed *= rate;
+                        enemy.Move();
+
+                        counter = 1;
+                    }
+                    enemy.calculate();
+                    enemy.setScaleAndPosition();
+                }
+                else
+                {
+                    counter++;
+                    if (counter == 15)
+                    {
+                        enemy.ShowCornerEffect();
+                        enemy.ShowMarkEffect("a");
+                        RuntimeProfile.changeBlood((int)-enemy.damage);
+                    }
+                    if (counter > 20)
+                    {
+                        ChangeState(16);
+                        enemy.speed = (enemy.assistVector);
+
+                        enemy.speed.Normalize();
+
+                        enemy.gravity = enemy.assistVector;
+                        enemy.gravity.Normalize();
+
+                        if (enemy.speed.z < 0)
+                        {
+                            enemy.speed *= -attackSpeed;
+                            enemy.gravity *= -attackGravity;
+                        }
+                        else
+                        {
+                            enemy.speed *= attackSpeed;
+                            enemy.gravity *= attackGravity;
+                        }
+
+
+                        enemy.setAction(0);
+
+                        enemy.speedOriginal = enemy.speed.z;
+                    }
+                }
+                break;
+            case 16:
+                if (counter <= 0)
+                {
+                    //option 1
+                    enemy.Move();
+                    enemy.addSpeed();
+                    if (enemy.leftBottomPoint.z > attackPositionZ)
+                    {
+                        //... I don't want to cache any number
+                        //compare attackPositionZ - enemy.leftBottomPoint.z
+                        //option 2 
+                        float disToAttackPosition = (attackPositionZ - enemy.leftBottomPoint.z);
+                        float rate = 0.2f;
+                        if (enemy.speed.z != 0)
+                        {
+                            rate = disToAttackPosition / enemy.speed.z;
+                        }
+                        enemy.speed *= rate;
+                        enemy.Move();
+
+                        counter = 1;
+                    }
+                    enemy.calculate();
+                    enemy.setScaleAndPosition();
+                }
+                else
+                {
+                    ChangeState(1);
+                }
+                break;
+            case 2:
+                changeAlpha();
+                break;
+        }
+    }
+
+    public void changeAlpha()
+    {
+        spriteAlpha -= 0.03f;
+        if (spriteAlpha < 0)
+        {
+            spriteAlpha = 0;
+            handleDeath();
+        }
+        else
+        {
+            enemy.SetColor(1, 1, 1, spriteAlpha);
+        }
+    }
+
+    public override void ResetValue()
+    {
+        spriteAlpha = 1;
+        counter = 0;
+        ChangeState(0);
+
+        enemy.setAction(0);
+    }
+
+
+    public override void CutHp(float hpCut)
+    {
+
+    }
+
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MoreMenuController : MonoBehaviour{
+    public void BackClick()
+    {
+        AudioManager.INSTANCE.Play("back");
+        Menu.SetTouchable(false);
+        Menu.targetMenu = MenuType.READY;
+        Menu.INSTANCE.moreMenu.Hide();
+    }	
+	
+}

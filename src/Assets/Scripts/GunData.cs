@@ -2,35 +2,6 @@ using System;
 using UnityEngine;
 using LitJson;
 
-public enum GunType {
-    Heavy=0,
-    Assault,
-    SMG,
-    Shotgun,
-    Pistol,
-    MachineGun,
-
-    TalosElectra=Heavy+7,
-    EvoChronicle=Assault+7,
-    TalosSprite=SMG+7,
-    EvoTremor=Shotgun+7,
-    EvoQuake=Pistol+7,
-    TalosInferno=MachineGun+7,
-
-    Zapper=Heavy+7*2,
-    Surge=Assault+7*2,
-    ProtoMatrix=SMG+7*2,
-    Supercharge=Shotgun+7*2,
-    Egg=Pistol+7*2,
-    EvoNova=MachineGun+7*2,
-
-    GrenadeLauncher=Heavy+7*3,
-    TyphonM2=Assault+7*3,
-    TyphonM1=SMG+7*3,
-    Satellite=Shotgun+7*3,
-    TyphonM3=Pistol+7*3,
-    Ultron=MachineGun+7*3,
-}
 
 public class GunData
 {

@@ -1,15 +1,5 @@
 using UnityEngine;
 
-public enum SuccessFailState
-{
-    ShowRed,
-    ReviveDialog,
-    Revived,
-    ShowMissionFailedWord,
-    MissionFailedEnd,
-    ShowSuccessWord,
-    ShowSuccessWordEnd,
-}
 
 public class SuccessFailControll : IgnoreTimeScale
 {

@@ -24,16 +24,6 @@ public enum SuccessFailState
     ShowSuccessWordEnd,
 }
 
-public enum InGameState
-{
-    Processing,
-    PauseMenu,
-    BuyGrenadeBlood,
-    BuyGrenadeConfirm,
-    Game,
-    GameEnd,
-    ExitGame,
-}
 public enum LevelState
 {
     STATE_UNLOAD,

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum GunState{
-	STATE_IDLE,STATE_LONG_SHOOT,STATE_SHOOT,STATE_UNEQUIP, STATE_RELOAD, STATE_EQUIP ,STATE_WAIT_TIME
-}
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public delegate bool LoadFinishCheck();
 
 public class GameMockData : MonoBehaviour {
 

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-enum CShowDismissState
-{
-	Show,
-	Dismissing,
-	Dismiss
-};
 
 public class ComboEffect : MonoBehaviour
 {

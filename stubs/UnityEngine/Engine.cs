@@ -14,6 +14,7 @@ namespace UnityEngine
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<KeyValuePair<float, Object>> timedDestroys = new List<KeyValuePair<float, Object>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action> wirings = new Dictionary<string, Action>();
 		static List<Component> pendingAwake;
 		static string pendingLevel;
 		/// <summary>Exceptions thrown by scripts: logged as Unity does, and kept here for the host to read.</summary>
@@ -26,7 +27,9 @@ namespace UnityEngine
 		public class Invocation { public string method; public float time; public float repeat; }
 
 		// ---------- host calls ----------
-		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+		/// <summary>build makes the scene's objects; wire, if given, runs after the blank fill and before Awake, as the last
+		/// touch of a scene file (callbacks set in the editor on objects the fill made).</summary>
+		public static void RegisterScene(string name, Action build, Action wire = null) { scenes[name] = build; wirings[name] = wire; }
 		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Loads a registered scene now: destroys what was not kept, builds the scene, fills its blank references, wakes it.</summary>
@@ -45,6 +48,7 @@ namespace UnityEngine
 				List<Component> scene = new List<Component>();
 				foreach (GameObject go in AllGameObjects()) if (!go.keep || woken.Exists(c => c.gameObject == go)) scene.AddRange(go.components);
 				Fill(scene);
+				if (wirings[name] != null) wirings[name]();
 			}
 			finally { pendingAwake = null; }
 			foreach (Component c in woken)
@@ -328,12 +332,12 @@ namespace UnityEngine
 		}
 		static void FillFields(Component c, List<Component> present, int depth)
 		{
-			if (c is Transform || c.destroyed) return;
+			if (c is Transform || c.destroyed || c.GetType().Namespace == "UnityEngine") return;
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
 					if (f.IsDefined(typeof(HideInInspector), true) || f.Name.Contains("<")) continue;
 					if (f.GetValue(c) != null && !(f.GetValue(c) is Object && !(Object)f.GetValue(c))) continue;
@@ -367,12 +371,12 @@ namespace UnityEngine
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
+				if (type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 				Object asset = (Object)Activator.CreateInstance(type, true);
 				asset.name = fieldName;
 				return asset;
 			}
-			if (type.IsClass && !type.IsAbstract && type.IsSerializable && type.Namespace == null && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+			if (type.IsClass && !type.IsAbstract && (type.Attributes & TypeAttributes.Serializable) != 0 && type.Namespace == null && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 				return Activator.CreateInstance(type);
 			return null;
 		}
@@ -452,7 +456,7 @@ namespace UnityEngine
 			foreach (Coroutine co in mb.coroutines.ToArray())
 			{
 				if (co.done || !mb.coroutines.Contains(co)) continue;
-				if ((co.waitingOn is WaitForEndOfFrame) != endOfFrame) continue;
+				if ((co.waitingOn is WaitForEndOfFrame) != endOfFrame || co.steppedFrame == Time.frameCount && !endOfFrame) continue;
 				if (!Ready(co)) continue;
 				Step(co);
 				if (mb.destroyed) return;
@@ -469,6 +473,7 @@ namespace UnityEngine
 		}
 		static void Step(Coroutine co)
 		{
+			co.steppedFrame = Time.frameCount;
 			while (co.stack.Count > 0)
 			{
 				IEnumerator e = co.stack.Peek();

@@ -390,6 +390,7 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingOn;
 		internal float waitUntil;
+		internal int steppedFrame;
 		internal bool done;
 	}
 

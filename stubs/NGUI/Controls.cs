@@ -1,0 +1,77 @@
+// Stand-in for NGUI 2.x (Tasharen Entertainment): UICamera, UISlider, UIDragObject and TypewriterEffect (with the maker's
+// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own and nothing drags.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public bool useTouch = true;
+	public static void RemoveTouch(int id) { }
+}
+
+public class UISlider : MonoBehaviour
+{
+	public delegate void OnValueChange(float val);
+	public OnValueChange onValueChange;
+	float mValue = 1f;
+
+	public float sliderValue
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == mValue) return;
+			mValue = v;
+			if (onValueChange != null) onValueChange(v);
+		}
+	}
+}
+
+public class UIDragObject : MonoBehaviour
+{
+	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public Transform target;
+	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
+}
+
+/// <summary>Types the label's text out, a character at a time, then removes itself.</summary>
+[RequireComponent(typeof(UILabel))]
+public class TypewriterEffect : MonoBehaviour
+{
+	public int charsPerSecond = 40;
+	UILabel mLabel;
+	string mText;
+	int mOffset;
+	float mNextChar;
+
+	void Update()
+	{
+		if (mLabel == null)
+		{
+			mLabel = GetComponent<UILabel>();
+			mLabel.supportEncoding = false;
+			mLabel.symbolStyle = UIFont.SymbolStyle.None;
+			mText = mLabel.font.WrapText(mLabel.text, mLabel.lineWidth / mLabel.cachedTransform.localScale.x, mLabel.maxLineCount, false, UIFont.SymbolStyle.None);
+		}
+		if (mOffset < mText.Length)
+		{
+			if (mNextChar <= Time.time)
+			{
+				charsPerSecond = Mathf.Max(1, charsPerSecond);
+				float delay = 1f / charsPerSecond;
+				char c = mText[mOffset];
+				if (c == '.' || c == '\n' || c == '!' || c == '?') delay *= 4f;
+				mNextChar = Time.time + delay;
+				mLabel.text = mText.Substring(0, ++mOffset);
+			}
+		}
+		else Destroy(this);
+	}
+
+	/// <summary>The maker's addition: shows the whole text at once and stops.</summary>
+	public void Finish()
+	{
+		if (mLabel != null) mLabel.text = mText;
+		Destroy(this);
+	}
+}

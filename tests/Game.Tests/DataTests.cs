@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class DataTests
+{
+	[Fact]
+	public void NewProfileGetsTheFirstMissionFromGameword()
+	{
+		LanrinixProfile.currentMainStageIndex = 0;
+		GameWordItem first = GameWordManger.INSTANCE.GetItemByIndex(0);
+		Assert.Equal("1", first.missionIndex);
+		Assert.Equal(LevelEvtabexType.LEVEL_MAIN_LINE, first.storyType);
+		Assert.Equal((int)LevelMode.LEVEL_RESCUE, first.levelMode);
+		Assert.True(first.killEnemy > 0);
+		Assert.Equal(1, GameWordManger.INSTANCE.QueryNextCreate());
+		foreach (LevelMode mode in new[] { LevelMode.LEVEL_BOSS, LevelMode.LEVEL_RESCUE, LevelMode.LEVEL_SURVIVE })
+			Assert.Equal(LevelEvtabexType.LEVEL_RANDOM_LINE, GameWordManger.INSTANCE.GetWordDescription(mode).storyType);
+	}
+
+	[Fact]
+	public void GunDataAndRecoilAnglesLoad()
+	{
+		Weapons weapons = BaseGameData.INSTANCE().weapon;
+		Assert.Equal(14, weapons.weapons.Length);
+		WeaponProperty striker = weapons.property((int)GunType.EvoStriker, 1);
+		Assert.Equal(30, striker.dmg);
+		Assert.Equal(1000, striker.price);
+		Assert.True(weapons.property((int)GunType.EvoStriker, 6).dmg > striker.dmg);
+		Assert.Equal((int)GunType.TalosSpark, weapons.weapons[(int)GunType.EvoStriker].luckWeapon);
+		DataItem angles = GunPositionXml.INSTANCE.getItem("TalosSpark");
+		Assert.Equal(6.0, angles.maxAngle);
+		Assert.Equal(-4.0, angles.minAngle);
+	}
+}

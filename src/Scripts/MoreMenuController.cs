@@ -5,7 +5,7 @@ public class MoreMenuController : MonoBehaviour{
     {
         AudioManager.INSTANCE.Play("back");
         Menu.SetTouchable(false);
-        Menu.targetMenu = MenuType.READY;
+        Menu.targetMenu = Menu.READY;
         Menu.INSTANCE.moreMenu.Hide();
     }	
 	

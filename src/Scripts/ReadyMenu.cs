@@ -32,7 +32,7 @@ public class ReadyMenu : AbsMenu {
 		armor.preBlood = Profile.armorBlood;
 		armor.Refresh();
 		addEffect.gameObject.SetActive(false);
-		if(Profile.secondary_weapon - Profile.primitive_weapon == (int)EquipType.SECONDARY_LIGHTNING){
+		if(Profile.secondary_weapon - Profile.primitive_weapon == (int)GunType.TALOS_LASER){
 			lightning.Show();
 			addEffect.Show(BaseGameData.INSTANCE().weapon.weapons[Profile.primitive_weapon].luckDmgAdd);
 		}
@@ -167,7 +167,7 @@ public class ReadyMenu : AbsMenu {
 	public void ChangeWeapon(){
         Menu.SetTouchable(false);
         Constants.WEAPONMENU_FROM_READY = true;
-        Menu.targetMenu = MenuType.WEAPON;
+        Menu.targetMenu = Menu.WEAPON;
         Menu.INSTANCE.readyMenu.Hide();
 	}
 

@@ -18,4 +18,5 @@ public enum GunType
 	TalosInferno,
 	TalosElectra,
 	AAX,
+	TALOS_LASER = TalosSpark,
 }

@@ -182,7 +182,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		public void reset (int[] array)
 		{
 				this.array = array;						
-				dataType = RandomArrayGen<RandomObject>.PROPERTY;
+				dataType = PROPERTY;
 				size = array.Length;
 		
 				if (size > 0) {
@@ -208,7 +208,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		public void resetWithWeight(int[] array)
 		{
 				this.array = array;						
-				dataType = RandomArrayGen<RandomObject>.UN_INDEXED_ARRAY_WEIGHT;
+				dataType = UN_INDEXED_ARRAY_WEIGHT;
 				size = array.Length;
 		
 				if (size > 0) {
@@ -238,7 +238,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		public void reset (int[][] array)
 		{
 				indexdArray = array;						
-				dataType = RandomArrayGen<RandomObject>.INDEX;
+				dataType = INDEX;
 				size = array.Length;
 		
 				if (size > 0) {
@@ -261,7 +261,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		public void reset (List<T> rlist)
 		{
 				listedArray = rlist;						
-				dataType = RandomArrayGen<RandomObject>.INDEXED_LIST;
+				dataType = INDEXED_LIST;
 				size = rlist.Count;
 		
 				if (size > 0) {

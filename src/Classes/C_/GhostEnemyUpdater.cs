@@ -19,7 +19,7 @@ public class GhostEnemyUpdater : EnemyUpdater
 
 	public GhostEnemyUpdater() : base()
 	{
-		this.type = EnemyType.GHOST_ENEMY;
+		this.type = 18;
 	}
 
 	override public void onSetEnemy (AbsEnemy enemy)

@@ -4,7 +4,7 @@ public class HurtAngryEnemyUpdater : EnemyUpdater
 {
 	public HurtAngryEnemyUpdater() : base() //原地受伤暴怒
 	{
-		this.type = EnemyType.HURT_ANGRY_ENEMY;
+		this.type = 3;
 	}
 	
 	override public void MyUpdate()

@@ -5,7 +5,7 @@ public class HurtAngryLeftRightWalkUpdater : EnemyUpdater
 {
 	public HurtAngryLeftRightWalkUpdater () : base()
 	{
-		this.type = EnemyType.HURT_ANGRY_LEFT_RIGHT_WALK_ENEMY;
+		this.type = 6;
 	}
 	
 	override public void onSetEnemy (AbsEnemy enemy)

@@ -19,7 +19,7 @@ public class LeftRightFlyEnemyUpdater : EnemyUpdater
 	{
 		direction = new Vector3();
 		
-		this.type = EnemyType.LEFT_RIGHT_FLY_ENEMY;
+		this.type = 7;
 		
 	}
 

@@ -5,7 +5,7 @@ public class LeftRightWalkEnemyUpdater : EnemyUpdater
 {
 	public LeftRightWalkEnemyUpdater() : base()
 	{
-		this.type = EnemyType.LEFT_RIGHT_WALK_ENEMY;
+		this.type = 2;
 	}
 	
 	override public void onSetEnemy (AbsEnemy enemy)

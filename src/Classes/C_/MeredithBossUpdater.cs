@@ -63,7 +63,7 @@ public class MeredithBossUpdater : EnemyUpdater
 	
 	public MeredithBossUpdater () : base()
 	{
-		this.type = EnemyType.MEREDITH_BOSS;
+		this.type = 20;
 		destPoints = new List<PointInfo>();
 		destPositionToBoss = new Vector3();
 		tempVector = new Vector3();

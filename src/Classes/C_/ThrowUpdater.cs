@@ -2,7 +2,7 @@ public class ThrowUpdater : EnemyUpdater//中喷
 {
 	public ThrowUpdater() : base()
 	{
-		this.type = EnemyType.THROW_ENEMY;
+		this.type = 0;
 	}
 	
 	override public void onSetEnemy (AbsEnemy enemy)

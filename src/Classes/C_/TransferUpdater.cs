@@ -15,7 +15,7 @@ public class TransferUpdater : EnemyUpdater
 
 	public TransferUpdater () : base()
 	{
-		this.type = EnemyType.TRANSFER_ENEMY;
+		this.type = 21;
 	}
 	
 	override public void onSetEnemy (AbsEnemy enemy)

@@ -6,7 +6,7 @@ public class WalkEnemyUpdater : EnemyUpdater
 	
 	public WalkEnemyUpdater():base()
 	{
-		this.type = EnemyType.WALK_ENEMY;
+		this.type = 1;
 	}
 	
 	override public void onSetEnemy (AbsEnemy enemy)

@@ -131,7 +131,7 @@ public class LevelInfo : MonoBehaviour
 
     void checkSeperate()
     {
-        int seperateStep = PlayerPrefs.GetInt("seperateStep", 0); 
+        int seperateStep = PlayerPrefs.GetInt("seperate_tutorial_step", 0); 
     }
 
     void LateUpdate()
@@ -254,7 +254,7 @@ public class LevelInfo : MonoBehaviour
 
                 for (int j = 0; j < size; j++)
                 {
-                    BehaviourType b = item.behaviours[j];
+                    DivisionLine b = item.behaviours[j];
                     int behaviourType = b.getType();
                     if (isFastBehaviour(behaviourType))
                     {

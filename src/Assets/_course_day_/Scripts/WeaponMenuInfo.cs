@@ -261,7 +261,7 @@ public class WeaponMenuInfo : MonoBehaviour
 		
 		if (Profile.cash < bulletPrice)
 		{
-			MessageBox.INSTANCE.Show((int)MessageBoxType.BUY_CASH_GO, 0, bulletPrice, 0);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, 0, bulletPrice, 0);
 		}
 		else
 		{

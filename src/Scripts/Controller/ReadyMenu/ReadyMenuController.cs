@@ -5,13 +5,13 @@ public class ReadyMenuController : MonoBehaviour {
 	public void BackClick() {
 		AudioManager.INSTANCE.Play("back");
 		Menu.SetTouchable(false);
-		Menu.targetMenu = (int)Menu.State.MAINMENU;
+		Menu.targetMenu = Menu.FIRSTPAGE;
 		Menu.INSTANCE.readyMenu.Hide();
 	}
 	
 	public void ShopClick() {
 		Menu.SetTouchable(false);
-		Menu.targetMenu = (int)Menu.State.STOREMENU;
+		Menu.targetMenu = Menu.SHOP;
 		Menu.INSTANCE.readyMenu.Hide();
 	}
 	
@@ -49,7 +49,7 @@ public class ReadyMenuController : MonoBehaviour {
 		Constants.WEAPONMENU_SELECTED_TYPE = 0;
 		Constants.WEAPONMENU_FROM_READY = true;
 		Menu.SetTouchable(false);
-		Menu.targetMenu = (int)Menu.State.WEAPONMENU;
+		Menu.targetMenu = Menu.WEAPON;
 		Menu.INSTANCE.readyMenu.Hide();
 	}
 	
@@ -57,7 +57,7 @@ public class ReadyMenuController : MonoBehaviour {
 		Constants.WEAPONMENU_SELECTED_TYPE = 1;
 		Constants.WEAPONMENU_FROM_READY = true;
 		Menu.SetTouchable(false);
-		Menu.targetMenu = (int)Menu.State.WEAPONMENU;
+		Menu.targetMenu = Menu.WEAPON;
 		Menu.INSTANCE.readyMenu.Hide();
 	}
 	

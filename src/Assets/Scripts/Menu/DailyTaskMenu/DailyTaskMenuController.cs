@@ -5,7 +5,7 @@ public class DailyTaskMenuController : MonoBehaviour {
 		AudioManager.INSTANCE.Play ("back");
 		Menu.SetTouchable (false);
 		
-		Menu.targetMenu = MenuType.Start;
+		Menu.targetMenu = Menu.FIRSTPAGE;
 		Menu.INSTANCE.dailytaskMenu.Hide ();
 	}
 }

@@ -328,7 +328,7 @@ public class EndMenu : MonoBehaviour
 	}
 
 	public void ContinueClick() {
-		Menu.targetMenu = MenuId.MENU_HOME;
+		Menu.targetMenu = Menu.FIRSTPAGE;
 
 		InGameRoot.instance.gameMockData.StartNextLoadTaskAddItem();
 		InGameRoot.instance.gameMockData.ReleaseCurrentResources();

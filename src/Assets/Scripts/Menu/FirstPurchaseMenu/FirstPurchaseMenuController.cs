@@ -3,13 +3,13 @@ using UnityEngine;
 public class FirstPurchaseMenuController : MonoBehaviour {
 	public void ShopClick() {
 		Menu.SetTouchable(false);
-		Menu.targetMenu = MenuId.MENU_SHOP;
+		Menu.targetMenu = Menu.SHOP;
 		Menu.INSTANCE.firstPurchaseMenu.Hide();
 	}
 
 	public void OkClick() {
 		Menu.SetTouchable(false);
-		Menu.targetMenu = MenuId.MENU_SHOP;
+		Menu.targetMenu = Menu.SHOP;
 		Menu.INSTANCE.firstPurchaseMenu.Hide();
 	}
 }

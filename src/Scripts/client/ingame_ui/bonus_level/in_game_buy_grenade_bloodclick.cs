@@ -92,11 +92,11 @@ public class InGameBuyGrenadeBloodClick : MonoBehaviour {
 		}
 		if(Profile.gold < priceGold)
 		{
-			 MessageBox.INSTANCE.Show(122,(int)ItemType.GOLD,priceGold,-1);			
+			 MessageBox.INSTANCE.Show(122,MessageBox.TYPE_GOLD,priceGold,-1);			
 		}
 		else
 		{
-			MessageBox.INSTANCE.Show(14,(int)ItemType.GOLD,priceGold,index);	
+			MessageBox.INSTANCE.Show(14,MessageBox.TYPE_GOLD,priceGold,index);	
 			savedBuyIndex = index ;
 		}
 	}

@@ -151,7 +151,7 @@ public abstract class ThrowObject : AbsGameObject {
 	public void setData()
 	{
 		switch(flyType){
-		case FlyObjectType.Rock:
+		case FlyObjectType.ROCK:
 			hp = RuntimeProfile.enemyBlood[12];
 			damage = (int)RuntimeProfile.enemyDamage[12];
 			break;

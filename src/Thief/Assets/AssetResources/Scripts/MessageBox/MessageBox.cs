@@ -836,6 +836,7 @@ public class MessageBox : MonoBehaviour {
 		scaleTweener.Play(true);
 	}
 	
+	public void Show(int tag){ Show(tag,0,0,0); }
 	public void Show(int tag,int type,int money,int itemIndex){
 		camObj.SetActive(true);
 		gameObject.SetActive(true);

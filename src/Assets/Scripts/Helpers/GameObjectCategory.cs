@@ -1,0 +1,4 @@
+public static class GameObjectCategory {
+	public const int enemy = 0;
+	public const int Boss = 2;
+}

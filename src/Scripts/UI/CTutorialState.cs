@@ -1,0 +1,5 @@
+public enum CTutorialState {
+	NEW,
+	FINISH,
+	SHOW,
+}

@@ -23,6 +23,8 @@ namespace UnityEngine
 		public static float frameStep = 1f / 30f;
 		/// <summary>How deep the blank fill of a scene goes into the blank objects it makes.</summary>
 		public static int fillDepth = 4;
+		/// <summary>Host: the concrete type the blank fill makes for a field of an abstract type (the scene file's choice).</summary>
+		public static readonly Dictionary<Type, Type> blankTypes = new Dictionary<Type, Type>();
 
 		public class Invocation { public string method; public float time; public float repeat; }
 
@@ -360,12 +362,12 @@ namespace UnityEngine
 			}
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				if (type.IsAbstract && blankTypes.ContainsKey(type)) type = blankTypes[type];
 				foreach (Component p in present) if (!p.destroyed && type.IsInstanceOfType(p) && p != owner && IsGameType(type)) return p;
 				if (type.IsAbstract || depth >= fillDepth) return null;
 				GameObject go = new GameObject(fieldName);
 				go.transform.SetParent(owner.transform, false);
 				Component made = go.AddComponent(type);
-				if (IsGameType(type)) present.Add(made);
 				FillFields(made, present, depth + 1);
 				return made;
 			}

@@ -7,7 +7,8 @@ public static partial class Scenes
 	{
 		Add<ReadyMenu>("ReadyMenu", menu, typeof(ReadyMenuController));
 		Add<WeaponMenu>("WeaponMenu", menu, typeof(WeaponMenuController));
-		Add<MercenaryMenu>("MercenaryMenu", menu, typeof(MercenaryMenuController));
+		MercenaryMenu mercenary = Add<MercenaryMenu>("MercenaryMenu", menu, typeof(MercenaryMenuController));
+		for (int i = 0; i < 4; i++) Add<MercenaryMenuItemController>("mercenary" + i, mercenary);
 	}
 
 	static partial void WireLoadout(Menu menu)
@@ -15,5 +16,8 @@ public static partial class Scenes
 		ReadyMenu ready = menu.readyMenu;
 		Wire(ready.panelTweener, ready, "FadeEnd");
 		ready.contentTweeners = new UITweener[] { Tween<TweenPosition>(ready, "BackFadeEnd") };
+		MercenaryMenu mercenary = menu.mercenaryMenu;
+		mercenary.itemControllers = mercenary.GetComponentsInChildren<MercenaryMenuItemController>(true);
+		mercenary.contentTweeners = new UITweener[] { Tween<TweenPosition>(mercenary, "BackFadeEnd") };
 	}
 }

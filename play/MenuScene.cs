@@ -14,11 +14,16 @@ public static partial class Scenes
 
 		Menu menu = Add<Menu>("Menu", null);
 		Add<MenuFlash>("flash", menu, typeof(UISprite));
-		Add<UserEnableDialog>("UserEnableDialog", menu, typeof(BoxCollider));
+		UserEnableDialog dialog = Add<UserEnableDialog>("UserEnableDialog", menu, typeof(BoxCollider));
+		dialog.background = new Texture2D(512, 400); // blank art, at a size that puts the buttons on the screen
+		dialog.acceptUp = dialog.acceptDown = dialog.noUp = dialog.noDown = new Texture2D(160, 60);
+		dialog.collider.enabled = false; // shown only when asked
 		Add<MessageBox>("MessageBox", null);
 		Add<FreshRewardMessageBox>("FreshRewardMessageBox", null);
-		Add<TutorialController>("TutorialController", null);
-		Add<HelpController>("HelpController", null);
+		TutorialController tutorial = Add<TutorialController>("TutorialController", null);
+		for (int i = 0; i < 22; i++) Add<HelpItem>("step" + i, tutorial).gameObject.SetActive(false); // the steps HelpItem.Click knows
+		HelpController help = Add<HelpController>("HelpController", null);
+		foreach (HelpType type in System.Enum.GetValues(typeof(HelpType))) Add<HelpItem>(type.ToString(), help).gameObject.SetActive(false);
 		Add<TopbarMenu>("TopbarMenu", menu, typeof(TopbarController));
 		BuildFirstpage(menu);
 		BuildLoadout(menu);
@@ -30,6 +35,13 @@ public static partial class Scenes
 		Menu menu = Object.FindObjectOfType<Menu>();
 		MessageBox box = Object.FindObjectOfType<MessageBox>();
 		Wire(box.panelTweener, box, "FadeEnd");
+		TutorialController tutorial = Object.FindObjectOfType<TutorialController>();
+		tutorial.items = tutorial.GetComponentsInChildren<HelpItem>(true);
+		HelpController help = Object.FindObjectOfType<HelpController>();
+		help.items = help.GetComponentsInChildren<HelpItem>(true);
+		foreach (HelpTipBox tip in Object.FindObjectsOfType<HelpTipBox>()) Label(tip.tipObj); // the tip's text
+		foreach (HelpItem item in tutorial.items) Label(item.tip.tipObj);
+		foreach (HelpItem item in help.items) Label(item.tip.tipObj);
 		WireFirstpage(menu);
 		WireLoadout(menu);
 		WireShop(menu);

@@ -47,6 +47,14 @@ public static partial class Scenes
 		t.duration = 0.2f;
 	}
 
+	/// <summary>A label with its font on go, as the scene holds it.</summary>
+	public static UILabel Label(GameObject go)
+	{
+		UILabel label = go.GetComponent<UILabel>() ?? go.AddComponent<UILabel>();
+		if (label.font == null) label.font = Add<UIFont>("font", label);
+		return label;
+	}
+
 	/// <summary>Loads a scene now and runs its first frame.</summary>
 	public static void Load(string name)
 	{

@@ -103,7 +103,7 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		Mesh shared;
+		Mesh shared = new Mesh(); // the scene's mesh asset: a blank placeholder
 		bool instanced;
 		public Mesh sharedMesh { get { return shared; } set { shared = value; instanced = false; } }
 		public Mesh mesh

@@ -14,9 +14,16 @@ public static partial class Scenes
 			Add<UISprite>("BgSprite", item);
 			Add<UISprite>("IconSprite", item);
 		}
+		Add<MenuCommonTouchpad>("touchpad", menu);
+
 		MissionMenu mission = Add<MissionMenu>("MissionMenu", menu);
-		Add<MissionMenuCorners>("corners", mission, typeof(TweenUIPanel));
+		MissionMenuCorners corners = Add<MissionMenuCorners>("corners", mission, typeof(TweenUIPanel));
+		TweenPosition corner = Add<TweenPosition>("corner", corners);
+		corner.to = new Vector3(100, 0, 0); // out at the side when shown, back in the middle when hidden
+		Wire(corner, corners, "FadeEnd");
 		Add<MissionMenuInfo>("info", mission, typeof(UIPanel), typeof(TweenScale), typeof(TweenUIPanel));
+		MissionMenuPointController points = Add<MissionMenuPointController>("points", mission);
+		for (int i = 0; i < StageDataManager.positionInfo.Length; i++) Add<MissionMenuPointNew>("point" + i, points).index = i;
 	}
 
 	static partial void WireFirstpage(Menu menu)
@@ -25,5 +32,12 @@ public static partial class Scenes
 		first.settingController.settingItems = first.settingController.GetComponentsInChildren<FirstpageSettingsItem>(true);
 		first.buttons.tweeners = new UITweener[] { Tween<TweenPosition>(first.buttons, "FadeEnd") };
 		first.acceptBtnTweener.gameObject.AddComponent<BoxCollider>();
+
+		MissionMenu mission = menu.missionMenu;
+		Wire(mission.info.GetComponent<TweenUIPanel>(), mission.info, "FadeEnd");
+		Wire(mission.points.panelTweener, mission.points, "FadeEnd");
+		mission.points.points = mission.points.GetComponentsInChildren<MissionMenuPointNew>(true);
+		foreach (MissionMenuPointNew p in mission.points.points)
+			p.circles = new UISprite[] { Add<UISprite>("circle0", p), Add<UISprite>("circle1", p), Add<UISprite>("circle2", p) };
 	}
 }

@@ -45,6 +45,7 @@ public static partial class Scenes
 		t.eventReceiver = owner.gameObject;
 		t.callWhenFinished = callback;
 		t.duration = 0.2f;
+		t.enabled = false; // it plays when the code plays it
 	}
 
 	/// <summary>A label with its font on go, as the scene holds it.</summary>

@@ -32,3 +32,30 @@ public class DataTests
 		Assert.Equal(-4.0, angles.minAngle);
 	}
 }
+
+public class LevelAndBorderDataTests
+{
+	[Fact]
+	public void J40_ALevelFileGivesItsWaveCurves()
+	{
+		StageFileData data = new StageFileData();
+		FileReader.read("line_1", data, null);
+		Assert.Equal(5, data.baseWaveNum);
+		Assert.Equal(0.5f, data.enemyNumLine.getHigherSum(0f), 3);
+		Assert.Equal(0.75f, data.enemyNumLine.getHigherSum(0.5f), 3);
+		EnemyItem husk = data.enemyTypes[0];
+		Assert.Equal((int)EnemyType.Husk1, husk.getType());
+		Assert.Equal(1f, husk.getHigherSum(1f), 3);
+	}
+
+	[Fact]
+	public void J42_AnEnemysBorderPolygonAnswersAHit()
+	{
+		Borders walk = BorderManager.INSTANCE.getBorder(GeneralCategory.ENEMY, (int)EnemyType.Husk1).getBorders(Constant.IAWalk);
+		SingleBorder frame = walk.getBorder(0);
+		Vector2 head = frame.getRandomHead();
+		Assert.True(frame.head.contain(head.x, head.y));
+		Assert.False(frame.body.contain(head.x, head.y));
+		Assert.False(frame.head.contain(head.x + 5000, head.y));
+	}
+}

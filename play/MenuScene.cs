@@ -35,6 +35,11 @@ public static partial class Scenes
 		Menu menu = Object.FindObjectOfType<Menu>();
 		MessageBox box = Object.FindObjectOfType<MessageBox>();
 		Wire(box.panelTweener, box, "FadeEnd");
+		FreshRewardMessageBox fresh = Object.FindObjectOfType<FreshRewardMessageBox>();
+		fresh.panelTweener = Tween<TweenUIPanel>(fresh, "FadeEnd");
+		TopbarMenu topbar = menu.topbar; // its counting tweens run on its labels
+		Wire(topbar.cashTweener = topbar.cashLabel.gameObject.AddComponent<TweenLabelNumber>(), topbar, "AnimEnd");
+		Wire(topbar.goldTweener = topbar.goldLabel.gameObject.AddComponent<TweenLabelNumber>(), topbar, "AnimEnd");
 		TutorialController tutorial = Object.FindObjectOfType<TutorialController>();
 		tutorial.items = tutorial.GetComponentsInChildren<HelpItem>(true);
 		HelpController help = Object.FindObjectOfType<HelpController>();

@@ -235,6 +235,7 @@ public class SlotMenuItemController : MonoBehaviour {
 		Profile.additional_count[0] += spinGets[4];
 		Profile.additional_count[1] += spinGets[5];
 		Profile.additional_count[2] += spinGets[6];
+		Profile.UpdateAddition();
 		
 		Menu.INSTANCE.topbar.UpdateMoney();
 	}

@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The menu jobs of the shop, rewards, profile, settings, tutorial and help, run in the _menu scene with the
+/// click handlers called as the buttons call them.</summary>
+public class MenuShopTests
+{
+	/// <summary>A returning player past the tutorial and the new-player reward, with the gold given and what else the
+	/// saved profile holds, on the first page.</summary>
+	public static void Returning(int gold, Action saved = null)
+	{
+		Launch.Menu(true);
+		Profile.isFirstStagePlayed = true;
+		Profile.UpdateOthers();
+		Profile.UpdateGold(gold);
+		if (saved != null) saved();
+		Launch.Menu(false);
+		Engine.Frames(30);
+	}
+
+	/// <summary>A first-page button, then the menu change it starts.</summary>
+	public static void Open(string click)
+	{
+		Menu.INSTANCE.firstpageMenu.SendMessage(click);
+		Engine.Frames(30);
+	}
+
+	/// <summary>A tap on a button: it reaches the button only while its collider is on.</summary>
+	public static void Tap(UISimpleButton button)
+	{
+		if (button.collider.enabled) button.SendMessage("OnClick");
+		Engine.Frames(30);
+	}
+
+	public static void Tap(Component c)
+	{
+		c.SendMessage("OnClick");
+		Engine.Frames(30);
+	}
+
+	/// <summary>The shop, past the first-purchase offer.</summary>
+	public static ShopMenu OpenShop()
+	{
+		Open("ShopClick");
+		Menu.INSTANCE.firstPurchaseMenu.SendMessage("OkClick");
+		Engine.Frames(30);
+		return Menu.INSTANCE.shopMenu;
+	}
+
+	public static Component Card(int type)
+	{
+		foreach (ShopMenuItemAbs c in Menu.INSTANCE.shopMenu.GetComponentsInChildren<ShopMenuItemAbs>(true))
+			if ((int)c.type == type) return c;
+		return null;
+	}
+
+	static void Ok()
+	{
+		MessageBox.INSTANCE.OKClick();
+		Engine.Frames(30);
+	}
+
+	[Fact]
+	public void J17_ShopSellsPacksAndExtrasForGold()
+	{
+		Returning(30);
+		ShopMenu shop = OpenShop();
+		Tap(shop.packageCheckBox);
+		Assert.Equal("4 G", shop.info.costLabel.text);
+		Tap(Card(8));            // the 1-grenade pack, already picked by the tab: a tap buys
+		Ok();
+		Assert.Equal(26, Profile.gold);
+		Assert.Equal(3, Profile.grenadeNum);
+		Assert.Equal("3", shop.info.grenadeNum.text);
+
+		Tap(shop.itemCheckBox);
+		Tap(Card(3));            // the damage extra is locked below level 3
+		Assert.True(MessageBox.INSTANCE.isHiding);
+		Tap(Card(0));            // no-reload, a permanent extra
+		Ok();
+		Tap(Card(0));            // already owned: not sold again
+		Assert.True(MessageBox.INSTANCE.isHiding);
+		Assert.Equal(6, Profile.gold);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.Equal(6, Profile.gold);
+		Assert.Equal(3, Profile.grenadeNum);
+		Assert.True(Profile.additional_count[0] > 0);
+		Assert.Equal(0, Constants.SHOP_ITEM_CHECKED_INDEX);
+	}
+
+	[Fact]
+	public void J19_FirstPurchaseOfferComesOncePerRunBeforeTheShop()
+	{
+		Returning(0);
+		Open("ShopClick");
+		Assert.True(Menu.INSTANCE.firstPurchaseMenu.gameObject.activeSelf);
+		Assert.False(Menu.INSTANCE.shopMenu.gameObject.activeSelf);
+		Menu.INSTANCE.firstPurchaseMenu.SendMessage("ShopClick");
+		Engine.Frames(30);
+		Assert.False(Menu.INSTANCE.firstPurchaseMenu.gameObject.activeSelf);
+		Assert.True(Menu.INSTANCE.shopMenu.gameObject.activeSelf);
+
+		Menu.INSTANCE.shopMenu.SendMessage("BackClick");
+		Engine.Frames(30);
+		Assert.True(Menu.INSTANCE.firstpageMenu.gameObject.activeSelf);
+		Open("ShopClick");
+		Assert.False(Menu.INSTANCE.firstPurchaseMenu.gameObject.activeSelf);
+		Assert.True(Menu.INSTANCE.shopMenu.gameObject.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J20_NotEnoughGoldLeadsToTheBank()
+	{
+		Returning(0);
+		Menu.INSTANCE.topbar.SendMessage("MoreClick");   // the "+" by the money
+		Engine.Frames(30);
+		Menu.INSTANCE.firstPurchaseMenu.SendMessage("OkClick");
+		Engine.Frames(30);
+		ShopMenu shop = Menu.INSTANCE.shopMenu;
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.Equal(2, Constants.SHOP_CHECKED_TYPE);
+
+		Tap(shop.packageCheckBox);
+		Tap(Card(8));
+		Assert.Equal("ether core not enough", MessageBox.INSTANCE.titleLabel.text);
+		Ok();
+		Assert.Equal(2, Constants.SHOP_CHECKED_TYPE);
+		Assert.True(shop.bankCheckBox.checkedObj.activeSelf);
+		Assert.Equal(0, Profile.gold);
+		Assert.Equal(2, Profile.grenadeNum);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J22_DailyBonusIsPaidOnceOnTheNextDay()
+	{
+		Returning(0);
+		PlayerPrefs.SetString("lastDate", DateTime.Now.AddDays(-1).ToString());
+		Launch.Menu(false);
+		DailyBonusMenu bonus = Menu.INSTANCE.dailyBonusMenu;
+		Assert.True(bonus.gameObject.activeSelf);
+		Assert.Equal(2, Profile.currentDay);
+		Assert.True(bonus.items[1].corners.activeSelf);
+		int cash = Profile.cash;
+		bonus.SendMessage("OKClick");
+		Engine.Seconds(2);
+		Assert.Equal(cash + 2000, Profile.cash);
+		Assert.False(bonus.gameObject.activeSelf);
+		Assert.True(Menu.INSTANCE.firstpageMenu.gameObject.activeSelf);
+		Assert.Equal((cash + 2000).ToString(), Menu.INSTANCE.topbar.cashLabel.text);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);      // the same day again: no bonus
+		Assert.False(Menu.INSTANCE.dailyBonusMenu.gameObject.activeSelf);
+		Assert.Equal(cash + 2000, Profile.cash);
+	}
+
+	[Fact]
+	public void J23_DailyTaskIsClaimedWhenDone()
+	{
+		Returning(0, () => { Profile.todayEnemyKill = 60; Profile.UpdateDailyTask(); }); // kills of today's missions
+		Open("DailytaskClick");
+		DailyTaskMenu tasks = Menu.INSTANCE.dailytaskMenu;
+		Assert.Equal("60/50", tasks.items[0].progLabel.text);
+		Tap(tasks.items[4].claimBtn);  // one mission today: not done yet
+		Assert.Equal(0, Profile.gold);
+		int cash = Profile.cash;
+		Tap(tasks.items[0].claimBtn);
+		Assert.Equal(cash + 500, Profile.cash);
+		Assert.Equal(1, Profile.todayEnemyDailyTaskIndex);
+		Assert.Equal("60/100", tasks.items[1].progLabel.text);
+		Tap(tasks.items[1].claimBtn);  // the next step is not done
+		Assert.Equal(cash + 500, Profile.cash);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.Equal(1, Profile.todayEnemyDailyTaskIndex);
+		Assert.Equal(cash + 500, Profile.cash);
+	}
+
+	[Fact]
+	public void J24_SlotMachineSpinsOnceFreeThenForMoney()
+	{
+		Returning(0);
+		Open("SlotClick");
+		SlotMenu slot = Menu.INSTANCE.slotMenu;
+		Assert.Equal("[ffff00]free", slot.costLabel.text);
+		int cash = Profile.cash, gold = Profile.gold, grenades = Profile.grenadeNum;
+		Tap(slot.spinBtn);
+		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
+		Assert.Equal(0, Profile.todayFreeSpin1);
+		Assert.Equal("1000C", slot.costLabel.text);
+		SlotMenuItemController machine = slot.controllers[0];
+		Assert.Equal(1f, machine.gotLabel[0].alpha);
+		int got = int.Parse(machine.gotLabel[0].text);
+		Dictionary<string, int> delta = new Dictionary<string, int> { { "icon_cash", Profile.cash - cash }, { "shopmenu_icon_gold", Profile.gold - gold }, { "icon_grenade", Profile.grenadeNum - grenades } };
+		Assert.Equal(got, delta[machine.gotIcon[0].spriteName]);
+
+		cash = Profile.cash;
+		Tap(slot.spinBtn);       // the second spin costs 1000 C
+		Assert.Equal(cash - 1000, Profile.cash);
+		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
+		Tap(slot.rightArrow);    // the gold machine: its free spin, then 5 G the player does not have
+		Tap(slot.spinBtn);
+		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
+		gold = Profile.gold;
+		Tap(slot.spinBtn);
+		Assert.Equal("ether core not enough", MessageBox.INSTANCE.titleLabel.text);
+		Assert.Equal(gold, Profile.gold);
+		Assert.Empty(Engine.errors);
+
+		cash = Profile.cash; grenades = Profile.grenadeNum;
+		Launch.Menu(false);
+		Assert.Equal(0, Profile.todayFreeSpin1 + Profile.todayFreeSpin2);
+		Assert.Equal(cash, Profile.cash);
+		Assert.Equal(grenades, Profile.grenadeNum);
+		Assert.Equal(1, Constants.SLOT_CHECKED_TAB);
+	}
+}

@@ -221,4 +221,193 @@ public class MenuShopTests
 		Assert.Equal(grenades, Profile.grenadeNum);
 		Assert.Equal(1, Constants.SLOT_CHECKED_TAB);
 	}
+
+	[Fact]
+	public void J27_ProfileShowsTheSavedStatistics()
+	{
+		Returning(0, () => {
+			Profile.totalEnemyKill = 40; Profile.totalHeadshot = 12; Profile.totalMission = 5; Profile.totalMissionRate[1] = 2;
+			Profile.UpdateAchievement();
+			Profile.currentExp = 250;
+			Profile.UpdateExp();
+		});
+		Open("MoreClick");
+		MoreMenu more = Menu.INSTANCE.moreMenu;
+		Assert.Equal(1, Constants.MORE_CHECKED_TAB);   // a reward to claim opens the achievements first
+		Tap(more.profileCheck);
+		Assert.Equal(0, Constants.MORE_CHECKED_TAB);
+		Assert.True(more.profileCheck.checkedObj.activeSelf);
+		MoreMenuProfile prof = more.prof;
+		Assert.Equal("lv.2", prof.levelLabel.text);
+		Assert.Equal("50/400", prof.levelNumLabel.text);
+		Assert.Equal("40", prof.killsTweener.GetComponent<UILabel>().text);
+		Assert.Equal("12", prof.headshotsTweener.GetComponent<UILabel>().text);
+		Assert.Equal("5", prof.missionTweener.GetComponent<UILabel>().text);
+		Assert.Equal("2", prof.rateTweeners[1].GetComponent<UILabel>().text);
+		Assert.Empty(Engine.errors);
+	}
+
+	static void Claim(MoreMenuAchieve achieve)
+	{
+		if (achieve.claimBtnCollider.enabled) achieve.ClaimClick();
+		Engine.Frames(30);
+	}
+
+	[Fact]
+	public void J28_AchievementRewardsAreClaimedOnce()
+	{
+		Returning(0, () => { Profile.totalEnemyKill = 60; Profile.UpdateAchievement(); });
+		Assert.Equal(2, MoreMenuAchieve.newAchieveCount);
+		Open("MoreClick");
+		MoreMenuAchieve achieve = Menu.INSTANCE.moreMenu.achi;
+		Assert.Equal("reward   100C", achieve.infoLabel.text);
+		int cash = Profile.cash;
+		Claim(achieve);
+		Claim(achieve);          // claimed already
+		Assert.Equal(cash + 100, Profile.cash);
+		MoreMenuAchievementItem[] items = achieve.GetComponentsInChildren<MoreMenuAchievementItem>(true);
+		Assert.Equal("Received", items[0].progLabel.text);
+		Tap(items[1]);
+		Claim(achieve);
+		Tap(items[2]);           // 200 kills: not yet
+		Claim(achieve);
+		Assert.Equal(cash + 600, Profile.cash);
+		Assert.Equal("60/200", items[2].progLabel.text);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.Equal(cash + 600, Profile.cash);
+		Assert.Equal(0, MoreMenuAchieve.newAchieveCount);
+	}
+
+	[Fact]
+	public void J29_SettingsAreToggledAndKept()
+	{
+		Returning(0);
+		List<string> log = new List<string>();
+		Action<string> keep = log.Add;
+		Debug.logged += keep;
+		FirstpageSettingsController settings = Menu.INSTANCE.firstpageMenu.settingController;
+		settings.SettingOnClick();
+		settings.SettingOffClick();  // still opening: ignored
+		Engine.Frames(30);
+		Assert.True(settings.buttonSettingOff.activeSelf);
+		foreach (FirstpageSettingsItem item in settings.settingItems) Tap(item);
+		Debug.logged -= keep;
+		Assert.False(Profile.musicEnable);
+		Assert.False(AudioManager.INSTANCE.audioMgr.isPlaying);
+		Assert.False(Profile.soundEnable);
+		Assert.True(Profile.notificationEnable);
+		Assert.Contains("Log: Toast: Music Off", log);
+		Assert.Contains("Log: Toast: Notification On", log);
+		Assert.Equal("firstpage_setting_music_off", settings.settingItems[0].GetComponentsInChildren<UISprite>()[1].spriteName);
+		Assert.Contains("https://www.facebook.com/pages/Example-Page/000000000000", Application.openedUrls);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.False(Profile.musicEnable);
+		Assert.False(Profile.soundEnable);
+		Assert.True(Profile.notificationEnable);
+		Assert.False(AudioManager.INSTANCE.audioMgr.isPlaying);
+	}
+
+	[Fact]
+	public void J32_NewPlayerRewardIsGivenOnce()
+	{
+		Launch.Menu(true);           // the tutorial's first run: no reward yet
+		Assert.False(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
+		Launch.Menu(false);
+		Assert.True(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
+		int cash = Profile.cash, gold = Profile.gold, grenades = Profile.grenadeNum;
+		FreshRewardMessageBox.INSTANCE.OKClick();
+		Engine.Seconds(2);
+		Assert.False(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
+		Assert.Equal(cash + 5000, Profile.cash);
+		Assert.Equal(gold + 10, Profile.gold);
+		Assert.Equal(grenades + 3, Profile.grenadeNum);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.False(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
+		Assert.Equal(cash + 5000, Profile.cash);
+		Assert.Equal(grenades + 3, Profile.grenadeNum);
+	}
+
+	[Fact]
+	public void J33_TopBarShowsMoneyAndLevel()
+	{
+		Returning(7, () => { Profile.currentExp = 250; Profile.UpdateExp(); });
+		TopbarMenu topbar = Menu.INSTANCE.topbar;
+		Assert.Equal("6000", topbar.cashLabel.text);
+		Assert.Equal("7", topbar.goldLabel.text);
+		Assert.Equal("lv.2", topbar.levelLabel.text);
+		Assert.Equal("12%", topbar.levelProgLabel.text);
+		topbar.UpdateMoney();        // nothing changed
+		Engine.Frames(30);
+		Assert.Equal("6000", topbar.cashLabel.text);
+		Profile.UpdateCash(-1500);
+		Profile.UpdateGold(3);
+		topbar.UpdateMoney();
+		Engine.Seconds(2);
+		Assert.Equal("4500", topbar.cashLabel.text);
+		Assert.Equal("10", topbar.goldLabel.text);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J34_FirstPageAdIsAskedForOncePerRunAndNoneComes()
+	{
+		List<string> log = new List<string>();
+		Action<string> keep = log.Add;
+		Debug.logged += keep;
+		Returning(0, () => { Profile.totalMission = 3; Profile.UpdateAchievement(); });
+		Engine.Seconds(5);
+		Scenes.Load("_menu");        // back to the menu in the same run
+		Engine.Seconds(5);
+		Debug.logged -= keep;
+		Assert.True(AlmeliaAdController.isFirstpageAdShown);
+		Assert.Single(log.FindAll(l => l == "Log: Applovin Load Failed"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J30_TutorialShowsItsStepsInOrderAndGoesOnAfterTheFirstMission()
+	{
+		Launch.Menu(true);
+		HelpItem[] steps = TutorialController.INSTANCE.items;
+		Assert.True(steps[0].gameObject.activeSelf);
+		Assert.Equal(1, Profile.turorialIndex);
+		Assert.False(Menu.isTouchable);      // until the tip has been written out
+		Engine.Frames(30);
+		Assert.True(Menu.isTouchable);
+		Menu.INSTANCE.Back();                // no way out of the tutorial
+		Assert.True(MessageBox.INSTANCE.isHiding);
+
+		Profile.turorialIndex = 10;          // as steps 0-9 leave it when Play loads the first mission
+		Scenes.Load("_menu");                // back from the mission, in the same run
+		Assert.Equal(10, Profile.turorialIndex);
+		Assert.False(TutorialController.INSTANCE.items[10].gameObject.activeSelf);
+		FreshRewardMessageBox.INSTANCE.OKClick();
+		Engine.Seconds(1);
+		Assert.True(TutorialController.INSTANCE.items[10].gameObject.activeSelf);
+		Assert.Equal(11, Profile.turorialIndex);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J31_FirstPageHintsAreShownUntilSeen()
+	{
+		Returning(0);
+		HelpItem shopHint = HelpController.INSTANCE.items[(int)HelpType.FPShop];
+		Assert.True(shopHint.gameObject.activeSelf);
+		Assert.True(shopHint.tip.gameObject.activeSelf);
+		Open("ShopClick");
+		Assert.False(shopHint.gameObject.activeSelf);
+		Assert.True(Profile.helpShown[(int)HelpType.FPShop]);
+		Assert.Empty(Engine.errors);
+
+		Launch.Menu(false);
+		Assert.False(HelpController.INSTANCE.items[(int)HelpType.FPShop].gameObject.activeSelf);
+		Assert.True(HelpController.INSTANCE.items[(int)HelpType.FPDailyTask].gameObject.activeSelf);
+	}
 }

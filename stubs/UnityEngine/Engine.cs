@@ -382,7 +382,12 @@ namespace UnityEngine
 				return Activator.CreateInstance(type);
 			return null;
 		}
-		static bool IsGameType(Type t) { return t.Assembly != typeof(Engine).Assembly; }
+		/// <summary>A game class of its own (a menu, a controller, a singleton), not a game tween or widget built on a library's.</summary>
+		static bool IsGameType(Type t)
+		{
+			for (Type b = t; b != null && b != typeof(MonoBehaviour); b = b.BaseType) if (b.Assembly == typeof(Engine).Assembly) return false;
+			return true;
+		}
 
 		// ---------- messages ----------
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();

@@ -17,11 +17,11 @@ public static partial class Scenes
 		Add<MenuCommonTouchpad>("touchpad", menu);
 
 		MissionMenu mission = Add<MissionMenu>("MissionMenu", menu);
-		MissionMenuCorners corners = Add<MissionMenuCorners>("corners", mission, typeof(TweenUIPanel));
+		MissionMenuCorners corners = Add<MissionMenuCorners>("corners", mission);
 		TweenPosition corner = Add<TweenPosition>("corner", corners);
 		corner.to = new Vector3(100, 0, 0); // out at the side when shown, back in the middle when hidden
 		Wire(corner, corners, "FadeEnd");
-		Add<MissionMenuInfo>("info", mission, typeof(UIPanel), typeof(TweenScale), typeof(TweenUIPanel));
+		Add<MissionMenuInfo>("info", mission, typeof(UIPanel), typeof(TweenScale));
 		MissionMenuPointController points = Add<MissionMenuPointController>("points", mission);
 		for (int i = 0; i < StageDataManager.positionInfo.Length; i++) Add<MissionMenuPointNew>("point" + i, points).index = i;
 	}
@@ -34,8 +34,11 @@ public static partial class Scenes
 		first.acceptBtnTweener.gameObject.AddComponent<BoxCollider>();
 
 		MissionMenu mission = menu.missionMenu;
-		Wire(mission.info.GetComponent<TweenUIPanel>(), mission.info, "FadeEnd");
+		// TweenUIPanel is a game type: made before the fill, every TweenUIPanel field of the scene would point at it
+		mission.corners.gameObject.AddComponent<TweenUIPanel>();
+		Wire(mission.info.gameObject.AddComponent<TweenUIPanel>(), mission.info, "FadeEnd");
 		Wire(mission.points.panelTweener, mission.points, "FadeEnd");
+		mission.points.panelTweener.from = 0; // FadeEnd tells shown from hidden by the alpha
 		mission.points.points = mission.points.GetComponentsInChildren<MissionMenuPointNew>(true);
 		foreach (MissionMenuPointNew p in mission.points.points)
 			p.circles = new UISprite[] { Add<UISprite>("circle0", p), Add<UISprite>("circle1", p), Add<UISprite>("circle2", p) };

@@ -31,7 +31,7 @@ public static partial class Scenes
 		FirstpageMenu first = menu.firstpageMenu;
 		first.settingController.settingItems = first.settingController.GetComponentsInChildren<FirstpageSettingsItem>(true);
 		first.buttons.tweeners = new UITweener[] { Tween<TweenPosition>(first.buttons, "FadeEnd") };
-		first.acceptBtnTweener.gameObject.AddComponent<BoxCollider>();
+		first.acceptBtnTweener.gameObject.AddComponent<BoxCollider>().enabled = false; // shown when a mission is chosen
 
 		MissionMenu mission = menu.missionMenu;
 		// TweenUIPanel is a game type: made before the fill, every TweenUIPanel field of the scene would point at it

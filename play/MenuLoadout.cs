@@ -48,6 +48,18 @@ public static partial class Scenes
 			label.colorTweener.enabled = false;
 		}
 
+		// the message box's stat bars, now and after the upgrade, for a weapon or a mercenary (5) and the armor (1)
+		foreach (MessageUpgradeBars bars in Object.FindObjectOfType<MessageBox>().GetComponentsInChildren<MessageUpgradeBars>(true))
+		{
+			bars.baseTrans = new Transform[5];
+			bars.upgradeTrans = new Transform[5];
+			for (int i = 0; i < 5; i++)
+			{
+				bars.baseTrans[i] = Obj("base" + i, bars).transform;
+				bars.upgradeTrans[i] = Obj("upgrade" + i, bars).transform;
+			}
+		}
+
 		MercenaryMenu mercenary = menu.mercenaryMenu;
 		mercenary.itemControllers = mercenary.GetComponentsInChildren<MercenaryMenuItemController>(true);
 		mercenary.contentTweeners = new UITweener[] { Tween<TweenPosition>(mercenary, "BackFadeEnd") };

@@ -94,4 +94,171 @@ public class MenuLoadoutTests
 		Assert.True(Application.quitRequested);
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void J6_SelectAMissionOnTheGlobeAndABonusMissionRunsOut()
+	{
+		Returning(() =>
+		{
+			StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+			StageData old = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 2, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+			old.bonusCreateSecondString = "" + (old.bonusCreateSecond - 901); // made more than 15 minutes ago
+			StageDataManager.SaveStageData();
+		});
+		MissionMenu mission = Menu.INSTANCE.missionMenu;
+		MissionMenuPointNew[] points = mission.points.points;
+		Engine.Frames(60); // the points check their countdown once a second
+		Assert.False(points[2].gameObject.activeSelf); // run out: gone from the globe and from the saved missions
+		Assert.Null(StageDataManager.GetStageData(2));
+		Assert.True(points[0].gameObject.activeSelf && points[1].gameObject.activeSelf);
+		Assert.Matches(new Regex(@"^1[45]:\d\d$"), points[1].label.text);
+		Assert.False(Menu.INSTANCE.firstpageMenu.acceptBtnTweener.collider.enabled);
+
+		StageData bonus = StageDataManager.GetStageData(1);
+		points[1].MissionClick();
+		Engine.Frames(40);
+		Assert.Same(bonus, StageDataManager.selectData);
+		Assert.False(mission.points.gameObject.activeSelf);
+		Assert.True(mission.info.gameObject.activeSelf);
+		Assert.Equal("bonus: SSS", mission.info.titleLabel.text);
+		Assert.Matches(new Regex(@"^1[45]:\d\d  reward    5G    " + bonus.cashReward + "C$"), mission.info.rewardLabel.text);
+		Assert.True(Menu.INSTANCE.firstpageMenu.acceptBtnTweener.collider.enabled);
+		Launch.Menu(false);
+		Assert.Null(StageDataManager.GetStageData(2));
+		Assert.NotNull(StageDataManager.GetStageData(1));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J7_AcceptTheMissionAndOpenReady()
+	{
+		Returning(() => Profile.grenadeNum = 5);
+		StageData main = StageDataManager.GetStageData(0);
+		AcceptMission();
+		Assert.Same(main, StageDataManager.selectData);
+		Assert.False(Menu.INSTANCE.firstpageMenu.gameObject.activeSelf);
+		ReadyMenuInfo info = Menu.INSTANCE.readyMenu.info;
+		Assert.Equal("*5", info.grenadeLabel.text);
+		Assert.Equal("*2", info.bloodboxLabel.text);
+		Assert.Equal("equip", info.gun1.labelName.text);
+		Assert.False(info.medalEquips[0].objLock.activeSelf); // one extra box open of five
+		Assert.True(info.medalEquips[1].objLock.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J8_BuyEquipAndUnequipExtrasAndOpenABox()
+	{
+		Returning(() => Profile.gold = 50);
+		AcceptMission();
+		ReadyMenu ready = Menu.INSTANCE.readyMenu;
+		ReadyMenuMedal[] medals = ready.medals.medals;
+		ReadyMenuMedalEquip[] boxes = ready.info.medalEquips;
+		medals[0].ItemDown();
+		Engine.Frames(30);
+		Assert.Equal("No Reload: no reloading in one mission", ready.medals.labelInfo.text);
+
+		medals[0].ItemClick(); // none owned: buy one
+		Assert.Equal("buy extra", Box());
+		Answer(true);
+		Assert.Equal(1, Profile.additional_count[0]);
+		Assert.Equal("O", medals[0].labelNum.text); // the first three are shown as owned, not counted
+		medals[0].ItemClick(); // owned: into the first free box
+		Engine.Frames(20);
+		Assert.Equal(0, Profile.additional_equiped[0]);
+		Assert.True(boxes[0].spriteItem.gameObject.activeSelf);
+
+		ready.SendMessage("LockClick");
+		Assert.Equal("buy extra box", Box());
+		Answer(true);
+		Assert.Equal(2, Profile.additional_box_count);
+		Assert.False(boxes[1].objLock.activeSelf);
+		medals[1].ItemClick();
+		Answer(true);
+		medals[1].ItemClick();
+		Engine.Frames(20);
+		Assert.Equal(1, Profile.additional_equiped[1]);
+		boxes[0].ItemClick(); // unequip: it flies back, then the box is empty
+		Engine.Frames(20);
+		Assert.Equal(-1, Profile.additional_equiped[0]);
+		Assert.False(boxes[0].spriteItem.gameObject.activeSelf);
+		Assert.Equal(50 - 20 - 10 - 15, Profile.gold);
+
+		medals[2].ItemClick(); // 25 G with 5: not enough, nothing bought
+		Assert.Equal("ether core not enough", Box());
+		Answer(false);
+		Assert.Equal(0, Profile.additional_count[2]);
+		Assert.Equal(5, Profile.gold);
+
+		Launch.Menu(false);
+		Assert.Equal(new[] { -1, 1, -1, -1, -1 }, Profile.additional_equiped);
+		Assert.Equal(1, Profile.additional_count[0]);
+		Assert.Equal(2, Profile.additional_box_count);
+		Assert.Equal(5, Profile.gold);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J9_BuyAGrenadeAndAMedGelOnReady()
+	{
+		Returning(() => Profile.gold = 10);
+		AcceptMission();
+		ReadyMenu ready = Menu.INSTANCE.readyMenu;
+		ready.SendMessage("GrenadeClick");
+		Assert.Equal("buy grenade", Box());
+		Answer(true);
+		ready.SendMessage("BloodBoxClick");
+		Assert.Equal("buy med gel", Box());
+		Answer(true);
+		Assert.Equal(3, Profile.grenadeNum);
+		Assert.Equal(3, Profile.bloodboxNum);
+		Assert.Equal(10 - 4 - 3, Profile.gold);
+		Assert.Equal("*3", ready.info.grenadeLabel.text);
+		Assert.Equal("*3", ready.info.bloodboxLabel.text);
+
+		ready.SendMessage("GrenadeClick"); // 4 G with 3: not enough, nothing bought
+		Assert.Equal("ether core not enough", Box());
+		Answer(false);
+		Assert.Equal(3, Profile.grenadeNum);
+
+		Launch.Menu(false);
+		Assert.Equal(3, Profile.grenadeNum);
+		Assert.Equal(3, Profile.bloodboxNum);
+		Assert.Equal(3, Profile.gold);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J10_RepairAndUpgradeArmor()
+	{
+		Returning(() => { Profile.currentExp = 2000; Profile.gold = 15; }); // level 5 opens the armor
+		AcceptMission();
+		ReadyMenuArmor armor = Menu.INSTANCE.readyMenu.armor;
+		Assert.True(armor.unlockObj.activeSelf);
+		Assert.Equal("0%", armor.repairLabel.text);
+		Click(armor.repairBtn);
+		Assert.Equal("armor repair", Box());
+		Answer(true);
+		Assert.Equal(50, Profile.armorBlood);
+		Assert.Equal(6000 - 50 * 20, Profile.cash);
+		Assert.Equal("100%", armor.repairLabel.text);
+		Click(armor.upgradeBtn);
+		Assert.Equal("armor upgrade", Box());
+		Answer(true);
+		Assert.Equal(1, Profile.armorLevel);
+		Assert.Equal(60, Profile.armorBlood);
+		Assert.Equal(5, Profile.gold);
+		Assert.Equal("lv.2", armor.levelLabel.text);
+
+		Click(armor.upgradeBtn); // 12 G with 5: not enough, no upgrade
+		Assert.Equal("ether core not enough", Box());
+		Answer(false);
+		Assert.Equal(1, Profile.armorLevel);
+
+		Launch.Menu(false);
+		Assert.Equal(1, Profile.armorLevel);
+		Assert.Equal(60, Profile.armorBlood);
+		Assert.Equal(5000, Profile.cash);
+		Assert.Empty(Engine.errors);
+	}
 }

@@ -261,4 +261,106 @@ public class MenuLoadoutTests
 		Assert.Equal(5000, Profile.cash);
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void J12_J13_J14_BuyUpgradeEquipAGunAndBuyAmmo()
+	{
+		Returning(() => Profile.cash = 3150);
+		Go("WeaponClick", Menu.WEAPON);
+		WeaponMenu weapon = Menu.INSTANCE.weaponMenu;
+		WeaponMenuInfo info = weapon.info;
+		Assert.Equal("1000C", info.costLabel.text); // Evo Striker, selected at first
+		weapon.SendMessage("BuyClick");
+		Assert.Equal("buy  striker", Box());
+		Answer(true);
+		weapon.SendMessage("BuyClick");
+		Assert.Equal("upgrade  striker", Box());
+		Answer(true);
+		Assert.Equal(2, GunData.gunLevel[0]);
+		Assert.Equal(3150 - 1000 - 500, Profile.cash);
+		Assert.Equal("2", info.levelLabel.text);
+		Click(info.infoButton); // the gun's detail page, and back
+		Assert.True(weapon.weaponShow.gameObject.activeSelf);
+		weapon.SendMessage("InfoBackClick");
+		Assert.False(weapon.weaponShow.gameObject.activeSelf);
+
+		Click(info.equipButton); // J13
+		Assert.Equal(0, Profile.primitive_weapon);
+		Assert.True(weapon.transform.Find("gun0").GetComponent<WeaponMenuItem>().spriteSign.gameObject.activeSelf);
+		Click(info.ammoButton); // J14
+		Assert.Equal(30 + 90, GunData.totalBullet(0));
+		Assert.Equal("33/87", info.ammoLabel.text); // a clip of 33 at lv.2, the rest in reserve
+		Assert.Equal(1550, Profile.cash);
+
+		Click(weapon.talosCheckBox);
+		Assert.Equal(1, Constants.WEAPONMENU_SELECTED_TYPE);
+		weapon.SendMessage("BuyClick"); // Talos Spark
+		Answer(true);
+		Click(info.equipButton);
+		Assert.Equal(7, Profile.secondary_weapon);
+		Click(info.unequipButton);
+		Assert.Equal(-1, Profile.secondary_weapon);
+		Assert.Equal(50, Profile.cash);
+		weapon.SendMessage("BuyClick"); // 750 C with 50: not enough, no upgrade
+		Assert.Equal("union bill not enough", Box());
+		Answer(false);
+		Click(info.ammoButton);
+		Assert.Equal("union bill not enough", Box());
+		Answer(false);
+		Assert.Equal(1, GunData.gunLevel[7]);
+		Assert.Equal(30, GunData.totalBullet(7));
+		Click(weapon.transform.Find("gun8")); // Tesla opens at Spark lv.4
+		Assert.Equal("text_locked", info.buySprite.spriteName);
+		Assert.False(info.buyButton.collider.enabled);
+
+		Launch.Menu(false);
+		Assert.Equal(new[] { 2, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0 }, GunData.gunLevel);
+		Assert.Equal(120, GunData.totalBullet(0));
+		Assert.Equal(0, Profile.primitive_weapon);
+		Assert.Equal(-1, Profile.secondary_weapon);
+		Assert.Equal(50, Profile.cash);
+		Assert.Equal(8, Constants.WEAPONMENU_SELECTED[1]);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J15_J16_HireAMercenaryAndChooseTheCompanion()
+	{
+		Returning(() => Profile.mercenary_isLocked[0] = false); // Leila, opened by a mission
+		Go("MercenaryClick", Menu.MERCENARY);
+		MercenaryMenu mercenary = Menu.INSTANCE.mercenaryMenu;
+		MercenaryMenuInfo info = mercenary.info;
+		Assert.Equal("3000C", info.costLabel.text);
+		mercenary.SendMessage("BuyClick");
+		Assert.Equal("hire  ", Box());
+		Answer(true);
+		Assert.Equal(1, Profile.mercenary_level[0]);
+		Assert.Equal(0, Profile.mercenary_current); // hired, she joins
+		Assert.Equal(3000, Profile.cash);
+		Assert.Equal("4000C", info.costLabel.text);
+		mercenary.SendMessage("BuyClick"); // 4000 C with 3000: not enough, no upgrade
+		Assert.Equal("union bill not enough", Box());
+		Answer(false);
+		Assert.Equal(1, Profile.mercenary_level[0]);
+
+		Click(info.restBtn); // J16
+		Assert.Equal(-1, Profile.mercenary_current);
+		Click(info.joinBtn);
+		Assert.Equal(0, Profile.mercenary_current);
+		Click(info.restBtn);
+		Assert.Equal(-1, Profile.mercenary_current);
+
+		Click(mercenary.rightArrow); // Gurney: locked, nothing to buy or join
+		Assert.Equal(1, Constants.MERCENARY_CHECKED_INDEX);
+		Assert.Equal("unlock in some main mission", info.nameLabel.text);
+		Assert.False(info.buyBtn.collider.enabled || info.joinBtn.collider.enabled);
+
+		Launch.Menu(false);
+		Assert.Equal(1, Profile.mercenary_level[0]);
+		Assert.Equal(-1, Profile.mercenary_current);
+		Assert.True(Profile.mercenary_isLocked[1]);
+		Assert.Equal(1, Constants.MERCENARY_CHECKED_INDEX);
+		Assert.Equal(3000, Profile.cash);
+		Assert.Empty(Engine.errors);
+	}
 }

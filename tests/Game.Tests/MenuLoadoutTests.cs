@@ -23,7 +23,7 @@ public class MenuLoadoutTests
 	static void Go(string click, int menu)
 	{
 		Menu.INSTANCE.GetMenu(Menu.nowMenu).SendMessage(click);
-		Assert.True(Engine.RunUntil(() => Menu.nowMenu == menu && Menu.isTouchable, 100), click + " " + Menu.nowMenu + string.Join("\n", Engine.errors));
+		Assert.True(Engine.RunUntil(() => Menu.nowMenu == menu && Menu.isTouchable, 100), click);
 		Assert.True(Menu.INSTANCE.GetMenu(menu).gameObject.activeSelf);
 	}
 
@@ -37,6 +37,7 @@ public class MenuLoadoutTests
 		if (ok) MessageBox.INSTANCE.OKClick(); else MessageBox.INSTANCE.CancelClick();
 		Engine.Frames(20);
 		Assert.Null(Box());
+		Assert.False(MessageBox.INSTANCE.camObj.activeSelf);
 	}
 
 	/// <summary>Taps the first mission point on the globe and accepts it: the Ready screen shows.</summary>
@@ -51,9 +52,9 @@ public class MenuLoadoutTests
 	public void J4_FirstPageOpensEachMenuAndComesBack()
 	{
 		Returning();
-		foreach (int menu in new[] { Menu.WEAPON, Menu.MERCENARY })
+		foreach (var (click, menu) in new[] { ("WeaponClick", Menu.WEAPON), ("MercenaryClick", Menu.MERCENARY) })
 		{
-			Go(menu == Menu.WEAPON ? "WeaponClick" : "MercenaryClick", menu);
+			Go(click, menu);
 			Assert.False(Menu.INSTANCE.firstpageMenu.gameObject.activeSelf);
 			Go("BackClick", Menu.FIRSTPAGE);
 			Assert.False(Menu.INSTANCE.GetMenu(menu).gameObject.activeSelf);

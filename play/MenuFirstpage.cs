@@ -38,7 +38,6 @@ public static partial class Scenes
 		mission.corners.gameObject.AddComponent<TweenUIPanel>();
 		Wire(mission.info.gameObject.AddComponent<TweenUIPanel>(), mission.info, "FadeEnd");
 		Wire(mission.points.panelTweener, mission.points, "FadeEnd");
-		mission.points.panelTweener.from = 0; // FadeEnd tells shown from hidden by the alpha
 		mission.points.points = mission.points.GetComponentsInChildren<MissionMenuPointNew>(true);
 		foreach (MissionMenuPointNew p in mission.points.points)
 			p.circles = new UISprite[] { Add<UISprite>("circle0", p), Add<UISprite>("circle1", p), Add<UISprite>("circle2", p) };

@@ -33,7 +33,6 @@ public static partial class Scenes
 	{
 		ReadyMenu ready = menu.readyMenu;
 		Wire(ready.panelTweener, ready, "FadeEnd");
-		ready.panelTweener.from = 0; // the panel fades in from nothing: its FadeEnd tells shown from hidden by the alpha
 		ready.contentTweeners = new UITweener[] { Tween<TweenPosition>(ready, "BackFadeEnd") };
 		ready.info.medalEquips = ready.info.GetComponentsInChildren<ReadyMenuMedalEquip>(true);
 		ready.medals.medals = ready.medals.GetComponentsInChildren<ReadyMenuMedal>(true);
@@ -41,7 +40,6 @@ public static partial class Scenes
 		WeaponMenu weapon = menu.weaponMenu;
 		weapon.contentTweeners = new UITweener[] { Tween<TweenPosition>(weapon, "FadeEnd") };
 		Wire(weapon.info.panelTweener, weapon.info, "FadeEnd");
-		weapon.info.panelTweener.from = 0;
 		foreach (WeaponMenuAmmoLabel label in weapon.info.ammoEffect.ammoLabels)
 		{
 			Wire(label.posTweener, label, "AnimEnd");
@@ -64,6 +62,5 @@ public static partial class Scenes
 		mercenary.itemControllers = mercenary.GetComponentsInChildren<MercenaryMenuItemController>(true);
 		mercenary.contentTweeners = new UITweener[] { Tween<TweenPosition>(mercenary, "BackFadeEnd") };
 		Wire(mercenary.info.panelTweener, mercenary.info, "FadeEnd");
-		mercenary.info.panelTweener.from = 0;
 	}
 }

@@ -46,6 +46,7 @@ public static partial class Scenes
 		t.callWhenFinished = callback;
 		t.duration = 0.2f;
 		t.enabled = false; // it plays when the code plays it
+		if (t is TweenUIPanel) ((TweenUIPanel)t).from = 0; // a panel fades in from nothing: FadeEnd tells shown from hidden by its alpha
 	}
 
 	/// <summary>A label with its font on go, as the scene holds it.</summary>

@@ -52,10 +52,12 @@ public class MenuLoadoutTests
 	public void J4_FirstPageOpensEachMenuAndComesBack()
 	{
 		Returning();
-		foreach (var (click, menu) in new[] { ("WeaponClick", Menu.WEAPON), ("MercenaryClick", Menu.MERCENARY) })
+		foreach (var (click, menu) in new[] { ("WeaponClick", Menu.WEAPON), ("MercenaryClick", Menu.MERCENARY), ("MoreClick", Menu.MORE),
+			("DailytaskClick", Menu.DAILYTASK), ("SlotClick", Menu.SLOT) })
 		{
 			Go(click, menu);
 			Assert.False(Menu.INSTANCE.firstpageMenu.gameObject.activeSelf);
+			if (menu == Menu.MORE) Go("BackClick", Menu.READY); // More's back goes to Ready (MoreMenuController)
 			Go("BackClick", Menu.FIRSTPAGE);
 			Assert.False(Menu.INSTANCE.GetMenu(menu).gameObject.activeSelf);
 			Assert.True(Menu.INSTANCE.missionMenu.points.gameObject.activeSelf);

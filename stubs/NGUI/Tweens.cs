@@ -116,7 +116,7 @@ public class TweenAlpha : UITweener
 	public float from = 1f, to = 1f;
 	UIWidget mWidget;
 	void Awake() { mWidget = GetComponentInChildren<UIWidget>(); }
-	protected override void OnUpdate(float factor, bool isFinished) { mWidget.alpha = Mathf.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor, bool isFinished) { if (mWidget != null) mWidget.alpha = Mathf.Lerp(from, to, factor); }
 }
 
 public class TweenColor : UITweener
@@ -124,5 +124,5 @@ public class TweenColor : UITweener
 	public Color from = Color.white, to = Color.white;
 	UIWidget mWidget;
 	void Awake() { mWidget = GetComponentInChildren<UIWidget>(); }
-	protected override void OnUpdate(float factor, bool isFinished) { mWidget.color = Color.Lerp(from, to, factor); }
+	protected override void OnUpdate(float factor, bool isFinished) { if (mWidget != null) mWidget.color = Color.Lerp(from, to, factor); }
 }

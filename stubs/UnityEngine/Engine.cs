@@ -266,6 +266,8 @@ namespace UnityEngine
 			{
 				Component c = kv.Value as Component;
 				if (c != null && !(c is Transform)) CopyFields(kv.Key, c, map);
+				if (c is Animation) foreach (AnimationState s in ((Animation)kv.Key).states.Values) ((Animation)c).AddClip(s.clip, s.name);
+				if (c is Renderer) ((Renderer)c).sharedMaterials = ((Renderer)kv.Key).sharedMaterials;
 			}
 			foreach (Component c in wake) ComponentAdded(c);
 			return map[original];

@@ -51,6 +51,8 @@ public class LevelManager : MonoBehaviour
 		}
 		Pool.INSTANCE.SetUp();
 		InGameRoot.instance.chooseGun.SetUp();
+		ViewCamera.instance.Init();
+		ViewCamera.instance.setBg(StageDataManager.selectData.mapType);
 	}
 
 	void Update()

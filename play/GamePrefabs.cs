@@ -43,6 +43,7 @@ public static partial class Scenes
 	static GameObject Enemy(EnemyType type)
 	{
 		GameObject go = Figure(Constant.getEnemyUniKey(type), typeof(AbsEnemy).Assembly.GetType(type.ToString()), Frames(BorderManager.INSTANCE.getEnemyBorder(type), "d", "dieback"));
+		go.GetComponent<AbsEnemy>().enemyType = type;
 		BloodBar bar = Add<BloodBar>("bloodbar", go.transform);
 		bar.spritebg = Add<Sprite>("bg", bar);
 		bar.spritefg = Add<Sprite>("fg", bar);

@@ -1,5 +1,8 @@
-// The _game scene: InGameRoot and the components it looks up under itself (the blank fill makes one of each from
-// InGameRoot's own fields), plus what the code finds by name or on the same object, and the editor's arrays and callbacks.
+// The _game scene: InGameRoot, which finds its collaborators under itself (Helper.GetComponent: one of each; the blank
+// fill makes those only its own fields name), and what the code relies on and cannot make: objects found by name, a
+// component on the object of another, the arrays the code indexes, the parts set inactive in the editor, the camera's
+// place, the editor's tween callbacks and the enemy prefabs of LevelResourceLoader.Enemys (play/GamePrefabs.cs).
+// _movie: MovieController.
 using System;
 using UnityEngine;
 
@@ -9,16 +12,29 @@ public static partial class Scenes
 	{
 		RegisterGamePrefabs();
 		InGameRoot root = Add<InGameRoot>("InGameRoot", null);
-		LevelResourceLoader loader = Add<LevelResourceLoader>("levelResourceLoader", root);
-		loader.Enemys = Array.ConvertAll(enemyTypes, t => Resources.Load<GameObject>(EnemyPath(t)).GetComponent<AbsEnemy>());
+		// found by name: the pool's and the guns' parents (InGameRoot), the talk anchors (TalkManager)
 		Obj("PoolNode", root);
 		Obj("GunPicNode", root);
 		Obj("talkBegin", root);
 		Obj("talkBegin1", root);
+		Add<GunRecharge>("mercenaryRecharge", root);
+		// the one reference InGameRoot needs from the editor: the message box it wakes
+		MessageBox box = Add<MessageBox>("MessageBox", root);
+		box.gameObject.SetActive(false);
+		root.MessageBoxObj = box.gameObject;
+		// the enemy prefabs the pool is filled with (LevelManager.startGameEnd)
+		Add<LevelResourceLoader>("levelResourceLoader", root).Enemys = Array.ConvertAll(enemyTypes, t => Resources.Load<GameObject>(EnemyPath(t)).GetComponent<AbsEnemy>());
+		// cameras: each script reads .camera on its own object; the view is in front of the enemies (z -425..-83) and
+		// carries the crosshair, where the shots leave from (ShootingGun)
 		Add<GunCamera>("GunCamera", root, typeof(Camera));
 		BgCamera view = Add<BgCamera>("bgCamera", root, typeof(Camera));
 		view.transform.localPosition = new Vector3(0, 0, -1000);
 		Add<Aim>("aim", view);
+		// the two halves of the background (BgSettor.initOnce)
+		BgSettor bg = Add<BgSettor>("bgSettor", root);
+		Add<Sprite>("bg1", bg);
+		Add<Sprite>("bg2", bg);
+		// one hint per CTutorialHint, hidden until shown (CInGameTutorial indexes them by hint)
 		CInGameTutorial tutorial = Add<CInGameTutorial>("ingameTutorial", root);
 		for (CTutorialHint hint = CTutorialHint.DragLeft; hint <= CTutorialHint.PressResume; hint++)
 		{
@@ -26,16 +42,33 @@ public static partial class Scenes
 			item.hint = hint;
 			item.gameObject.SetActive(false);
 		}
-		Add<GunRecharge>("mercenaryRecharge", root);
-		BgSettor bg = Add<BgSettor>("bgSettor", root);
-		Add<Sprite>("bg1", bg);
-		Add<Sprite>("bg2", bg);
-
+		// the boss warning flashes its items; the last one's end goes on (Alert, ParticleController, ItemController)
+		Alert alert = Add<Alert>("alert", root);
+		alert.particleController = Add<ParticleController>("particleController", alert);
+		Add<ItemController>("item", alert.particleController, typeof(TweenAlphas), typeof(TweenScale), typeof(UISprite));
+		// the five "+cash" labels of the combo (ComboEffect)
+		ComboEffect combo = Add<ComboEffect>("comboEffect", root);
+		for (int i = 0; i < 5; i++) Add<CBuyBulletParticle>("priceAdd", combo, typeof(UILabel), typeof(TweenPosition));
+		// the loading panel's two circles of six icons (IconControlers)
 		CommonPanelManager panel = Add<CommonPanelManager>("commonPanelManager", root);
 		panel.iconControlers = Circle(panel);
 		panel.mapBgIconControllers = Circle(panel);
+		// a companion's portrait per MercenaryType (UnlockMercenary)
+		UnlockMercenary unlock = Add<UnlockMercenary>("unlockMercenary", root);
+		unlock.mercenaryNode = Obj("mercenaryNode", unlock);
+		unlock.mercenarys = new UnLockMercenaryItem[4];
+		for (int i = 0; i < 4; i++) (unlock.mercenarys[i] = Add<UnLockMercenaryItem>(((MercenaryType)i).ToString(), unlock.mercenaryNode.transform)).gameObject.SetActive(false);
+		// the results screen, shown (activated) when the queue reaches it (EndMenuObj.Show)
+		EndMenuObj end = Add<EndMenuObj>("endMenuObj", root);
+		Add<EndMenu>("EndMenu", end);
+		end.gameObject.SetActive(false);
+		BuildHud(Add<InGameUI>("inGameUI", root));
+	}
 
-		InGameUI ui = Add<InGameUI>("inGameUI", root);
+	/// <summary>The HUD: the top bar's left and right copies (arrays of two), its buy-bullet particle, its show tween; the
+	/// pause menu's fade; the two sliding words of the success screen.</summary>
+	static void BuildHud(InGameUI ui)
+	{
 		TopBar top = Add<TopBar>("topbar", ui);
 		top.kills = new[] { Counter(top, "killNum"), Counter(top, "killNum") };
 		top.time = new[] { Counter(top, "timeNum"), Counter(top, "timeNum") };
@@ -46,15 +79,26 @@ public static partial class Scenes
 		top.bossTimeObject = new[] { Obj("bossTimeObject", top), Obj("bossTimeObject", top) };
 		top.bossObject = new[] { Obj("bossObject", top), Obj("bossObject", top) };
 		top.UINode = new[] { Obj("UINode", top), Obj("UINode", top) };
-		TopBarShow show = Add<TopBarShow>("topBarShow", top);
-		show.tweens = new UITweener[] { Add<TweenPosition>("tween", show) };
+		top.tweenBuyBulletScale = Add<TweenScale>("tweenBuyBulletScale", top);
+		Add<CBuyBulletParticle>("buyBulletParticle", top.tweenBuyBulletScale, typeof(UILabel), typeof(TweenPosition));
+		top.topBarShow = Add<TopBarShow>("topBarShow", top);
+		top.topBarShow.tweens = new UITweener[] { Add<TweenPosition>("tween", top.topBarShow) };
+		PauseMenu pause = Add<PauseMenu>("pauseMenu", ui);
+		pause.tweenAlpha = new[] { Add<TweenAlphas>("tweenAlpha", pause) };
+		Add<SuccessFailControll>("successFail", ui).successtweenPosition = Two<TweenPosition>(ui, "successWord");
 	}
 
+	/// <summary>The editor's tween callbacks: the message box's fade, the results' extras (then the title shows).</summary>
 	static void WireGame()
 	{
+		InGameRoot root = UnityEngine.Object.FindObjectOfType<InGameRoot>();
+		MessageBox box = root.MessageBoxObj.GetComponent<MessageBox>();
+		Wire(box.panelTweener, box, "FadeEnd");
+		EndMenuExtras extras = root.GetComponentsInChildren<EndMenu>(true)[0].extras;
+		Wire(extras.bulletTweener, extras, "FadeEnd");
 	}
 
-	/// <summary>The loading circle: six icons lit in turn.</summary>
+	/// <summary>A loading circle: six icons lit in turn.</summary>
 	static IconControlers Circle(Component parent)
 	{
 		IconControlers circle = Add<IconControlers>("icons", parent);
@@ -63,7 +107,7 @@ public static partial class Scenes
 		return circle;
 	}
 
-	/// <summary>A HUD counter: an object with its number label (and the tweens the timer pulses with) under it.</summary>
+	/// <summary>A HUD counter: an object with its number label under it, and the tweens the timer pulses with.</summary>
 	static GameObject Counter(Component parent, string label)
 	{
 		GameObject go = Obj(label + "Node", parent);

@@ -14,5 +14,6 @@ static class Setup
 		string prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "playerprefs.json");
 		Environment.SetEnvironmentVariable(UnityEngine.PlayerPrefs.PathVariable, prefs);
 		UnityEngine.Debug.echo = false;
+		Launch.Snapshot();
 	}
 }

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class GameSceneTests
+{
+	[Fact]
+	public void J35_AMissionLoadsAndTheFightStarts()
+	{
+		StageData mission = Mission.Start(0);
+		Assert.Equal("_game", Application.loadedLevelName);
+		RescueLevel level = Assert.IsType<RescueLevel>(Mission.Level);
+		Assert.Same(mission, level.stageData);
+		Assert.Equal(GunState.STATE_EQUIP, Mission.Game.chooseGun.currentGun.state);
+		Assert.Equal(100f, RuntimeProfile.playerBlood);
+		Assert.False(Mission.Game.levelManager.isPause);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J40_WavesSpawnEnemiesFromThePoolThatWalkTowardThePlayer()
+	{
+		Mission.Start(0);
+		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count > 0, 120));
+		AbsEnemy enemy = Assert.IsAssignableFrom<AbsEnemy>(Mission.Level.objectList[0]);
+		Assert.Same(GameObject.Find("PoolNode").transform, enemy.transform.parent);
+		List<float> z = new List<float>();
+		for (int i = 0; i < 30; i++) { Engine.Frame(); z.Add(enemy.leftBottomPoint.z); }
+		for (int i = 1; i < z.Count; i++) Assert.True(z[i] <= z[i - 1]);
+		Assert.True(z[29] < z[0] - 1);
+		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count >= 5, 300));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J38_ARescueLevelEndsWhenItsKillCountIsReached()
+	{
+		StageData mission = Mission.Start(0);
+		Assert.True(Mission.Fight(() =>
+		{
+			Assert.True(RuntimeProfile.missionEnemyKill >= mission.killNumber || !RuntimeProfile.isMissionComplete);
+			return RuntimeProfile.isMissionComplete;
+		}, 1500));
+		Assert.Equal(mission.killNumber, RuntimeProfile.missionEnemyKill);
+		Assert.True(Mission.Game.levelManager.isPause);
+		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J39_ABossLevelBringsItsBoss()
+	{
+		StageData mission = Mission.Start(5);
+		BossLevel level = Assert.IsType<BossLevel>(Mission.Level);
+		Assert.True(Mission.Fight(() => level.boss != null, 600));
+		Assert.True(level.boss.isBoss);
+		Assert.Equal(mission.bossType, level.boss.enemyType);
+		Assert.Contains(level.boss, level.objectList);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J37_PauseStopsTheSurvivalCountdownAndResumeGoesOn()
+	{
+		Mission.Start(1);
+		SurvivalLevel level = Assert.IsType<SurvivalLevel>(Mission.Level);
+		Mission.Fight(() => false, 90);
+		Mission.Game.inGameUI.topbar.OnClickPause();
+		int live = level.liveTime;
+		float z = level.objectList[0].leftBottomPoint.z;
+		Engine.Frames(90);
+		Assert.Equal(live, level.liveTime);
+		Assert.Equal(z, level.objectList[0].leftBottomPoint.z);
+		Mission.Game.inGameUI.pauseMenu.OnClickResume();
+		Assert.True(Engine.RunUntil(() => !Mission.Game.levelManager.isPause, 60));
+		Mission.Fight(() => false, 90);
+		Assert.True(level.liveTime >= live + 2);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J56_TheEndOfAMissionReturnsToTheMenuAndMakesTheNextMissions()
+	{
+		StageData mission = Mission.Start(0);
+		int gold = Profile.gold;
+		Assert.True(Mission.Fight(() => Mission.Game.endMenuObj.gameObject.activeSelf, 1500));
+		int cash = Profile.cash - mission.cashReward;
+		Engine.Frames(120); // the results count up
+		Assert.Empty(Engine.errors);
+		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick();
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_menu", 120));
+		Assert.True(Profile.cash >= cash + mission.cashReward);
+		Assert.Equal(gold + mission.goldReward, Profile.gold);
+		Assert.True(Profile.currentExp >= mission.xpReward);
+
+		Launch.Menu(false);
+		Assert.Equal(gold + mission.goldReward, Profile.gold);
+		StageData next = Assert.Single(StageDataManager.datas);
+		Assert.Equal("2", next.wordItem.missionIndex);
+		Assert.Equal(LevelMode.LEVEL_SURVIVE, next.mode);
+	}
+}

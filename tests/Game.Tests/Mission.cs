@@ -1,0 +1,47 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A mission played as the player plays it, on a new profile: the game starts anew with the first gun equipped,
+/// the mission is picked as the mission globe picks it and loaded as the Ready screen's Play loads it, and its loading
+/// words are tapped through. In the fight the gun fires by itself at the crosshair; the HUD's buy button refills it.</summary>
+static class Mission
+{
+	public static InGameRoot Game { get { return InGameRoot.instance; } }
+	public static BaseLevel Level { get { return Game.levelManager.currentLevel; } }
+
+	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight.</summary>
+	public static StageData Start(int n)
+	{
+		Launch.Menu(true);
+		Engine.errors.Clear(); // the menu's own errors belong to its tests
+		Profile.primitive_weapon = 0; // the weapons menu's Equip
+		Profile.UpdateWeapon();
+		StageData mission = StageDataManager.datas[0];
+		if (n > 0)
+		{
+			LanrinixProfile.currentMainStageIndex = n; // the game makes the next main mission from this index
+			mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "", LevelEvtabexType.LEVEL_MAIN_LINE);
+		}
+		StageDataManager.selectData = mission; // MissionMenuPointNew.MissionClick
+		LoadingScene.ShowLoadLevel("_game"); // ReadyMenuController.PlayClick
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
+				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
+			return GameMockData.isGameResourcesLoaded;
+		}, 600));
+		return mission;
+	}
+
+	/// <summary>Runs the fight until done holds, buying ammunition from the HUD whenever the gun is empty.</summary>
+	public static bool Fight(Func<bool> done, int maxFrames)
+	{
+		return Engine.RunUntil(() =>
+		{
+			if (!Game.levelManager.isPause && GunData.gunClipBullet == 0 && GunData.gunBullet == 0)
+				Game.inGameUI.topbar.OnClickBuyBullet();
+			return done();
+		}, maxFrames);
+	}
+}

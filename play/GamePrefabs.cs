@@ -18,23 +18,23 @@ public static partial class Scenes
 	{
 		foreach (EnemyType type in enemyTypes) { EnemyType t = type; Resources.RegisterPrefab(EnemyPath(t), () => Enemy(t)); }
 		for (GunType gun = GunType.EvoStriker; gun <= GunType.TalosElectra; gun++) Resources.RegisterPrefab(gun.ToString(), Gun);
-		Effect("bulletland", "bulletland", typeof(BulletLandEffect));
-		Effect("bulletair", "bulletair", typeof(BulletAirEffect));
-		Effect("grenadeland", "grenadeland", typeof(GrenadeLand));
-		Effect("grenadeair", "grenadeair", typeof(GrenadeAir));
-		Effect("grenadelandspecial", "grenadelandspecial", typeof(GrenadeLand));
-		Effect("grenadeairspecial", "grenadeairspecial", typeof(GrenadeAir));
-		Effect("rock", "rock", typeof(Rock));
-		Effect("blood", "blood", typeof(Blood));
-		Effect("headshot", "headshot", typeof(HeadShot), typeof(Sprite));
-		Effect("bingo", "bingo", typeof(HeadShot), typeof(Sprite));
-		Effect("bloodText", "bloodtext", typeof(BloodText), typeof(UILabel));
-		Effect("attackblood", "attackblood", typeof(AttackBlood));
-		Effect("attackmarkblood", "attackmarkblood", typeof(AttackMarkBlood));
-		Effect("lighteffect", "lighteffect", typeof(LightEffect));
-		Effect("faraway", "faraway", typeof(LightFlowEffect), typeof(ParticleSystem));
-		Effect("nearby", "nearby", typeof(LightFlowEffect), typeof(ParticleSystem));
-		Effect("bulletLine", "bulletline", typeof(BulletLine));
+		Effect("bulletland", typeof(BulletLandEffect));
+		Effect("bulletair", typeof(BulletAirEffect));
+		Effect("grenadeland", typeof(GrenadeLand));
+		Effect("grenadeair", typeof(GrenadeAir));
+		Effect("grenadelandspecial", typeof(GrenadeLand));
+		Effect("grenadeairspecial", typeof(GrenadeAir));
+		Effect("rock", typeof(Rock));
+		Effect("blood", typeof(Blood));
+		Effect("headshot", typeof(HeadShot), typeof(Sprite));
+		Effect("bingo", typeof(HeadShot), typeof(Sprite));
+		Effect("bloodText", typeof(BloodText), typeof(UILabel));
+		Effect("attackblood", typeof(AttackBlood));
+		Effect("attackmarkblood", typeof(AttackMarkBlood));
+		Effect("lighteffect", typeof(LightEffect));
+		Effect("faraway", typeof(LightFlowEffect), typeof(ParticleSystem));
+		Effect("nearby", typeof(LightFlowEffect), typeof(ParticleSystem));
+		Effect("bulletLine", typeof(BulletLine));
 	}
 
 	static string EnemyPath(EnemyType type) { return "enemy/" + Constant.getEnemyUniKey(type); }
@@ -52,12 +52,12 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>An effect the game loads by path, with the parts its script reads.</summary>
-	static void Effect(string name, string key, params Type[] scripts)
+	/// <summary>An effect the game loads by path (its pool key is the name in lower case), with the parts its script reads.</summary>
+	static void Effect(string name, params Type[] scripts)
 	{
 		Resources.RegisterPrefab(LanrinixResourceManager.path + name, () =>
 		{
-			GameObject go = Figure(key, scripts[0], scripts[0] == typeof(Rock) ? Frames(BorderManager.INSTANCE.rockBorder, "b") : Blank("r"));
+			GameObject go = Figure(name.ToLower(), scripts[0], scripts[0] == typeof(Rock) ? Frames(BorderManager.INSTANCE.rockBorder, "b") : Blank("r"));
 			for (int i = 1; i < scripts.Length; i++) go.AddComponent(scripts[i]);
 			Blood blood = go.GetComponent<Blood>();
 			if (blood != null) { blood.subBlood = Obj("subBlood", go.transform); Single(go, "r"); Single(blood.subBlood, "h", "v"); }

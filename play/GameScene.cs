@@ -31,14 +31,14 @@ public static partial class Scenes
 		view.transform.localPosition = new Vector3(0, 0, -1000);
 		Add<Aim>("aim", view);
 		// the two halves of the background (BgSettor.initOnce)
-		BgSettor bg = Add<BgSettor>("bgSettor", root);
-		Add<Sprite>("bg1", bg);
-		Add<Sprite>("bg2", bg);
+		root.bgSettor = Add<BgSettor>("bgSettor", root);
+		Add<Sprite>("bg1", root.bgSettor);
+		Add<Sprite>("bg2", root.bgSettor);
 		// one hint per CTutorialHint, hidden until shown (CInGameTutorial indexes them by hint)
-		CInGameTutorial tutorial = Add<CInGameTutorial>("ingameTutorial", root);
+		root.ingameTutorial = Add<CInGameTutorial>("ingameTutorial", root);
 		for (CTutorialHint hint = CTutorialHint.DragLeft; hint <= CTutorialHint.PressResume; hint++)
 		{
-			CTutorialItem item = Add<CTutorialItem>(hint.ToString(), tutorial);
+			CTutorialItem item = Add<CTutorialItem>(hint.ToString(), root.ingameTutorial);
 			item.hint = hint;
 			item.gameObject.SetActive(false);
 		}
@@ -83,9 +83,10 @@ public static partial class Scenes
 		Add<CBuyBulletParticle>("buyBulletParticle", top.tweenBuyBulletScale, typeof(UILabel), typeof(TweenPosition));
 		top.topBarShow = Add<TopBarShow>("topBarShow", top);
 		top.topBarShow.tweens = new UITweener[] { Add<TweenPosition>("tween", top.topBarShow) };
-		PauseMenu pause = Add<PauseMenu>("pauseMenu", ui);
-		pause.tweenAlpha = new[] { Add<TweenAlphas>("tweenAlpha", pause) };
-		Add<SuccessFailControll>("successFail", ui).successtweenPosition = Two<TweenPosition>(ui, "successWord");
+		ui.pauseMenu = Add<PauseMenu>("pauseMenu", ui);
+		ui.pauseMenu.tweenAlpha = new[] { Add<TweenAlphas>("tweenAlpha", ui.pauseMenu) };
+		ui.successFail = Add<SuccessFailControll>("successFail", ui);
+		ui.successFail.successtweenPosition = Two<TweenPosition>(ui, "successWord");
 	}
 
 	/// <summary>The editor's tween callbacks: the message box's fade, the results' extras (then the title shows).</summary>

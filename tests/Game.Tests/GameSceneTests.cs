@@ -48,7 +48,7 @@ public class GameSceneTests
 	}
 
 	[Fact]
-	public void J39_ABossLevelBringsItsBoss()
+	public void J39_ABossLevelBringsItsBossAndEndsWhenItDies()
 	{
 		StageData mission = Mission.Start(5);
 		BossLevel level = Assert.IsType<BossLevel>(Mission.Level);
@@ -56,6 +56,9 @@ public class GameSceneTests
 		Assert.True(level.boss.isBoss);
 		Assert.Equal(mission.bossType, level.boss.enemyType);
 		Assert.Contains(level.boss, level.objectList);
+		AbsEnemy boss = level.boss;
+		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp / 20, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900));
+		Assert.Equal(1, RuntimeProfile.missionBossKill);
 		Assert.Empty(Engine.errors);
 	}
 

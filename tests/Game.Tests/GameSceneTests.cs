@@ -85,16 +85,16 @@ public class GameSceneTests
 	public void J56_TheEndOfAMissionReturnsToTheMenuAndMakesTheNextMissions()
 	{
 		StageData mission = Mission.Start(0);
-		int gold = Profile.gold;
-		Assert.True(Mission.Fight(() => Mission.Game.endMenuObj.gameObject.activeSelf, 1500));
-		int cash = Profile.cash - mission.cashReward;
+		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
+		int cash = Profile.cash, gold = Profile.gold, exp = Profile.currentExp;
+		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300));
 		Engine.Frames(120); // the results count up
 		Assert.Empty(Engine.errors);
-		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick();
+		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick(); // the Continue button
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_menu", 120));
 		Assert.True(Profile.cash >= cash + mission.cashReward);
 		Assert.Equal(gold + mission.goldReward, Profile.gold);
-		Assert.True(Profile.currentExp >= mission.xpReward);
+		Assert.True(Profile.currentExp >= exp + mission.xpReward);
 
 		Launch.Menu(false);
 		Assert.Equal(gold + mission.goldReward, Profile.gold);

@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>A mission played as the player plays it, on a new profile: the game starts anew with the first gun equipped,
 /// the mission is picked as the mission globe picks it and loaded as the Ready screen's Play loads it, and its loading
-/// words are tapped through. In the fight the gun fires by itself at the crosshair; the HUD's buy button refills it.</summary>
+/// words (and a new enemy's card) are tapped through. In the fight the gun fires by itself at the crosshair; the HUD's
+/// buy button refills it.</summary>
 static class Mission
 {
 	public static InGameRoot Game { get { return InGameRoot.instance; } }

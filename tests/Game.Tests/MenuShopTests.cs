@@ -383,7 +383,16 @@ public class MenuShopTests
 		Menu.INSTANCE.Back();                // no way out of the tutorial
 		Assert.True(MessageBox.INSTANCE.isHiding);
 
-		Profile.turorialIndex = 10;          // as steps 0-9 leave it when Play loads the first mission
+		for (int i = 0; i < 10; i++)         // weapon, info, buy, equip, ammo, back, back, mission, accept, play
+		{
+			Assert.True(Engine.RunUntil(() => Menu.isTouchable && MessageBox.INSTANCE.isHiding, 200), "step " + i);
+			Assert.Equal(i + 1, Profile.turorialIndex);
+			steps[i].Click();
+			if (i == 2) { Engine.Frames(20); MessageBox.INSTANCE.OKClick(); } // the buy asks first
+		}
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_game", 100));
+		Assert.True(Profile.primitive_weapon >= 0);
+		Assert.Equal(10, Profile.turorialIndex);
 		Scenes.Load("_menu");                // back from the mission, in the same run
 		Assert.Equal(10, Profile.turorialIndex);
 		Assert.False(TutorialController.INSTANCE.items[10].gameObject.activeSelf);

@@ -15,7 +15,6 @@ static class Mission
 	public static StageData Start(int n)
 	{
 		Launch.Menu(true);
-		Engine.errors.Clear(); // the menu's own errors belong to its tests
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
 		Profile.UpdateWeapon();
 		StageData mission = StageDataManager.datas[0];

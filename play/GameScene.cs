@@ -63,7 +63,12 @@ public static partial class Scenes
 		Add<EndMenu>("EndMenu", end);
 		end.gameObject.SetActive(false);
 		BuildHud(Add<InGameUI>("inGameUI", root));
+		BuildGameEnd(root);
 	}
+
+	/// <summary>Pause, tutorial hints, success and failure, results, HUD layout (play/GameSceneEnd.cs).</summary>
+	static partial void BuildGameEnd(InGameRoot root);
+	static partial void WireGameEnd(InGameRoot root);
 
 	/// <summary>The HUD: the top bar's left and right copies (arrays of two), its buy-bullet particle, its show tween; the
 	/// pause menu's fade; the two sliding words of the success screen.</summary>
@@ -97,6 +102,7 @@ public static partial class Scenes
 		Wire(box.panelTweener, box, "FadeEnd");
 		EndMenuExtras extras = root.GetComponentsInChildren<EndMenu>(true)[0].extras;
 		Wire(extras.bulletTweener, extras, "FadeEnd");
+		WireGameEnd(root);
 	}
 
 	/// <summary>A loading circle: six icons lit in turn.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for NGUI 2.x (Tasharen Entertainment): UICamera, UISlider, UIDragObject and TypewriterEffect (with the maker's
-// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own and nothing drags.
+// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own; a drag sent to UIDragObject moves its target.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -32,6 +32,8 @@ public class UIDragObject : MonoBehaviour
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
 	public Transform target;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
+	/// <summary>A drag (sent as UICamera sends it) moves the target by the drag, in the UI's pixels; only while enabled.</summary>
+	void OnDrag(Vector2 delta) { if (enabled && target != null) target.localPosition += new Vector3(delta.x, delta.y, 0f); }
 }
 
 /// <summary>Types the label's text out, a character at a time, then removes itself.</summary>

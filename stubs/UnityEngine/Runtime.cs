@@ -120,7 +120,8 @@ namespace UnityEngine
 		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isLoadingLevel { get { return false; } }
-		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
+		/// <summary>The project's Assets folder, where the editor's data-authoring tools write; the host may set it.</summary>
+		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 		public static string persistentDataPath { get { string p = Path.Combine(Path.GetTempPath(), "unity-persistent"); Directory.CreateDirectory(p); return p; } }
 		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }

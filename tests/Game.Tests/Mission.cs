@@ -11,10 +11,12 @@ static class Mission
 	public static InGameRoot Game { get { return InGameRoot.instance; } }
 	public static BaseLevel Level { get { return Game.levelManager.currentLevel; } }
 
-	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight.</summary>
-	public static StageData Start(int n)
+	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight; a
+	/// new player has just left the tutorial with its last step, Play; a returning one plays on the saved profile.</summary>
+	public static StageData Start(int n, bool newPlayer = true)
 	{
-		Launch.Menu(true);
+		Launch.Menu(newPlayer);
+		Profile.isTutorial = false; // HelpItem step 21
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
 		Profile.UpdateWeapon();
 		StageData mission = StageDataManager.datas[0];

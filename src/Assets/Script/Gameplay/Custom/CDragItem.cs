@@ -210,5 +210,6 @@ public class CDragItem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (isDraging) prePosition = transform.position;
     }
 }

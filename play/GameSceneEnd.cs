@@ -1,0 +1,46 @@
+// _game: the end-of-mission parts and the HUD layout. The results' title shows its grade on the object its scale tween
+// pops in; its Continue button waits hidden for the title's count to end; its level-up and tip box (EndMessageBox) has
+// an icon per extra and a portrait per companion, each hidden until the box shows it. The HUD buttons whose places
+// CUserSettings saves are CDragItems two levels under the top bar (CDragItem.savedParent), with the collider and the
+// drag the edit mode turns on (off until then, as CDragItem.Reset leaves them in the editor).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void BuildGameEnd(InGameRoot root)
+	{
+		EndMenu end = root.GetComponentsInChildren<EndMenu>(true)[0];
+		EndMenuTitle title = end.title = Add<EndMenuTitle>("title", end);
+		title.gradeSprite = Add<UISprite>("grade", title, typeof(TweenScale));
+		title.scaleTweener = title.gradeSprite.GetComponent<TweenScale>();
+		EndMessageBox box = Add<EndMessageBox>("EndMessageBox", end);
+		box.additionIcons = new GameObject[8];
+		for (int i = 0; i < 8; i++) (box.additionIcons[i] = Obj("addition" + i, box)).SetActive(false);
+		box.mercenarys = new GameObject[4];
+		for (int i = 0; i < 4; i++) (box.mercenarys[i] = Obj(((MercenaryType)i).ToString(), box)).SetActive(false);
+		box.gameObject.SetActive(false);
+
+		TopBar top = root.GetComponentsInChildren<TopBar>(true)[0];
+		CUserSettings layout = Add<CUserSettings>("userSettings", top);
+		layout.changegun = HudButton(top, "changegun");
+		layout.pause = HudButton(top, "pause");
+		layout.grenade = HudButton(top, "grenade");
+		layout.bloodbag = HudButton(top, "bloodbag");
+		layout.reload = HudButton(top, "reload");
+		layout.buyBullet = HudButton(top, "buyBullet");
+	}
+
+	static partial void WireGameEnd(InGameRoot root)
+	{
+		root.GetComponentsInChildren<EndMenu>(true)[0].continueBtn.SetActive(false);
+	}
+
+	static Transform HudButton(Component top, string name)
+	{
+		CDragItem item = Add<CDragItem>(name, Obj(name + "Node", top).transform, typeof(BoxCollider), typeof(UIDragObject));
+		UIDragObject drag = item.GetComponent<UIDragObject>();
+		drag.target = item.transform;
+		drag.enabled = item.GetComponent<BoxCollider>().enabled = false;
+		return item.transform;
+	}
+}

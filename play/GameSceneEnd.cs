@@ -1,8 +1,9 @@
-// _game: the end-of-mission parts and the HUD layout. The results' title shows its grade on the object its scale tween
-// pops in; its Continue button waits hidden for the title's count to end; its level-up and tip box (EndMessageBox) has
-// an icon per extra and a portrait per companion, each hidden until the box shows it. The HUD buttons whose places
-// CUserSettings saves are CDragItems two levels under the top bar (CDragItem.savedParent), with the collider and the
-// drag the edit mode turns on (off until then, as CDragItem.Reset leaves them in the editor).
+// _game: the end-of-mission parts and the HUD layout. The results' title (set on EndMenu: the blank fill shares no game
+// class built on an NGUI one) shows its grade on the object its scale tween pops in; its Continue button waits hidden
+// for the title's count to end; its level-up and tip box (EndMessageBox) has an icon per extra and a portrait per
+// companion, each hidden until the box shows it. The HUD buttons whose places CUserSettings saves are CDragItems two
+// levels under the top bar (CDragItem.savedParent), with the collider and the drag the edit mode turns on (off until
+// then, as CDragItem.Reset leaves them in the editor).
 using UnityEngine;
 
 public static partial class Scenes
@@ -13,6 +14,7 @@ public static partial class Scenes
 		EndMenuTitle title = end.title = Add<EndMenuTitle>("title", end);
 		title.gradeSprite = Add<UISprite>("grade", title, typeof(TweenScale));
 		title.scaleTweener = title.gradeSprite.GetComponent<TweenScale>();
+		title.scaleTweener.enabled = false; // it plays when the title shows
 		EndMessageBox box = Add<EndMessageBox>("EndMessageBox", end);
 		box.additionIcons = new GameObject[8];
 		for (int i = 0; i < 8; i++) (box.additionIcons[i] = Obj("addition" + i, box)).SetActive(false);

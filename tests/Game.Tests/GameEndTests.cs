@@ -55,6 +55,12 @@ public class GameEndTests
 		Assert.False(RuntimeProfile.isMissionComplete);
 		Assert.True(Engine.RunUntil(() => Results.continueBtn.activeSelf, 300));
 		Assert.Equal(4, EndMenu.grade); // a failure is D
+		EndMessageBox tip = Results.messageBox; // after a failure, a tip: here the extras of the shop
+		Assert.True(tip.gameObject.activeSelf);
+		Assert.Equal("extra", tip.titleLabel.text);
+		tip.OKClick();
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_menu", 300));
+		Assert.Equal(Menu.SHOP, Menu.targetMenu); // the menu opens there (after the new day's bonus)
 		Assert.Empty(Engine.errors);
 
 		Launch.Menu(false);

@@ -1,5 +1,6 @@
 // Stand-in for NGUI 2.x (Tasharen Entertainment): UICamera, UISlider, UIDragObject and TypewriterEffect (with the maker's
-// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own; a drag sent to UIDragObject moves its target.
+// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own; a drag sent to
+// UIDragObject moves its target.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour

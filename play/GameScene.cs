@@ -49,6 +49,10 @@ public static partial class Scenes
 		// the five "+cash" labels of the combo (ComboEffect)
 		ComboEffect combo = Add<ComboEffect>("comboEffect", root);
 		for (int i = 0; i < 5; i++) Add<CBuyBulletParticle>("priceAdd", combo, typeof(UILabel), typeof(TweenPosition));
+		// the grenade's screen: its animator controller shows the blast, whose event EmitParticle kills (GrenadeControl)
+		GrenadeControl grenade = Add<GrenadeControl>("grenadeControl", root, typeof(Animator));
+		grenade.animator = grenade.GetComponent<Animator>();
+		grenade.animator.runtimeAnimatorController = GrenadeAnimator();
 		// the loading panel's two circles of six icons (IconControlers)
 		CommonPanelManager panel = Add<CommonPanelManager>("commonPanelManager", root);
 		panel.iconControlers = Circle(panel);
@@ -92,9 +96,20 @@ public static partial class Scenes
 		ui.pauseMenu.tweenAlpha = new[] { Add<TweenAlphas>("tweenAlpha", ui.pauseMenu) };
 		ui.successFail = Add<SuccessFailControll>("successFail", ui);
 		ui.successFail.successtweenPosition = Two<TweenPosition>(ui, "successWord");
+		// the in-game shop of grenades and med gels: its content's slide, and its four packs in the order of their prices
+		ui.inGameBuyGrenadeBlood = Add<InGameBuyGrenadeBlood>("inGameBuyGrenadeBlood", ui);
+		ui.inGameBuyGrenadeBlood.contentTweeners = new UITweener[] { Tween<TweenPosition>(ui.inGameBuyGrenadeBlood, "FadeEnd") };
+		InGameBuyGrenadeBloodClick buy = Add<InGameBuyGrenadeBloodClick>("buy", ui.inGameBuyGrenadeBlood);
+		buy.items = Array.ConvertAll(new[] { ShopItemType.GRENADE1, ShopItemType.BLOODBOX1, ShopItemType.GRENADE2, ShopItemType.BLOODBOX2 }, type =>
+		{
+			ShopMenuItemPackage item = Add<ShopMenuItemPackage>(type.ToString(), buy);
+			item.type = type;
+			return item;
+		});
 	}
 
-	/// <summary>The editor's tween callbacks: the message box's fade, the results' extras (then the title shows).</summary>
+	/// <summary>The editor's tween callbacks: the message box's fade, the results' extras (then the title shows); the in-game
+	/// shop's picked pack left empty.</summary>
 	static void WireGame()
 	{
 		InGameRoot root = UnityEngine.Object.FindObjectOfType<InGameRoot>();
@@ -102,7 +117,22 @@ public static partial class Scenes
 		Wire(box.panelTweener, box, "FadeEnd");
 		EndMenuExtras extras = root.GetComponentsInChildren<EndMenu>(true)[0].extras;
 		Wire(extras.bulletTweener, extras, "FadeEnd");
+		root.GetComponentsInChildren<InGameBuyGrenadeBloodClick>(true)[0].currentItem = null; // no pack picked until the shop opens
 		WireGameEnd(root);
+	}
+
+	/// <summary>The grenade screen's controller: EmptyState, and ShowState while isShow holds, whose clip sends EmitParticle
+	/// halfway and goes back to EmptyState at its end.</summary>
+	static RuntimeAnimatorController GrenadeAnimator()
+	{
+		AnimationClip show = new AnimationClip { name = "ShowState", length = 1f };
+		show.AddEvent(new AnimationEvent { functionName = "EmitParticle", time = 0.5f });
+		RuntimeAnimatorController controller = new RuntimeAnimatorController();
+		controller.AddState("EmptyState", new AnimationClip { name = "EmptyState" });
+		controller.AddState("ShowState", show);
+		controller.AddTransition("EmptyState", "ShowState", "isShow", true);
+		controller.AddTransition("ShowState", "EmptyState", null, false);
+		return controller;
 	}
 
 	/// <summary>A loading circle: six icons lit in turn.</summary>

@@ -327,12 +327,28 @@ namespace UnityEngine
 		public float normalizedTime { get; internal set; }
 		public float length { get { return 0; } }
 	}
-	/// <summary>Mecanim: holds its parameters and the name of the state set by the host or the scripts; no state machine runs.</summary>
+	/// <summary>An animator controller asset as the host describes it: states (the first one is the entry), each playing a
+	/// clip (its length and events), and transitions on a bool parameter or, without a parameter, at the end of the clip.</summary>
+	public class RuntimeAnimatorController : Object
+	{
+		internal class Transition { public string from, to, parameter; public bool value; }
+		internal readonly Dictionary<string, AnimationClip> states = new Dictionary<string, AnimationClip>();
+		internal readonly List<Transition> transitions = new List<Transition>();
+		internal string entry = "";
+		public void AddState(string name, AnimationClip clip) { if (states.Count == 0) entry = name; states[name] = clip; }
+		public void AddTransition(string from, string to, string parameter, bool value) { transitions.Add(new Transition { from = from, to = to, parameter = parameter, value = value }); }
+	}
+	/// <summary>Mecanim: holds its parameters and its state; with a controller, each frame it plays the state's clip (sending
+	/// its events to the object) and follows the first transition that holds.</summary>
 	public class Animator : Behaviour
 	{
 		internal static readonly HashSet<Animation> playing = new HashSet<Animation>();
+		static readonly HashSet<Animator> running = new HashSet<Animator>();
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		RuntimeAnimatorController controller;
+		float stateTime;
 		public string currentState = "";
+		public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; currentState = value.entry; stateTime = 0; running.Add(this); } }
 		public float speed = 1f;
 		public void SetBool(string n, bool v) { parameters[n] = v; }
 		public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && (bool)v; }
@@ -341,7 +357,7 @@ namespace UnityEngine
 		public void SetInteger(string n, int v) { parameters[n] = v; }
 		public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) ? (int)v : 0; }
 		public void SetTrigger(string n) { parameters[n] = true; }
-		public void Play(string state) { currentState = state; }
+		public void Play(string state) { currentState = state; stateTime = 0; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = currentState }; }
 		internal static void TickAll(float dt)
 		{
@@ -351,6 +367,21 @@ namespace UnityEngine
 				if (!a.isPlaying) { playing.Remove(a); continue; }
 				if (a.enabled && a.gameObject.activeInHierarchy) a.Tick(dt);
 			}
+			foreach (Animator a in new List<Animator>(running))
+			{
+				if (a.destroyed || a.gameObject == null || a.gameObject.destroyed) { running.Remove(a); continue; }
+				if (a.enabled && a.gameObject.activeInHierarchy) a.Tick(dt);
+			}
+		}
+		void Tick(float dt)
+		{
+			AnimationClip clip = controller.states[currentState];
+			float before = stateTime;
+			stateTime += dt * speed;
+			foreach (AnimationEvent e in clip.events.ToArray())
+				if (e.time >= before && e.time < stateTime) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+			foreach (RuntimeAnimatorController.Transition t in controller.transitions)
+				if (t.from == currentState && (t.parameter == null ? stateTime >= clip.length : GetBool(t.parameter) == t.value)) { currentState = t.to; stateTime = 0; break; }
 		}
 	}
 

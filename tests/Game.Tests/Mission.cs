@@ -12,11 +12,27 @@ static class Mission
 	public static BaseLevel Level { get { return Game.levelManager.currentLevel; } }
 
 	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight.</summary>
-	public static StageData Start(int n)
+	public static StageData Start(int n, Action bought = null)
+	{
+		StageData mission = Load(n, bought);
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
+				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
+			return GameMockData.isGameResourcesLoaded;
+		}, 600));
+		return mission;
+	}
+
+	/// <summary>Main-line mission n picked and its loading begun (the loading words show). bought: what the player bought
+	/// in the menu beforehand (e.g. armor, a companion).</summary>
+	public static StageData Load(int n, Action bought = null)
 	{
 		Launch.Menu(true);
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
 		Profile.UpdateWeapon();
+		if (bought != null) bought();
+		Profile.isTutorial = false; // the tutorial's last step, Play (HelpItem), ends it as the mission loads
 		StageData mission = StageDataManager.datas[0];
 		if (n > 0)
 		{
@@ -25,12 +41,6 @@ static class Mission
 		}
 		StageDataManager.selectData = mission; // MissionMenuPointNew.MissionClick
 		LoadingScene.ShowLoadLevel("_game"); // ReadyMenuController.PlayClick
-		Assert.True(Engine.RunUntil(() =>
-		{
-			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
-				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
-			return GameMockData.isGameResourcesLoaded;
-		}, 600));
 		return mission;
 	}
 

@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The fight of the _game scene (J36, J41-J50), played through the HUD's handlers and touches on Input.</summary>
+public class GameFightTests
+{
+	static TopBar Hud { get { return Mission.Game.inGameUI.topbar; } }
+	static GunController Gun { get { return Mission.Game.chooseGun.currentGun; } }
+
+	[Fact]
+	public void J42_AimedShotsHurtAnEnemyHeadshotsDoubleItDiesAndPaysAnEmptyGunDoesNotShoot()
+	{
+		Mission.Start(0);
+		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count > 0 && GunData.gunClipBullet > 0, 150));
+		AbsEnemy enemy = (AbsEnemy)Mission.Level.objectList[0];
+		Assert.True(Shoot(() => RuntimeProfile.missionBulletCost >= 3, 60, false)); // at the middle of the screen: body shots
+		Assert.Equal(0, RuntimeProfile.missionEnemyHeadshot);
+		Drag(HeadOf(enemy) - Mission.Game.aim.transform.position);
+		Assert.True(Shoot(() => enemy.hp <= 0, 300, false));
+		Assert.True(RuntimeProfile.missionEnemyHeadshot > 0);
+		Assert.True(Shoot(() => RuntimeProfile.missionEnemyKill > 0, 30, false));
+		Assert.True(Shoot(() => GunData.gunClipBullet == 0 && GunData.gunBullet == 0, 600, false));
+		int shots = RuntimeProfile.missionBulletCost; // the mistake: firing on with no bullet left
+		Assert.False(Shoot(() => false, 30, false));
+		Assert.Equal(shots, RuntimeProfile.missionBulletCost);
+		Assert.NotEqual(GunState.STATE_RELOAD, Mission.Game.chooseGun.currentGun.state);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J44_ReloadFillsTheClipFromTheReserveByHandAndWhenTheClipRunsOut()
+	{
+		Mission.Start(0);
+		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
+		Assert.Equal(0, GunData.gunBullet); // the mistake: a reload with no spare bullet does nothing
+		Hud.OnClickReload();
+		Engine.Frame();
+		Assert.NotEqual(GunState.STATE_RELOAD, Gun.state);
+		Hud.OnClickBuyBullet();
+		Assert.True(Shoot(() => GunData.gunClipBullet <= 25, 60, false));
+		int clip = GunData.gunClipBullet, reserve = GunData.gunBullet, max = GunData.gunClipMaxBullet;
+		Hud.OnClickReload(); // the button
+		Engine.Frame();
+		Assert.Equal(GunState.STATE_RELOAD, Gun.state);
+		int shots = RuntimeProfile.missionBulletCost;
+		for (int i = 0; Gun.state == GunState.STATE_RELOAD; i++)
+		{
+			Assert.Equal(shots, RuntimeProfile.missionBulletCost); // no shot while reloading
+			Assert.True(i < GunData.gunReloadTime() / Engine.frameStep + 5);
+			Engine.Frame();
+		}
+		Assert.Equal(max - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet); // the gun fires on as the reload ends
+		Assert.Equal(reserve - (max - clip), GunData.gunBullet);
+		Assert.Equal(GunData.gunClipBullet + "/" + GunData.gunBullet, Hud.energyNum.text);
+		reserve = GunData.gunBullet;
+		Assert.True(Shoot(() => Gun.state == GunState.STATE_RELOAD, 600, false)); // the clip runs out: it reloads itself
+		Assert.Equal(0, GunData.gunClipBullet);
+		shots = RuntimeProfile.missionBulletCost;
+		Assert.True(Engine.RunUntil(() => Gun.state != GunState.STATE_RELOAD, (int)(GunData.gunReloadTime() / Engine.frameStep) + 5));
+		Assert.Equal(max - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet);
+		Assert.Equal(reserve - max, GunData.gunBullet);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J45_TheChangeButtonSwitchesToTheSecondGunAndBackButNotWhileReloading()
+	{
+		Mission.Start(0, () => { GunData.upgradeGun(7); Profile.secondary_weapon = 7; Profile.UpdateWeapon(); }); // Talos Spark bought and equipped
+		Assert.True(Engine.RunUntil(() => Mission.Game.ingameTutorial.isTutorialShow(CTutorialHint.ChangeGun), 150)); // its hint stops the game
+		Assert.True(Mission.Game.levelManager.isPause);
+		GunController first = Gun;
+		Assert.Equal(GunState.STATE_RELOAD, first.state);
+		Hud.OnClickChangeGun(); // the mistake: while the gun reloads, the hint closes and the gun stays
+		Assert.False(Mission.Game.levelManager.isPause);
+		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
+		Assert.Equal(0, RuntimeProfile.currentGunID);
+		Assert.True(Holding(() => Gun.state == GunState.STATE_IDLE, 15)); // the gun fires on its own: a finger on the view holds it
+		Hud.OnClickChangeGun();
+		Assert.True(Holding(() => RuntimeProfile.currentGunID == 7, 60));
+		Assert.NotSame(first, Gun);
+		Assert.False(first.gameObject.activeInHierarchy);
+		Assert.True(Gun.gameObject.activeInHierarchy);
+		Assert.False(LanrinixProfile.isPreEvoGun);
+		Assert.True(Shoot(() => GunData.gunClipBullet > 0 && RuntimeProfile.missionBulletCost > 0, 150, false)); // its own clip, loaded from its own reserve
+		Assert.Equal(GunData.gunClipBullet + "/" + GunData.gunBullet, Hud.energyNum.text);
+		Assert.True(Holding(() => Gun.state == GunState.STATE_IDLE, 15));
+		Hud.OnClickChangeGun();
+		Assert.True(Holding(() => RuntimeProfile.currentGunID == 0, 60));
+		Assert.Same(first, Gun);
+		Assert.True(LanrinixProfile.isPreEvoGun);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J46_BuyingAmmoInTheFightCostsCashAndWithoutCashAsksAndResumes()
+	{
+		Mission.Start(0, () => Profile.cash = 150);
+		int[] price = GunData.gunBulletPrice();
+		Assert.True(Shoot(() => GunData.gunClipBullet == 0 && GunData.gunBullet == 0 && RuntimeProfile.missionBulletCost > 0, 600, false));
+		Hud.OnClickBuyBullet();
+		Assert.Equal(price[1], GunData.gunBullet);
+		Assert.Equal(150 - price[0], Profile.cash);
+		Assert.Equal(price[1], PlayerPrefs.GetInt("gunBullet0"));
+		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150)); // an empty gun reloads at once
+		Hud.OnClickBuyBullet(); // the mistake: 50 C left
+		Assert.Equal(150 - price[0], Profile.cash);
+		Assert.Equal(price[1], GunData.gunClipBullet + GunData.gunBullet + RuntimeProfile.missionBulletCost - 30);
+		Assert.True(Mission.Game.levelManager.isPause);
+		Assert.Equal("cash not enough", MessageBox.INSTANCE.titleLabel.text);
+		MessageBox.INSTANCE.CancelClick();
+		Assert.False(Mission.Game.levelManager.isPause);
+		Engine.Frames(30);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J47_AGrenadeKillsTheEnemiesOnScreenForThePlayerAndWithNoneLeftOffersToBuy()
+	{
+		Mission.Start(0);
+		Assert.True(Engine.RunUntil(() => Alive().Count >= 3, 300));
+		List<AbsEnemy> enemies = Alive();
+		int kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, grenades = Profile.grenadeNum;
+		Hud.OnClickGrenade();
+		Assert.Equal(grenades - 1, Profile.grenadeNum);
+		Assert.Equal(1, RuntimeProfile.missionGrenadeCost);
+		Assert.Equal(grenades - 1, PlayerPrefs.GetInt("grenadeNum"));
+		Assert.Equal((grenades - 1).ToString(), Hud.grenadeNumber.text);
+		Hud.OnClickGrenade(); // the blast is on screen: a second tap does nothing
+		Assert.Equal(grenades - 1, Profile.grenadeNum);
+		Assert.True(Engine.RunUntil(() => enemies.TrueForAll(e => e.enemyUpdater.state == 2), 60));
+		Assert.True(RuntimeProfile.missionEnemyKill >= kills + enemies.Count); // the player's kills, and they pay
+		Assert.True(RuntimeProfile.coinReward >= coins + enemies.Count * ((int)enemies[0].origanlHp / 12));
+		Assert.True(Engine.RunUntil(() => Mission.Game.grenadeControl.canClickGrenade, 60));
+		Hud.OnClickGrenade();
+		Assert.Equal(grenades - 2, Profile.grenadeNum);
+		Assert.True(Engine.RunUntil(() => Mission.Game.grenadeControl.canClickGrenade, 90));
+		Hud.OnClickGrenade(); // none left: the game stops and offers grenades
+		Assert.Equal(0, Profile.grenadeNum);
+		Assert.True(Mission.Game.levelManager.isPause);
+		Assert.True(Mission.Game.inGameUI.inGameBuyGrenadeBlood.gameObject.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J48_AMedGelHealsToFullButNotAtFullHealthAndWithNoneLeftOffersToBuy()
+	{
+		Mission.Start(0);
+		int gels = Profile.bloodboxNum;
+		Hud.OnClickBlood(); // the mistake: at full health it is kept
+		Assert.Equal(gels, Profile.bloodboxNum);
+		for (int used = 1; used <= gels; used++)
+		{
+			Assert.True(Engine.RunUntil(() => RuntimeProfile.playerBlood < 100, 900));
+			Hud.OnClickBlood();
+			Assert.Equal(100f, RuntimeProfile.playerBlood);
+			Assert.Equal(gels - used, Profile.bloodboxNum);
+			Assert.Equal(used, RuntimeProfile.missionBloodboxCost);
+			Assert.Equal(gels - used, PlayerPrefs.GetInt("bloodboxNum"));
+			Assert.Equal((gels - used).ToString(), Hud.bloodNumber.text);
+		}
+		Hud.OnClickBlood(); // none left: the game stops and offers med gels
+		Assert.True(Mission.Game.levelManager.isPause);
+		Assert.True(Mission.Game.inGameUI.inGameBuyGrenadeBlood.gameObject.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J49_TheInGameShopSellsGrenadesForGoldAndWithoutGoldSaysSo()
+	{
+		Mission.Start(0, () => { Profile.gold = 20; Profile.grenadeNum = 0; });
+		Hud.OnClickGrenade();
+		InGameBuyGrenadeBlood shop = Mission.Game.inGameUI.inGameBuyGrenadeBlood;
+		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.BuyGrenadeBlood, 60));
+		InGameBuyGrenadeBloodClick buy = shop.GetComponentInChildren<InGameBuyGrenadeBloodClick>();
+		Assert.Equal("4G", buy.buttonPrice.text);
+		buy.items[2].OnClick(); // 5 grenades
+		Assert.Equal("18G", buy.buttonPrice.text);
+		buy.SendMessage("BuyClick");
+		MessageBox.INSTANCE.OKClick();
+		Assert.Equal(2, Profile.gold);
+		Assert.Equal(5, Profile.grenadeNum);
+		Assert.Equal(5, PlayerPrefs.GetInt("grenadeNum"));
+		Assert.Equal("5", Hud.grenadeNumber.text);
+		Engine.Frames(30);
+		buy.SendMessage("BuyClick"); // the mistake: 2 G left
+		Assert.Equal("gold not enough", MessageBox.INSTANCE.titleLabel.text);
+		MessageBox.INSTANCE.OKClick();
+		Assert.Equal(2, Profile.gold);
+		Assert.Equal(5, Profile.grenadeNum);
+		buy.BackClick();
+		Assert.False(Mission.Game.levelManager.isPause);
+		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.Game, 60));
+		Hud.OnClickGrenade();
+		Assert.Equal(4, Profile.grenadeNum);
+		Engine.Frames(30);
+		Assert.Empty(Engine.errors);
+	}
+
+	static List<AbsEnemy> Alive()
+	{
+		return Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
+	}
+
+	/// <summary>Runs the fight until done, checking each frame's shot by the rules: the gun loses a bullet; the enemy hit
+	/// loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; each kill (counted at
+	/// the enemy's next update) pays HP/12 coins and 1 exp. buy: the HUD's buy button refills an empty gun.</summary>
+	static bool Shoot(Func<bool> done, int maxFrames, bool buy)
+	{
+		float damage = GunData.gunDamage();
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (done()) return true;
+			if (buy && GunData.gunClipBullet == 0 && GunData.gunBullet == 0) Hud.OnClickBuyBullet();
+			List<AbsEnemy> enemies = Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
+			List<float> hp = enemies.ConvertAll(e => e.hp);
+			int ammo = GunData.gunClipBullet + GunData.gunBullet, shots = RuntimeProfile.missionBulletCost, heads = RuntimeProfile.missionEnemyHeadshot;
+			int crits = RuntimeProfile.missionCrits, kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, exp = RuntimeProfile.experience;
+			Engine.Frame();
+			Assert.Equal(ammo - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet + GunData.gunBullet);
+			for (int k = 0; k < enemies.Count; k++)
+			{
+				AbsEnemy e = enemies[k];
+				float lost = hp[k] - e.hp;
+				if (lost > 0)
+				{
+					Assert.Equal(shots + 1, RuntimeProfile.missionBulletCost);
+					if (RuntimeProfile.missionCrits > crits) Assert.InRange(lost, 5 * e.origanlHp, 10 * e.origanlHp);
+					else if (RuntimeProfile.missionEnemyHeadshot > heads) Assert.InRange(lost, 2 * (int)(0.9f * damage), 2 * (int)(1.1f * damage));
+					else Assert.InRange(lost, (int)(0.9f * damage), (int)(1.1f * damage));
+				}
+				if (e.enemyUpdater.state == 2) { kills++; coins += (int)e.origanlHp / 12; exp++; }
+			}
+			Assert.Equal(kills, RuntimeProfile.missionEnemyKill);
+			Assert.Equal(coins, RuntimeProfile.coinReward);
+			Assert.Equal(exp, RuntimeProfile.experience);
+		}
+		return done();
+	}
+
+	/// <summary>The middle of the enemy's head, as its own head border places it on screen.</summary>
+	static Vector3 HeadOf(AbsEnemy e)
+	{
+		Borders borders = BorderManager.INSTANCE.getBorder(0, (int)e.enemyType).getBorders(e.ani.currentSequenceName);
+		Vector3 at = e.transform.position;
+		List<float> ys = new List<float>();
+		for (float y = at.y; y < at.y + 1000 * e.transform.lossyScale.y; y++)
+		{
+			e.getDistanceToFootAndLeftBottom(at.x, y);
+			if (borders.getHead(e.ani.currentFrameIndex).contain(e.disToLeft, e.disToBottom)) ys.Add(y);
+		}
+		return new Vector3(at.x, ys.Count > 0 ? (ys[0] + ys[ys.Count - 1]) / 2 : at.y, at.z);
+	}
+
+	/// <summary>A finger on the left half of the screen (the HUD's left background pressed) drags the view so that the
+	/// crosshair moves by the given amount, and lifts; the view follows over a few frames.</summary>
+	static void Drag(Vector3 by)
+	{
+		Vector2 to = Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
+		Hud.OnBgPressLeft();
+		Input.QueueTouches(Finger(TouchPhase.Began, Left));
+		Input.QueueTouches(Finger(TouchPhase.Moved, to));
+		Input.QueueTouches(Finger(TouchPhase.Ended, to));
+		Engine.Frames(3);
+		Hud.OnBgReleaseLeft();
+	}
+
+	/// <summary>Runs frames with a finger held still on the left half of the screen (the view's drag: the gun holds its
+	/// fire), then lifts it.</summary>
+	static bool Holding(Func<bool> done, int maxFrames)
+	{
+		Hud.OnBgPressLeft();
+		Input.QueueTouches(Finger(TouchPhase.Began, Left));
+		bool held = Engine.RunUntil(() => { Input.QueueTouches(Finger(TouchPhase.Stationary, Left)); return done(); }, maxFrames);
+		Input.QueueTouches(Finger(TouchPhase.Ended, Left));
+		Engine.Frames(2);
+		Hud.OnBgReleaseLeft();
+		return held;
+	}
+
+	static readonly Vector2 Left = new Vector2(200, 300);
+	static Touch Finger(TouchPhase phase, Vector2 at) { return new Touch { fingerId = 1, position = at, phase = phase }; }
+}

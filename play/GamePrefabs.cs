@@ -35,6 +35,26 @@ public static partial class Scenes
 		Effect("faraway", typeof(LightFlowEffect), typeof(ParticleSystem));
 		Effect("nearby", typeof(LightFlowEffect), typeof(ParticleSystem));
 		Effect("bulletLine", typeof(BulletLine));
+		foreach (MercenaryType type in new[] { MercenaryType.Leila, MercenaryType.Gurney, MercenaryType.Jagota, MercenaryType.Hereiti })
+		{
+			MercenaryType t = type;
+			Resources.RegisterPrefab(LanrinixResourceManager.pathOfMercenary + "Mercenary" + (t == MercenaryType.Leila ? "Leilia" : t.ToString()), () => Companion(t));
+		}
+	}
+
+	/// <summary>A companion (GameControllItem places it): its type, its hit and headshot chances (the editor's values, not
+	/// shipped: the hire-level proficiency and headshot rate of the data), its sprite animation, gun flash and HUD bar place.</summary>
+	static GameObject Companion(MercenaryType type)
+	{
+		GameObject go = Figure("mercenary", typeof(SeperateAnimation), Blank("idle", "shoot", "hurt", "die", "revive"));
+		Mercenary mercenary = go.AddComponent<Mercenary>();
+		mercenary.type = type;
+		mercenary.accur = 0.5f;
+		mercenary.headShootAccur = 0.05f;
+		mercenary.ani = go.GetComponent<SeperateAnimation>();
+		mercenary.gunFireAni = Add<Sprite>("gunFire", go.transform);
+		Obj("barPosition", go.transform);
+		return go;
 	}
 
 	static string EnemyPath(EnemyType type) { return "enemy/" + Constant.getEnemyUniKey(type); }

@@ -72,6 +72,7 @@ public class TypewriterEffect : MonoBehaviour
 	public void Finish()
 	{
 		if (mLabel != null) mLabel.text = mText;
+		enabled = false; // no more letters this frame
 		Destroy(this);
 	}
 }

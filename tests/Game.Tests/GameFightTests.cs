@@ -8,6 +8,88 @@ public class GameFightTests
 {
 	static TopBar Hud { get { return Mission.Game.inGameUI.topbar; } }
 	static GunController Gun { get { return Mission.Game.chooseGun.currentGun; } }
+	static CommonPanelManager Panel { get { return Mission.Game.commonPanelManager; } }
+
+	[Fact]
+	public void J36_TheLoadingWordsTypeOutPageByPageATapShowsAPageWholeAndTheEndWordsFollowAWin()
+	{
+		StageData mission = Mission.Load(0);
+		string[] pages = mission.wordItem.loadingWord.Split('|');
+		Assert.Equal(2, pages.Length);
+		Assert.True(Engine.RunUntil(() => Mission.Game != null && Panel.label.text.Length > 0, 30));
+		Engine.Frame();
+		Assert.StartsWith(Panel.label.text, pages[0]); // typed a letter at a time
+		Assert.NotEqual(pages[0], Panel.label.text);
+		Panel.SendMessage("OnClickNext"); // a tap while it types shows the page whole and goes no further
+		Assert.Equal(pages[0], Panel.label.text);
+		Assert.True(Engine.RunUntil(() => Panel.label.text != pages[0], 300)); // the mission is loaded: the next page
+		Engine.Frame();
+		Assert.StartsWith(Panel.label.text, pages[1]);
+		Assert.NotEqual(pages[1], Panel.label.text);
+		Panel.SendMessage("OnClickNext");
+		Assert.Equal(pages[1], Panel.label.text);
+		Engine.Frames(5);
+		Assert.Equal(pages[1], Panel.label.text);
+		Assert.False(GameMockData.isGameResourcesLoaded);
+		Mission.TapThrough(); // the next tap goes on to the fight
+		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
+		Assert.True(Engine.RunUntil(() => Panel.label.text == mission.wordItem.endDescripWord, 300)); // after the win, while the results load
+		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300)); // loaded at once here: they go on by themselves
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J41_EnemiesHitArmorThenHealthUntilDefeatBurstersBlowUpAndRocksLand()
+	{
+		Mission.Start(0, () =>
+		{
+			Profile.isArmorLocked = false; // armor bought, level 1
+			Profile.armorLevel = 1;
+			Profile.armorBlood = Constants.ArmorBlood(1);
+		});
+		int damage = (int)RuntimeProfile.enemyDamage[(int)EnemyType.Husk1]; // the first mission brings Husk1 only
+		int attacked = 0;
+		float armor = Profile.armorBlood, hp = RuntimeProfile.playerBlood;
+		Assert.True(Holding(() => // the player holds his fire
+		{
+			float lost = armor - Profile.armorBlood + hp - RuntimeProfile.playerBlood;
+			Assert.Equal((RuntimeProfile.missionAttacked - attacked) * damage, lost);
+			if (lost <= armor) Assert.Equal(hp, RuntimeProfile.playerBlood); // armor goes first
+			attacked = RuntimeProfile.missionAttacked; armor = Profile.armorBlood; hp = RuntimeProfile.playerBlood;
+			return RuntimeProfile.playerBlood <= 0;
+		}, 1500));
+		Assert.Equal(0, Profile.armorBlood);
+		Assert.True(Mission.Game.levelManager.isPause); // defeat
+		Assert.False(RuntimeProfile.isMissionComplete);
+		Assert.Equal(InGameState.ExitGame, InGameRoot.state);
+		Assert.Empty(Engine.errors);
+
+		Mission.Start(4); // a new player, no armor: a Burster that reaches him blows up, and as it dies its blast hurts again by its depth
+		Assert.True(Blows(() => Alive().FindAll(e => e is Burster), b => b.enemyUpdater.state == 2,
+			b => b.leftBottomPoint.z <= 1 ? (int)b.damage + (b.leftBottomPoint.z <= 0 ? (int)b.damage : (int)(b.leftBottomPoint.z * b.damage / 3f)) : -1, 600));
+		Assert.Equal(0, RuntimeProfile.missionEnemyKill); // not the player's kills
+		Mission.Start(2); // a thrown rock that lands
+		Assert.True(Blows(() => Mission.Level.objectList.FindAll(o => o is Rock && ((Rock)o).state < ThrowObject.STATE_HIT).ConvertAll(o => (Rock)o), r => r.state >= ThrowObject.STATE_HIT,
+			r => r.state == ThrowObject.STATE_DIE ? -1 : (int)RuntimeProfile.enemyDamage[12], 600));
+		Assert.Empty(Engine.errors);
+	}
+
+	/// <summary>Holds the fire until a blow of one of the coming objects has been checked: in a frame where one of them
+	/// strikes (and no enemy attack comes), the player loses what it deals (-1: not a blow to check).</summary>
+	static bool Blows<T>(Func<List<T>> coming, Predicate<T> struck, Func<T, int> deals, int maxFrames) where T : AbsGameObject
+	{
+		List<T> before = coming();
+		int attacked = RuntimeProfile.missionAttacked;
+		float hp = RuntimeProfile.playerBlood;
+		return Holding(() =>
+		{
+			List<T> blows = before.FindAll(struck);
+			bool checkedOne = blows.Count == 1 && RuntimeProfile.missionAttacked == attacked && deals(blows[0]) >= 0;
+			if (checkedOne) Assert.Equal(hp - deals(blows[0]), RuntimeProfile.playerBlood);
+			before = coming(); attacked = RuntimeProfile.missionAttacked; hp = RuntimeProfile.playerBlood;
+			return checkedOne;
+		}, maxFrames);
+	}
 
 	[Fact]
 	public void J42_AimedShotsHurtAnEnemyHeadshotsDoubleItDiesAndPaysAnEmptyGunDoesNotShoot()
@@ -26,6 +108,38 @@ public class GameFightTests
 		Assert.False(Shoot(() => false, 30, false));
 		Assert.Equal(shots, RuntimeProfile.missionBulletCost);
 		Assert.NotEqual(GunState.STATE_RELOAD, Mission.Game.chooseGun.currentGun.state);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void J43_KillsInARowCountAComboThatLapsesAfterAPauseAndFivePay50Cash()
+	{
+		Mission.Start(0);
+		int cash = Profile.cash, kills = 0, combo = 0, lapses = 0;
+		float last = 0;
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if (RuntimeProfile.comboNum == 0 && combo >= 2) lapses++; // the banner faded, no kill came: the combo ended
+			if (RuntimeProfile.missionEnemyKill > kills)
+			{
+				int more = RuntimeProfile.missionEnemyKill - kills;
+				Assert.Equal(combo > 0 && Time.time - last > 8 ? 1 : combo + more, RuntimeProfile.comboNum);
+				if (RuntimeProfile.comboNum > 1) Assert.Equal(RuntimeProfile.comboNum + " kills", Mission.Game.comboEffect.text.text);
+				kills = RuntimeProfile.missionEnemyKill;
+				last = Time.time;
+			}
+			combo = RuntimeProfile.comboNum;
+			if (combo < 5) Assert.Equal(cash, Profile.cash);
+			if (!Mission.Game.levelManager.isPause && GunData.gunClipBullet == 0 && GunData.gunBullet == 0)
+			{
+				Hud.OnClickBuyBullet();
+				cash -= GunData.gunBulletPrice()[0];
+			}
+			return combo == 5;
+		}, 900));
+		Assert.True(lapses > 0);
+		Assert.Equal(cash + 50, Profile.cash); // the bonus of a 5-kill combo, saved at once
+		Assert.Equal(cash + 50, PlayerPrefs.GetInt("cash"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -104,9 +218,10 @@ public class GameFightTests
 		Assert.Equal(150 - price[0], Profile.cash);
 		Assert.Equal(price[1], PlayerPrefs.GetInt("gunBullet0"));
 		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150)); // an empty gun reloads at once
+		int ammo = GunData.gunClipBullet + GunData.gunBullet;
 		Hud.OnClickBuyBullet(); // the mistake: 50 C left
 		Assert.Equal(150 - price[0], Profile.cash);
-		Assert.Equal(price[1], GunData.gunClipBullet + GunData.gunBullet + RuntimeProfile.missionBulletCost - 30);
+		Assert.Equal(ammo, GunData.gunClipBullet + GunData.gunBullet);
 		Assert.True(Mission.Game.levelManager.isPause);
 		Assert.Equal("cash not enough", MessageBox.INSTANCE.titleLabel.text);
 		MessageBox.INSTANCE.CancelClick();
@@ -198,45 +313,97 @@ public class GameFightTests
 		Assert.Empty(Engine.errors);
 	}
 
+	[Fact]
+	public void J50_TheCompanionShootsKillsForThePlayerReloadsAndTakesHitsFromTheLeft()
+	{
+		Mission.Start(1, () => { Profile.mercenary_level[0] = 1; Profile.mercenary_current = 0; }); // Leila hired
+		Mercenary leila = Mercenary.INSTANCE;
+		Assert.Equal(MercenaryType.Leila, leila.type);
+		CMercenaryProperty hired = BaseGameData.INSTANCE().mercenary.datas[0].property[0];
+		Assert.Equal(hired.survive, leila.currentHp);
+		Assert.Equal(hired.clipBullet, leila.currentBullet);
+		float hp = 100, companion = leila.currentHp;
+		int attacked = 0, bullets = leila.currentBullet, reloads = 0, shields = 0;
+		Tally kills = new Tally();
+		float emptied = 0;
+		Assert.True(Holding(() => // the player holds his fire: the kills are hers, and count for him
+		{
+			Assert.True(leila.currentBullet == bullets || leila.currentBullet == bullets - 1 || leila.currentBullet == hired.clipBullet);
+			if (leila.currentBullet == 0 && bullets > 0) emptied = Time.time;
+			if (leila.currentBullet > bullets)
+			{
+				Assert.True(Time.time - emptied >= hired.reloadTime / 1000f); // a full clip after her reload time
+				reloads++;
+			}
+			if (leila.currentBullet < bullets) Assert.Equal(leila.currentBullet + "/" + hired.clipBullet, Hud.merenaryBullet.text); // a shot
+			if (leila.currentHp < companion) // she takes the hit instead of the player
+			{
+				Assert.Contains(companion - leila.currentHp, new float[] { (int)RuntimeProfile.enemyDamage[0], (int)RuntimeProfile.enemyDamage[1] });
+				Assert.Equal(attacked, RuntimeProfile.missionAttacked);
+				Assert.Equal(hp, RuntimeProfile.playerBlood);
+				shields++;
+			}
+			kills.Check();
+			hp = RuntimeProfile.playerBlood; companion = leila.currentHp; attacked = RuntimeProfile.missionAttacked; bullets = leila.currentBullet;
+			return reloads > 0 && shields > 0;
+		}, 900));
+		Assert.True(RuntimeProfile.missionEnemyKill > 5);
+		Assert.Equal(0, RuntimeProfile.missionBulletCost);
+		Assert.Empty(Engine.errors);
+	}
+
 	static List<AbsEnemy> Alive()
 	{
 		return Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
 	}
 
 	/// <summary>Runs the fight until done, checking each frame's shot by the rules: the gun loses a bullet; the enemy hit
-	/// loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; each kill (counted at
-	/// the enemy's next update) pays HP/12 coins and 1 exp. buy: the HUD's buy button refills an empty gun.</summary>
+	/// loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; the kills pay (Tally).
+	/// buy: the HUD's buy button refills an empty gun.</summary>
 	static bool Shoot(Func<bool> done, int maxFrames, bool buy)
 	{
 		float damage = GunData.gunDamage();
+		Tally kills = new Tally();
 		for (int i = 0; i < maxFrames; i++)
 		{
 			if (done()) return true;
 			if (buy && GunData.gunClipBullet == 0 && GunData.gunBullet == 0) Hud.OnClickBuyBullet();
-			List<AbsEnemy> enemies = Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
+			List<AbsEnemy> enemies = Alive();
 			List<float> hp = enemies.ConvertAll(e => e.hp);
-			int ammo = GunData.gunClipBullet + GunData.gunBullet, shots = RuntimeProfile.missionBulletCost, heads = RuntimeProfile.missionEnemyHeadshot;
-			int crits = RuntimeProfile.missionCrits, kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, exp = RuntimeProfile.experience;
+			int ammo = GunData.gunClipBullet + GunData.gunBullet, shots = RuntimeProfile.missionBulletCost;
+			int heads = RuntimeProfile.missionEnemyHeadshot, crits = RuntimeProfile.missionCrits;
 			Engine.Frame();
 			Assert.Equal(ammo - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet + GunData.gunBullet);
 			for (int k = 0; k < enemies.Count; k++)
 			{
 				AbsEnemy e = enemies[k];
 				float lost = hp[k] - e.hp;
-				if (lost > 0)
-				{
-					Assert.Equal(shots + 1, RuntimeProfile.missionBulletCost);
-					if (RuntimeProfile.missionCrits > crits) Assert.InRange(lost, 5 * e.origanlHp, 10 * e.origanlHp);
-					else if (RuntimeProfile.missionEnemyHeadshot > heads) Assert.InRange(lost, 2 * (int)(0.9f * damage), 2 * (int)(1.1f * damage));
-					else Assert.InRange(lost, (int)(0.9f * damage), (int)(1.1f * damage));
-				}
-				if (e.enemyUpdater.state == 2) { kills++; coins += (int)e.origanlHp / 12; exp++; }
+				if (lost == 0) continue;
+				Assert.Equal(shots + 1, RuntimeProfile.missionBulletCost);
+				if (RuntimeProfile.missionCrits > crits) Assert.InRange(lost, 5 * e.origanlHp, 10 * e.origanlHp);
+				else if (RuntimeProfile.missionEnemyHeadshot > heads) Assert.InRange(lost, 2 * (int)(0.9f * damage), 2 * (int)(1.1f * damage));
+				else Assert.InRange(lost, (int)(0.9f * damage), (int)(1.1f * damage));
 			}
+			kills.Check();
+		}
+		return done();
+	}
+
+	/// <summary>The kills as the rules count them: each enemy that dies by the player's (or his companion's) hand counts,
+	/// pays its full HP/12 in coins and 1 exp, at its next update.</summary>
+	class Tally
+	{
+		List<AbsEnemy> alive = Alive();
+		int kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, exp = RuntimeProfile.experience;
+		public void Check()
+		{
+			foreach (AbsEnemy e in alive)
+				if (e.enemyUpdater.state == 2 && e.lastDamageFromUser) { kills++; coins += (int)e.origanlHp / 12; exp++; }
 			Assert.Equal(kills, RuntimeProfile.missionEnemyKill);
 			Assert.Equal(coins, RuntimeProfile.coinReward);
 			Assert.Equal(exp, RuntimeProfile.experience);
+			alive = Alive();
 		}
-		return done();
 	}
 
 	/// <summary>The middle of the enemy's head, as its own head border places it on screen.</summary>

@@ -15,13 +15,19 @@ static class Mission
 	public static StageData Start(int n, Action bought = null)
 	{
 		StageData mission = Load(n, bought);
+		TapThrough();
+		return mission;
+	}
+
+	/// <summary>Taps the loading panel on until the fight starts.</summary>
+	public static void TapThrough()
+	{
 		Assert.True(Engine.RunUntil(() =>
 		{
 			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
 				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
 			return GameMockData.isGameResourcesLoaded;
 		}, 600));
-		return mission;
 	}
 
 	/// <summary>Main-line mission n picked and its loading begun (the loading words show). bought: what the player bought
@@ -31,7 +37,7 @@ static class Mission
 		Launch.Menu(true);
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
 		Profile.UpdateWeapon();
-		if (bought != null) bought();
+		if (bought != null) { bought(); Profile.UpdateAll(); } // saved, as the menu saves a purchase
 		Profile.isTutorial = false; // the tutorial's last step, Play (HelpItem), ends it as the mission loads
 		StageData mission = StageDataManager.datas[0];
 		if (n > 0)

@@ -357,7 +357,7 @@ namespace UnityEngine
 		public void SetInteger(string n, int v) { parameters[n] = v; }
 		public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) ? (int)v : 0; }
 		public void SetTrigger(string n) { parameters[n] = true; }
-		public void Play(string state) { currentState = state; stateTime = 0; }
+		public void Play(string state) { currentState = state; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = currentState }; }
 		internal static void TickAll(float dt)
 		{

@@ -75,6 +75,7 @@ public class TypewriterEffect : MonoBehaviour
 	public void Finish()
 	{
 		if (mLabel != null) mLabel.text = mText;
+		enabled = false; // no more letters this frame
 		Destroy(this);
 	}
 }

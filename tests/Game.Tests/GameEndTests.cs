@@ -90,7 +90,7 @@ public class GameEndTests
 		Assert.Equal(1, Profile.bloodboxNum);
 		Assert.Empty(Engine.errors);
 
-		Mission.Start(1, false);
+		Mission.Start(1, newPlayer: false);
 		Assert.Equal((int)CTutorialState.FINISH, Mission.Game.ingameTutorial.finishTag[(int)CTutorialHint.UseBlood]);
 		Assert.Equal((int)CTutorialState.NEW, Mission.Game.ingameTutorial.finishTag[(int)CTutorialHint.ChangeGun]);
 	}
@@ -202,7 +202,7 @@ public class GameEndTests
 		layout.DoSave();
 		Assert.Empty(Engine.errors);
 
-		Mission.Start(0, false);
+		Mission.Start(0, newPlayer: false);
 		layout = Mission.Game.inGameUI.topbar.GetComponentInChildren<CUserSettings>();
 		Assert.Equal(new Vector3(-100, 50, 0), layout.pause.localPosition);
 		Assert.Equal(Vector3.zero, layout.reload.localPosition);

@@ -13,12 +13,33 @@ static class Mission
 
 	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight; a
 	/// new player has just left the tutorial with its last step, Play; a returning one plays on the saved profile.</summary>
-	public static StageData Start(int n, bool newPlayer = true)
+	public static StageData Start(int n, Action bought = null, bool newPlayer = true)
+	{
+		StageData mission = Load(n, bought, newPlayer);
+		TapThrough();
+		return mission;
+	}
+
+	/// <summary>Taps the loading panel on until the fight starts.</summary>
+	public static void TapThrough()
+	{
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
+				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
+			return GameMockData.isGameResourcesLoaded;
+		}, 600));
+	}
+
+	/// <summary>Main-line mission n picked and its loading begun (the loading words show). bought: what the player bought
+	/// in the menu beforehand (e.g. armor, a companion).</summary>
+	public static StageData Load(int n, Action bought = null, bool newPlayer = true)
 	{
 		Launch.Menu(newPlayer);
-		Profile.isTutorial = false; // HelpItem step 21
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
 		Profile.UpdateWeapon();
+		if (bought != null) { bought(); Profile.UpdateAll(); } // saved, as the menu saves a purchase
+		Profile.isTutorial = false; // the tutorial's last step, Play (HelpItem), ends it as the mission loads
 		StageData mission = StageDataManager.datas[0];
 		if (n > 0)
 		{
@@ -27,12 +48,6 @@ static class Mission
 		}
 		StageDataManager.selectData = mission; // MissionMenuPointNew.MissionClick
 		LoadingScene.ShowLoadLevel("_game"); // ReadyMenuController.PlayClick
-		Assert.True(Engine.RunUntil(() =>
-		{
-			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
-				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
-			return GameMockData.isGameResourcesLoaded;
-		}, 600));
 		return mission;
 	}
 

@@ -150,6 +150,26 @@ public class MenuLoadoutTests
 	}
 
 	[Fact]
+	public void J11_PlayLoadsTheGameWithTheMissionOnlyWithAGun()
+	{
+		Returning();
+		AcceptMission();
+		StageData mission = StageDataManager.selectData;
+		Menu.INSTANCE.readyMenu.SendMessage("PlayClick");   // no gun equipped yet
+		Engine.Frames(20);
+		Assert.NotNull(Box());
+		Answer(false);
+		Assert.Equal("_menu", Application.loadedLevelName);
+		Profile.primitive_weapon = 0;
+		Menu.INSTANCE.readyMenu.SendMessage("PlayClick");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_game", 10));
+		Assert.NotNull(InGameRoot.instance);
+		Assert.Same(mission, StageDataManager.selectData);
+		Assert.Equal(Menu.FIRSTPAGE, Menu.targetMenu);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void J8_BuyEquipAndUnequipExtrasAndOpenABox()
 	{
 		Returning(() => Profile.gold = 50);

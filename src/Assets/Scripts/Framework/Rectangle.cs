@@ -19,8 +19,4 @@ public class Rectangle : BaseMonoBehaviour {
 			return new Rect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Abs(b.x - a.x), Mathf.Abs(b.y - a.y));
 		}
 	}
-
-	public bool Contains(Vector3 point) {
-		return LossyBounds.Contains(point);
-	}
 }

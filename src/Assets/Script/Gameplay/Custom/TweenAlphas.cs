@@ -6,7 +6,6 @@ public class TweenAlphas : UITweener {
 	public float to = 1f;
 
 	private UIWidget[] mWidgets;
-	private float mAlpha = 1f;
 
 	public UIWidget[] cachedWidgets {
 		get {
@@ -18,9 +17,7 @@ public class TweenAlphas : UITweener {
 	}
 
 	public float alpha {
-		get { return mAlpha; }
 		set {
-			mAlpha = value;
 			for(int i=0;i<cachedWidgets.Length;i++){
 				cachedWidgets[i].alpha = value;
 			}

@@ -18,9 +18,6 @@ public class RectMesh : MonoBehaviour {
 	}
 
 	public Color Color {
-		get {
-			return color;
-		}
 		set {
 			color = value;
 			mesh.colors = new Color[] { value, value, value, value };

@@ -11,8 +11,7 @@ public class WeaponMenuWeapons : MonoBehaviour
 	{
 		for (int i=0; i<tweeners.Length; ++i)
 		{
-			tweeners[i].ResetStart();
-			tweeners[i].ResetFactor();
+			tweeners[i].ResetPlay();
 		}
 	}
 

@@ -239,7 +239,7 @@ namespace UnityEngine
 			foreach (string ext in textExtensions)
 			{
 				string file = Path.Combine(Root, path + ext);
-				if (File.Exists(file) && (type == typeof(Object) || type == typeof(TextAsset)))
+				if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
 					return new TextAsset(File.ReadAllText(file), File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			}
 			Func<Object> make;

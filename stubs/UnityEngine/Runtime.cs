@@ -240,7 +240,7 @@ namespace UnityEngine
 			{
 				string file = Path.Combine(Root, path + ext);
 				if ((type == typeof(Object) || type == typeof(TextAsset)) && File.Exists(file))
-					return new TextAsset(File.ReadAllText(file), File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+					return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
 			}
 			Func<Object> make;
 			if (prefabs.TryGetValue(path, out make)) return Engine.MakePrefab(make);
@@ -266,11 +266,9 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string content;
-		readonly byte[] data;
-		public TextAsset() : this("", new byte[0]) { }
-		public TextAsset(string text, byte[] bytes) { content = text; data = bytes; }
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return data; } }
 		public override string ToString() { return content; }
 	}
 

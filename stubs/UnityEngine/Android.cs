@@ -13,9 +13,6 @@ namespace UnityEngine
 	{
 		public readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		public void Call(string method, params object[] args) { AndroidJavaClass.Record(className, method, args); }
-		public T Call<T>(string method, params object[] args) { AndroidJavaClass.Record(className, method, args); return default(T); }
-		public T Get<T>(string field) { return default(T); }
 		public void Dispose() { }
 	}
 
@@ -47,7 +44,6 @@ namespace UnityEngine
 			else if (className == "android.os.Build") answer = field == "MODEL" ? "Stand-in" : field == "BRAND" ? "generic" : field == "MANUFACTURER" ? "unknown" : "";
 			return answer is T ? (T)answer : default(T);
 		}
-		public void SetStatic<T>(string field, T value) { }
 		/// <summary>A uuid made from this machine's id (or its name), so it is the same at every start.</summary>
 		internal static string DeviceUuid()
 		{
@@ -57,5 +53,5 @@ namespace UnityEngine
 		}
 	}
 
-	public static class AndroidJNI { public static int AttachCurrentThread() { return 0; } public static int DetachCurrentThread() { return 0; } }
+	public static class AndroidJNI { public static int AttachCurrentThread() { return 0; } }
 }

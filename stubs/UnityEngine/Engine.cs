@@ -32,7 +32,6 @@ namespace UnityEngine
 		/// <summary>build makes the scene's objects; wire, if given, runs after the blank fill and before Awake, as the last
 		/// touch of a scene file (callbacks set in the editor on objects the fill made).</summary>
 		public static void RegisterScene(string name, Action build, Action wire = null) { scenes[name] = build; wirings[name] = wire; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Loads a registered scene now: destroys what was not kept, builds the scene, fills its blank references, wakes it.</summary>
 		public static void LoadScene(string name)
@@ -41,7 +40,6 @@ namespace UnityEngine
 			if (!scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
 			foreach (GameObject go in roots.ToArray()) if (!go.keep) DestroyNow(go);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = new List<string>(scenes.Keys).IndexOf(name);
 			pendingAwake = new List<Component>();
 			List<Component> woken = pendingAwake;
 			try
@@ -144,15 +142,6 @@ namespace UnityEngine
 			foreach (GameObject g in AllGameObjects()) if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name);
-				if (t != null) return t;
-			}
-			return null;
-		}
 		static bool Live(Component c) { return !c.destroyed && c.go != null && !c.go.destroyed; }
 
 		internal static Component CreateComponent(Type type)
@@ -205,7 +194,6 @@ namespace UnityEngine
 		internal static void ScheduleDestroy(Object obj, float t)
 		{
 			if (t > 0) { timedDestroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj)); return; }
-			obj.destroyPending = true;
 			if (!destroyQueue.Contains(obj)) destroyQueue.Add(obj);
 		}
 		internal static void DestroyNow(Object obj)
@@ -415,7 +403,7 @@ namespace UnityEngine
 			{
 				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
 				IEnumerator e = r as IEnumerator;
-				if (e != null && (m.Name == "Start" || m.ReturnType == typeof(IEnumerator))) StartCoroutine(mb, e, null);
+				if (e != null && (m.Name == "Start" || m.ReturnType == typeof(IEnumerator))) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Report(ex.InnerException ?? ex); }
 			catch (ArgumentException ex) { Report(ex); }
@@ -450,9 +438,9 @@ namespace UnityEngine
 		}
 
 		// ---------- coroutines ----------
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = mb, methodName = name };
+			Coroutine co = new Coroutine { owner = mb };
 			if (routine == null) { co.done = true; return co; }
 			co.stack.Push(routine);
 			mb.coroutines.Add(co);

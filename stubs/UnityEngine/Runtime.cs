@@ -2,7 +2,6 @@
 // and the attributes the scripts carry. Time advances by a fixed step per frame; input comes only from the host.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
@@ -14,23 +13,18 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float fixedDeltaTime = 0.02f;
-		public static float maximumDeltaTime = 0.333f;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 		internal static void Advance(float step)
 		{
 			frameCount++;
-			unscaledDeltaTime = step;
 			unscaledTime += step;
 			realtimeSinceStartup += step;
 			deltaTime = step * scale;
 			time += deltaTime;
 		}
-		internal static void ResetClock() { time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0; frameCount = 0; scale = 1f; }
+		internal static void ResetClock() { time = deltaTime = unscaledTime = realtimeSinceStartup = 0; frameCount = 0; scale = 1f; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -38,110 +32,66 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-	}
+	public enum KeyCode { Escape = 27, A = 97, S = 115, Mouse0 = 323 }
 
-	/// <summary>No device: no touches, keys or axes, unless the host queues them for the next frame.</summary>
+	/// <summary>No device: no touches or keys unless the host queues them for the next frame, and no axes.</summary>
 	public static class Input
 	{
 		static readonly Queue<Touch[]> touchFrames = new Queue<Touch[]>();
 		static readonly Queue<KeyCode[]> keyFrames = new Queue<KeyCode[]>();
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Touch[] current = new Touch[0];
 		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
-		public static Vector3 acceleration;
 		/// <summary>Host: the touches of one coming frame (each call queues one frame).</summary>
 		public static void QueueTouches(params Touch[] touches) { touchFrames.Enqueue(touches); }
 		/// <summary>Host: the keys pressed down in one coming frame; they are released the frame after.</summary>
 		public static void QueueKeys(params KeyCode[] keys) { keyFrames.Enqueue(keys); }
-		/// <summary>Host: an axis value ("Horizontal", "Mouse X"...), held until changed.</summary>
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void NextFrame()
 		{
 			current = touchFrames.Count > 0 ? touchFrames.Dequeue() : new Touch[0];
 			up.Clear(); up.UnionWith(held); held.Clear(); down.Clear();
 			if (keyFrames.Count > 0) { foreach (KeyCode k in keyFrames.Dequeue()) { down.Add(k); held.Add(k); up.Remove(k); } }
 		}
-		internal static void Clear() { touchFrames.Clear(); keyFrames.Clear(); held.Clear(); down.Clear(); up.Clear(); axes.Clear(); current = new Touch[0]; }
+		internal static void Clear() { touchFrames.Clear(); keyFrames.Clear(); held.Clear(); down.Clear(); up.Clear(); current = new Touch[0]; }
 		public static Touch[] touches { get { return current; } }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int i) { return current[i]; }
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		public static bool GetKey(string k) { return GetKey(Parse(k)); }
-		public static bool GetKeyDown(string k) { return GetKeyDown(Parse(k)); }
-		public static bool GetKeyUp(string k) { return GetKeyUp(Parse(k)); }
-		static KeyCode Parse(string k) { KeyCode c; return Enum.TryParse(k, true, out c) ? c : KeyCode.None; }
-		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static bool GetButton(string name) { return axes.ContainsKey(name) && axes[name] != 0; }
-		public static bool GetButtonDown(string name) { return GetButton(name); }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
+		public static bool GetButton(string name) { return false; }
+		public static float GetAxis(string name) { return 0f; }
 	}
 
 	public static class Screen
 	{
 		public static int width = 960;
 		public static int height = 640;
-		public static float dpi = 160;
-		public static bool fullScreen = true;
-		public static int sleepTimeout;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
 		/// <summary>The platform the scripts see; the host may set it (Android is what the game was built for).</summary>
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; } = -1;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isLoadingLevel { get { return false; } }
 		/// <summary>The project's Assets folder, where the editor's data-authoring tools write; the host may set it.</summary>
 		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
-		public static string persistentDataPath { get { string p = Path.Combine(Path.GetTempPath(), "unity-persistent"); Directory.CreateDirectory(p); return p; } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string unityVersion { get { return "4.6.9f1"; } }
-		public static string bundleIdentifier = "com.game.zombie";
-		public static int targetFrameRate = 30;
-		public static bool runInBackground;
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 		/// <summary>The URLs the game asked to open (no browser here).</summary>
 		public static readonly List<string> openedUrls = new List<string>();
 		public static bool quitRequested;
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
-		public static void LoadLevel(int index) { }
-		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLoad(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-		public static void CaptureScreenshot(string file) { }
 	}
 
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } public float progress { get { return 1f; } } public bool allowSceneActivation = true; }
+	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
 
 	public static class Debug
 	{
@@ -149,7 +99,6 @@ namespace UnityEngine
 		public static event Action<string> logged;
 		/// <summary>Whether the log is printed on the console.</summary>
 		public static bool echo = true;
-		public static bool isDebugBuild = true;
 		static void Write(string kind, object message)
 		{
 			string line = kind + ": " + (message == null ? "Null" : message.ToString());
@@ -157,16 +106,8 @@ namespace UnityEngine
 			if (logged != null) logged(line);
 		}
 		public static void Log(object message) { Write("Log", message); }
-		public static void Log(object message, Object context) { Write("Log", message); }
-		public static void LogWarning(object message) { Write("Warning", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning", message); }
 		public static void LogError(object message) { Write("Error", message); }
-		public static void LogError(object message, Object context) { Write("Error", message); }
 		public static void LogException(Exception ex) { Write("Error", ex); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void Break() { }
 	}
 
 	/// <summary>Kept in a JSON file: the path in the environment variable UNITY_PLAYERPREFS, else playerprefs.json in the working folder.</summary>
@@ -218,8 +159,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) dirty = true; }
 		public static void DeleteAll() { Values.Clear(); dirty = true; }
 		public static void Save() { Flush(); }
 	}
@@ -258,9 +197,7 @@ namespace UnityEngine
 			blank.name = Path.GetFileName(path);
 			return blank;
 		}
-		public static Object[] LoadAll(string path) { return new Object[0]; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object o) { }
 	}
 
 	public class TextAsset : Object
@@ -275,30 +212,18 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0, m_Type1;
 		public RequireComponent(Type t) { m_Type0 = t; }
 		public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
-		public RequireComponent(Type t, Type t1, Type t2) { m_Type0 = t; m_Type1 = t1; m_Type2 = t2; }
 	}
 
 	public struct LayerMask
 	{
-		public int value;
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		public static int NameToLayer(string name) { int i = names.IndexOf(name); if (i >= 0) return i; names.Add(name); return names.Count - 1; }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 }

@@ -166,7 +166,7 @@ namespace UnityEngine
 	/// <summary>Text files under Assets/Resources in the build output load as TextAssets; art, sound and prefabs are blank placeholders.</summary>
 	public static class Resources
 	{
-		static readonly string[] textExtensions = { ".txt", ".xml", ".json", ".bytes", ".csv" };
+		static readonly string[] textExtensions = { ".txt", ".xml", ".json" };
 		static readonly Dictionary<string, Func<Object>> prefabs = new Dictionary<string, Func<Object>>();
 		public static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); } }
 		/// <summary>Host: what a prefab path holds (the components its scripts need), made on each load.</summary>

@@ -26,6 +26,8 @@ namespace UnityEngine
 		/// <summary>Host: the concrete type the blank fill makes for a field of an abstract type (the scene file's choice).</summary>
 		public static readonly Dictionary<Type, Type> blankTypes = new Dictionary<Type, Type>();
 
+		public class Invocation { public string method; public float time; public float repeat; }
+
 		// ---------- host calls ----------
 		/// <summary>build makes the scene's objects; wire, if given, runs after the blank fill and before Awake, as the last
 		/// touch of a scene file (callbacks set in the editor on objects the fill made).</summary>
@@ -57,7 +59,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, OnGUI, then the end of the frame.</summary>
+		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, OnGUI, then the end of the frame.</summary>
 		public static void Frame()
 		{
 			Time.Advance(frameStep);
@@ -65,6 +67,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && mb.awoken && Live(mb) && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "Update");
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Live(mb) && mb.go.activeInHierarchy) RunInvokes(mb);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Live(mb)) RunCoroutines(mb, false);
 			Animator.TickAll(Time.deltaTime);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
@@ -217,7 +220,7 @@ namespace UnityEngine
 				}
 				c.destroyed = true;
 				if (c.go != null) c.go.components.Remove(c);
-				if (mb != null) { behaviours.Remove(mb); mb.coroutines.Clear(); }
+				if (mb != null) { behaviours.Remove(mb); mb.coroutines.Clear(); mb.invokes.Clear(); }
 				return;
 			}
 			obj.destroyed = true;
@@ -229,7 +232,7 @@ namespace UnityEngine
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null && mb.awoken && !mb.destroyed) Call(mb, "OnDestroy");
-				if (mb != null) { behaviours.Remove(mb); mb.coroutines.Clear(); }
+				if (mb != null) { behaviours.Remove(mb); mb.coroutines.Clear(); mb.invokes.Clear(); }
 				c.destroyed = true;
 			}
 			go.destroyed = true;
@@ -419,6 +422,19 @@ namespace UnityEngine
 				if (m != null) { any = true; Invoke(mb, m, value); }
 			}
 			return any;
+		}
+
+		// ---------- Invoke ----------
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) { mb.invokes.Add(new Invocation { method = method, time = Time.time + time, repeat = repeat }); }
+		static void RunInvokes(MonoBehaviour mb)
+		{
+			foreach (Invocation i in mb.invokes.ToArray())
+			{
+				if (i.time > Time.time || !mb.invokes.Contains(i)) continue;
+				if (i.repeat > 0) i.time += i.repeat; else mb.invokes.Remove(i);
+				Call(mb, i.method);
+				if (mb.destroyed) return;
+			}
 		}
 
 		// ---------- coroutines ----------

@@ -305,6 +305,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
@@ -317,6 +318,13 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, e);
 		}
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) Engine.StopCoroutine(c); }
+
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke() { invokes.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
+		public bool IsInvoking() { return invokes.Count > 0; }
+		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 	}
 
 	public class ScriptableObject : Object

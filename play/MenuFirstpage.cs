@@ -34,7 +34,7 @@ public static partial class Scenes
 		first.acceptBtnTweener.gameObject.AddComponent<BoxCollider>().enabled = false; // shown when a mission is chosen
 
 		MissionMenu mission = menu.missionMenu;
-		// TweenUIPanel is a game type: made before the fill, every TweenUIPanel field of the scene would point at it
+		// the fades on the corners' and the info's own objects, where their Awake finds them
 		mission.corners.gameObject.AddComponent<TweenUIPanel>();
 		Wire(mission.info.gameObject.AddComponent<TweenUIPanel>(), mission.info, "FadeEnd");
 		Wire(mission.points.panelTweener, mission.points, "FadeEnd");

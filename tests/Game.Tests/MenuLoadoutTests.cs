@@ -116,6 +116,12 @@ public class MenuLoadoutTests
 		Assert.True(points[0].gameObject.activeSelf && points[1].gameObject.activeSelf);
 		Assert.Matches(new Regex(@"^1[45]:\d\d$"), points[1].label.text);
 		Assert.False(Menu.INSTANCE.firstpageMenu.acceptBtnTweener.collider.enabled);
+		// a drag on the touchpad turns the globe further than it turns by itself in the same time
+		Func<float> turned = () => { Vector3 f = mission.points.transform.rotation * Vector3.forward; Engine.Frames(30); return (mission.points.transform.rotation * Vector3.forward - f).magnitude; };
+		float alone = turned();
+		Assert.True(Menu.INSTANCE.touchpad.gameObject.activeInHierarchy);
+		Menu.INSTANCE.touchpad.SendMessage("OnDrag", new Vector2(40, 0));
+		Assert.True(turned() > 5 * alone);
 
 		StageData bonus = StageDataManager.GetStageData(1);
 		points[1].MissionClick();

@@ -186,39 +186,45 @@ public class MenuShopTests
 	[Fact]
 	public void J24_SlotMachineSpinsOnceFreeThenForMoney()
 	{
-		Returning(0);
+		Returning(0, () => Profile.UpdateCash(20000));
 		Open("SlotClick");
 		SlotMenu slot = Menu.INSTANCE.slotMenu;
 		Assert.Equal("[ffff00]free", slot.costLabel.text);
-		int cash = Profile.cash, gold = Profile.gold, grenades = Profile.grenadeNum;
-		Tap(slot.spinBtn);
-		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
-		Assert.Equal(0, Profile.todayFreeSpin1);
-		Assert.Equal("1000C", slot.costLabel.text);
 		SlotMenuItemController machine = slot.controllers[0];
-		Assert.Equal(1f, machine.gotLabel[0].alpha);
-		int got = int.Parse(machine.gotLabel[0].text);
-		Dictionary<string, int> delta = new Dictionary<string, int> { { "icon_cash", Profile.cash - cash }, { "shopmenu_icon_gold", Profile.gold - gold }, { "icon_grenade", Profile.grenadeNum - grenades } };
-		Assert.Equal(got, delta[machine.gotIcon[0].spriteName]);
-
-		cash = Profile.cash;
-		Tap(slot.spinBtn);       // the second spin costs 1000 C
-		Assert.Equal(cash - 1000, Profile.cash);
-		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
+		// each prize the machine shows is paid to what its icon shows, extras too, until one extra is won
+		string[] icons = { "icon_cash", "shopmenu_icon_gold", "icon_grenade", "icon_bloodbox", "readymenu_icon_armor", "readymenu_icon_infinity", "readymenu_icon_noreload" };
+		Func<int[]> held = () => new[] { Profile.cash, Profile.gold, Profile.grenadeNum, Profile.bloodboxNum,
+			Profile.additional_count[(int)ShopItemType.ARMOR], Profile.additional_count[(int)ShopItemType.INFINITY], Profile.additional_count[(int)ShopItemType.NORELOAD] };
+		bool extraWon = false;
+		for (int spin = 0; spin < 10 && !extraWon; spin++)
+		{
+			int[] before = held();
+			if (spin > 0) { Assert.Equal("1000C", slot.costLabel.text); before[0] -= 1000; }
+			Tap(slot.spinBtn);
+			Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
+			Assert.Equal(0, Profile.todayFreeSpin1);
+			int[] after = held();
+			for (int i = 0; i < 3 && machine.gotLabel[i].alpha == 1f; i++)
+			{
+				int k = Array.IndexOf(icons, machine.gotIcon[i].spriteName);
+				Assert.Equal(int.Parse(machine.gotLabel[i].text), after[k] - before[k]);
+				extraWon |= k >= 4;
+			}
+		}
+		Assert.True(extraWon);
 		Tap(slot.rightArrow);    // the gold machine: its free spin, then 5 G the player does not have
 		Tap(slot.spinBtn);
 		Assert.True(Engine.RunUntil(() => slot.spinBtn.collider.enabled, 600));
-		gold = Profile.gold;
+		int gold = Profile.gold;
 		Tap(slot.spinBtn);
 		Assert.Equal("ether core not enough", MessageBox.INSTANCE.titleLabel.text);
 		Assert.Equal(gold, Profile.gold);
 		Assert.Empty(Engine.errors);
 
-		cash = Profile.cash; grenades = Profile.grenadeNum;
+		int[] kept = held();
 		Launch.Menu(false);
 		Assert.Equal(0, Profile.todayFreeSpin1 + Profile.todayFreeSpin2);
-		Assert.Equal(cash, Profile.cash);
-		Assert.Equal(grenades, Profile.grenadeNum);
+		Assert.Equal(kept, held());
 		Assert.Equal(1, Constants.SLOT_CHECKED_TAB);
 	}
 

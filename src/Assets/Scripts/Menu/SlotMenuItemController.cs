@@ -232,9 +232,9 @@ public class SlotMenuItemController : MonoBehaviour {
 		Profile.grenadeNum += spinGets[2];
 		Profile.bloodboxNum += spinGets[3];
 		
-		Profile.additional_count[0] += spinGets[4];
-		Profile.additional_count[1] += spinGets[5];
-		Profile.additional_count[2] += spinGets[6];
+		Profile.additional_count[0] += spinGets[6];
+		Profile.additional_count[1] += spinGets[4];
+		Profile.additional_count[2] += spinGets[5];
 		Profile.UpdateAddition();
 		
 		Menu.INSTANCE.topbar.UpdateMoney();

@@ -37,6 +37,7 @@ public class MissionMenuPointController : MonoBehaviour {
 	}
 	
 	void Update() {
+		ApplyRotate();
 	}
 	
 	public void Show() {

@@ -34,6 +34,15 @@ public static partial class Scenes
 		root.bgSettor = Add<BgSettor>("bgSettor", root);
 		Add<Sprite>("bg1", root.bgSettor);
 		Add<Sprite>("bg2", root.bgSettor);
+		// each map's background by its name, with its bundle's two textures and their materials (BgSettor.SetMapBg)
+		root.bgSettor.datas = Array.ConvertAll(new[] { "road", "omega", "host", "mine", "ruin", "room", "halo" }, map =>
+		{
+			MapBgData data = ScriptableObject.CreateInstance<MapBgData>();
+			data.name = "space" + map + (map == "ruin" ? "s" : ""); // spaceruins: the ruin bundle's map
+			data.texture1 = "space_" + map + "0"; data.texture2 = "space_" + map + "1";
+			data.mat1 = new Material(); data.mat2 = new Material();
+			return data;
+		});
 		// one hint per CTutorialHint, hidden until shown (CInGameTutorial indexes them by hint)
 		root.ingameTutorial = Add<CInGameTutorial>("ingameTutorial", root);
 		for (CTutorialHint hint = CTutorialHint.DragLeft; hint <= CTutorialHint.PressResume; hint++)
@@ -57,6 +66,10 @@ public static partial class Scenes
 		CommonPanelManager panel = Add<CommonPanelManager>("commonPanelManager", root);
 		panel.iconControlers = Circle(panel);
 		panel.mapBgIconControllers = Circle(panel);
+		// the talks: their camera, and each talker's portrait places, leftpic and rightpic, by its name (TalkDelta)
+		TalkManager talk = Add<TalkManager>("talkManager", root, typeof(Camera));
+		talk.delta = Add<TalkDelta>("delta", talk);
+		talk.delta.trans = Array.ConvertAll(new[] { "leila", "gurney" }, name => { GameObject t = Obj(name, talk.delta); Obj("leftpic", t.transform); Obj("rightpic", t.transform); return t.transform; });
 		// a companion's portrait per MercenaryType (UnlockMercenary)
 		UnlockMercenary unlock = Add<UnlockMercenary>("unlockMercenary", root);
 		unlock.mercenaryNode = Obj("mercenaryNode", unlock);
@@ -81,7 +94,7 @@ public static partial class Scenes
 		TopBar top = Add<TopBar>("topbar", ui);
 		top.kills = new[] { Counter(top, "killNum"), Counter(top, "killNum") };
 		top.time = new[] { Counter(top, "timeNum"), Counter(top, "timeNum") };
-		top.bossTime = Two<UILabel>(top, "bossTime");
+		top.bossTime = new[] { Add<UILabel>("bossTime", top, typeof(TweenScale), typeof(TweenColor)), Add<UILabel>("bossTime", top, typeof(TweenScale), typeof(TweenColor)) }; // the timer's pulse (TopBar.Awake)
 		top.bossName = Two<UILabel>(top, "bossName");
 		top.bossBar = Two<CProgress>(top, "bossBar");
 		top.bossBarTween = Two<TweenPosition>(top, "bossBarTween");

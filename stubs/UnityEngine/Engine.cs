@@ -66,7 +66,7 @@ namespace UnityEngine
 			Input.NextFrame();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && mb.awoken && Live(mb) && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
-			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "Update");
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Live(mb) && mb.isActiveAndEnabled && !destroyQueue.Contains(mb)) Call(mb, "Update"); // a destroyed one runs no further Update
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Live(mb) && mb.go.activeInHierarchy) RunInvokes(mb);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Live(mb)) RunCoroutines(mb, false);
 			Animator.TickAll(Time.deltaTime);

@@ -128,11 +128,7 @@ public class GameEndTests
 		Assert.True(FightOn(() => RuntimeProfile.isMissionComplete, 2400));
 		Assert.True(Engine.RunUntil(() => !Profile.mercenary_isLocked[(int)MercenaryType.Leila], 300));
 		Assert.True(Mission.Game.unlockMercenary.mercenarys[(int)MercenaryType.Leila].gameObject.activeSelf);
-		Assert.True(Engine.RunUntil(() =>
-		{
-			Mission.Game.commonPanelManager.SendMessage("OnClickNext"); // taps: the words, then the portrait goes
-			return Mission.Game.endMenuObj.gameObject.activeSelf;
-		}, 300));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf)); // taps: the words, then the portrait goes
 		Assert.Empty(Engine.errors);
 
 		Launch.Menu(false);
@@ -148,7 +144,7 @@ public class GameEndTests
 		Profile.UpdateExp();
 		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
 		int cash = Profile.cash, gold = Profile.gold;
-		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
 		EndMenu results = Results;
 		Assert.True(Engine.RunUntil(() => results.continueBtn.activeSelf, 300));
 		Engine.Frames(60); // the counters end

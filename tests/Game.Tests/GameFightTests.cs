@@ -11,31 +11,30 @@ public class GameFightTests
 	static CommonPanelManager Panel { get { return Mission.Game.commonPanelManager; } }
 
 	[Fact]
-	public void J36_TheLoadingWordsTypeOutPageByPageATapShowsAPageWholeAndTheEndWordsFollowAWin()
+	public void J36_TheTalksBeforeAndAfterTheFightShowEachLineInTurn()
 	{
-		StageData mission = Mission.Load(0);
-		string[] pages = mission.wordItem.loadingWord.Split('|');
-		Assert.Equal(2, pages.Length);
-		Assert.True(Engine.RunUntil(() => Mission.Game != null && Panel.label.text.Length > 0, 30));
-		Engine.Frame();
-		Assert.StartsWith(Panel.label.text, pages[0]); // typed a letter at a time
-		Assert.NotEqual(pages[0], Panel.label.text);
-		Panel.SendMessage("OnClickNext"); // a tap while it types shows the page whole and goes no further
-		Assert.Equal(pages[0], Panel.label.text);
-		Assert.True(Engine.RunUntil(() => Panel.label.text != pages[0], 300)); // the mission is loaded: the next page
-		Engine.Frame();
-		Assert.StartsWith(Panel.label.text, pages[1]);
-		Assert.NotEqual(pages[1], Panel.label.text);
-		Panel.SendMessage("OnClickNext");
-		Assert.Equal(pages[1], Panel.label.text);
-		Engine.Frames(5);
-		Assert.Equal(pages[1], Panel.label.text);
-		Assert.False(GameMockData.isGameResourcesLoaded);
-		Mission.TapThrough(); // the next tap goes on to the fight
+		StageData mission = Mission.Start(0);
 		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
-		Assert.True(Engine.RunUntil(() => Panel.label.text == mission.wordItem.endDescripWord, 300)); // after the win, while the results load
-		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300)); // loaded at once here: they go on by themselves
+		Assert.Equal(mission.wordItem.endWord.Split('|'), Talk(mission.wordItem.endDescripWord, () => Mission.Game.endMenuObj.gameObject.activeSelf));
+		mission = Mission.Load(2);
+		Assert.Equal(mission.wordItem.preWord.Split('|'), Talk(mission.wordItem.loadingWord, () => GameMockData.isGameResourcesLoaded)); // before the fight
 		Assert.Empty(Engine.errors);
+	}
+
+	/// <summary>Taps the panel's button through the words and talks until done holds: each talk line as it shows whole,
+	/// talker@text; the panel shows nothing else than (the start of) these words and the lines.</summary>
+	static List<string> Talk(string words, Func<bool> done)
+	{
+		List<string> lines = new List<string>();
+		Assert.True(Mission.TapThrough(() =>
+		{
+			if (Mission.Game == null || !Panel.label.gameObject.activeInHierarchy) return done();
+			if (Panel.labelName.text.Length == 0) Assert.StartsWith(Panel.label.text, words);
+			else if (Panel.label.GetComponent<TypewriterEffect>() == null)
+				lines.Add(Panel.labelName.text + "@" + Panel.label.text.Substring(Panel.label.text.IndexOf(':') + 1));
+			return done();
+		}));
+		return lines;
 	}
 
 	[Fact]
@@ -304,9 +303,10 @@ public class GameFightTests
 		MessageBox.INSTANCE.OKClick();
 		Assert.Equal(2, Profile.gold);
 		Assert.Equal(5, Profile.grenadeNum);
-		buy.BackClick();
-		Assert.False(Mission.Game.levelManager.isPause);
+		Input.QueueKeys(KeyCode.Escape); // the back key leaves the shop as its Back does, and the fight goes on
 		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.Game, 60));
+		Assert.False(Mission.Game.levelManager.isPause);
+		Assert.Equal(1f, Time.timeScale);
 		Hud.OnClickGrenade();
 		Assert.Equal(4, Profile.grenadeNum);
 		Engine.Frames(30);

@@ -43,7 +43,7 @@ public class GameSceneTests
 		}, 1500));
 		Assert.Equal(mission.killNumber, RuntimeProfile.missionEnemyKill);
 		Assert.True(Mission.Game.levelManager.isPause);
-		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf)); // its end talk, then the results
 		Assert.Empty(Engine.errors);
 	}
 
@@ -59,6 +59,17 @@ public class GameSceneTests
 		AbsEnemy boss = level.boss;
 		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp / 20, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900));
 		Assert.Equal(1, RuntimeProfile.missionBossKill);
+		Assert.Empty(Engine.errors);
+
+		Mission.Start(0, null, true, bonus: true); // a bonus boss escapes when its 90 s are up, the last 10 s pulsing
+		level = Assert.IsType<BossLevel>(Mission.Level);
+		TopBar hud = Mission.Game.inGameUI.topbar;
+		Assert.True(Mission.Fight(() => hud.bossTime[0].text == "00:09", 2800));
+		Assert.True(hud.bonusBossTimeScale[0].enabled && hud.bonusBossTimeColor[1].enabled);
+		Assert.True(Mission.Fight(() => InGameRoot.state == InGameState.ExitGame, 400));
+		Assert.Equal("00:00", hud.bossTime[1].text);
+		Assert.True(level.boss.hp > 0);
+		Assert.False(RuntimeProfile.isMissionComplete);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -87,7 +98,7 @@ public class GameSceneTests
 		StageData mission = Mission.Start(0);
 		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
 		int cash = Profile.cash, gold = Profile.gold, exp = Profile.currentExp;
-		Assert.True(Engine.RunUntil(() => Mission.Game.endMenuObj.gameObject.activeSelf, 300));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
 		Engine.Frames(120); // the results count up
 		Assert.Empty(Engine.errors);
 		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick(); // the Continue button

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>A mission played as the player plays it, on a new profile: the game starts anew with the first gun equipped,
 /// the mission is picked as the mission globe picks it and loaded as the Ready screen's Play loads it, and its loading
-/// words (and a new enemy's card) are tapped through. In the fight the gun fires by itself at the crosshair; the HUD's
+/// words, talks (and a new enemy's card) are tapped through, each tap only while the game shows the panel's button. In the fight the gun fires by itself at the crosshair; the HUD's
 /// buy button refills it.</summary>
 static class Mission
 {
@@ -13,27 +13,28 @@ static class Mission
 
 	/// <summary>Main-line mission n of the game's list (0 is the first one, which a new profile has), up to the fight; a
 	/// new player has just left the tutorial with its last step, Play; a returning one plays on the saved profile.</summary>
-	public static StageData Start(int n, Action bought = null, bool newPlayer = true)
+	public static StageData Start(int n, Action bought = null, bool newPlayer = true, bool bonus = false)
 	{
-		StageData mission = Load(n, bought, newPlayer);
-		TapThrough();
+		StageData mission = Load(n, bought, newPlayer, bonus);
+		Assert.True(TapThrough());
 		return mission;
 	}
 
-	/// <summary>Taps the loading panel on until the fight starts.</summary>
-	public static void TapThrough()
+	/// <summary>Taps the panel's button (words, talks) on, only while the game shows it, until done holds (by default:
+	/// the fight has started).</summary>
+	public static bool TapThrough(Func<bool> done = null)
 	{
-		Assert.True(Engine.RunUntil(() =>
+		return Engine.RunUntil(() =>
 		{
-			if (Game != null && Game.gameMockData.items.Count > 0 && Game.gameMockData.items[0].isLoad && Game.commonPanelManager.gameObject.activeInHierarchy)
-				Game.commonPanelManager.SendMessage("OnClickNext"); // a tap on the loading panel
-			return GameMockData.isGameResourcesLoaded;
-		}, 600));
+			if (done != null ? done() : GameMockData.isGameResourcesLoaded) return true;
+			if (Game != null && Game.commonPanelManager.button.activeInHierarchy) Game.commonPanelManager.SendMessage("OnClickNext");
+			return false;
+		}, 600);
 	}
 
 	/// <summary>Main-line mission n picked and its loading begun (the loading words show). bought: what the player bought
-	/// in the menu beforehand (e.g. armor, a companion).</summary>
-	public static StageData Load(int n, Action bought = null, bool newPlayer = true)
+	/// in the menu beforehand (e.g. armor, a companion); bonus: the timed boss mission the game adds now and then instead.</summary>
+	public static StageData Load(int n, Action bought = null, bool newPlayer = true, bool bonus = false)
 	{
 		Launch.Menu(newPlayer);
 		Profile.primitive_weapon = 0; // the weapons menu's Equip
@@ -46,6 +47,7 @@ static class Mission
 			LanrinixProfile.currentMainStageIndex = n; // the game makes the next main mission from this index
 			mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "", LevelEvtabexType.LEVEL_MAIN_LINE);
 		}
+		if (bonus) mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelEvtabexType.LEVEL_BONUS_LINE); // StageDataManager's bonus line
 		StageDataManager.selectData = mission; // MissionMenuPointNew.MissionClick
 		LoadingScene.ShowLoadLevel("_game"); // ReadyMenuController.PlayClick
 		return mission;

@@ -119,6 +119,7 @@ public class InGameRoot : SingletonMonoBehaviour<InGameRoot>
                  break;
             case InGameState.BuyGrenadeBlood:
                  inGameUI.inGameBuyGrenadeBlood.Hide();
+                 levelManager.DoResume();
                  break;
             case InGameState.BuyGrenadeConfirm:
                  break;

@@ -165,7 +165,11 @@ public class GameMockData : MonoBehaviour {
 
 
     void Start() {
+        if (StageDataManager.selectData.ContainPreword()) {
+            items.Add(new PreTalkControllItem("preWord", this));
+        }
         items.Add(new GameControllItem("game", this));
+        SetControllerInGame(true);
 
         if (StageDataManager.selectData.wordItem.merceneryType != MercenaryType.None) {
             items.Add(new UnLockMercenaryControllItem("unlock mercenery", this));

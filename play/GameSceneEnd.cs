@@ -3,7 +3,8 @@
 // for the title's count to end; its level-up and tip box (EndMessageBox) has an icon per extra and a portrait per
 // companion, each hidden until the box shows it. The HUD buttons whose places CUserSettings saves are CDragItems two
 // levels under the top bar (CDragItem.savedParent), with the collider and the drag the edit mode turns on (off until
-// then, as CDragItem.Reset leaves them in the editor).
+// then, as CDragItem.Reset leaves them in the editor). The pause menu's Edit is among its items; the HUD editor's Save,
+// Reset and Back wait hidden until the editor shows them (PauseMenu.editUINode).
 using UnityEngine;
 
 public static partial class Scenes
@@ -30,6 +31,14 @@ public static partial class Scenes
 		layout.bloodbag = HudButton(top, "bloodbag");
 		layout.reload = HudButton(top, "reload");
 		layout.buyBullet = HudButton(top, "buyBullet");
+
+		PauseMenu pause = root.GetComponentsInChildren<PauseMenu>(true)[0];
+		Button("edit", pause.itemNode = Obj("itemNode", pause), pause, "OnClickEditUI");
+		pause.editUINode = Obj("editUI", pause);
+		Button("save", pause.editUINode, layout, "DoSave");
+		Button("reset", pause.editUINode, layout, "DoReset");
+		Button("back", pause.editUINode, pause, "OnClickEditUIBack");
+		pause.editUINode.SetActive(false);
 	}
 
 	static partial void WireGameEnd(InGameRoot root)
@@ -44,5 +53,13 @@ public static partial class Scenes
 		drag.target = item.transform;
 		drag.enabled = item.GetComponent<BoxCollider>().enabled = false;
 		return item.transform;
+	}
+
+	/// <summary>A button under parent whose click sends message to target's object (NGUI's UIButtonMessage).</summary>
+	static void Button(string name, GameObject parent, Component target, string message)
+	{
+		UIButtonMessage button = Add<UIButtonMessage>(name, parent.transform);
+		button.target = target.gameObject;
+		button.functionName = message;
 	}
 }

@@ -18,6 +18,10 @@ public class PauseMenu : IgnoreTimeScale
 
 	public GameObject itemNode;
 
+	public GameObject editUINode;
+
+	public CUserSettings userSettings;
+
 	private void Awake()
 	{
 		Profile.moveSensitivity = PlayerPrefs.GetFloat("moveSensitivity", 2.5f);
@@ -119,9 +123,26 @@ public class PauseMenu : IgnoreTimeScale
 			this.tweenAlpha[num - 1].onFinished = delegate(UITweener tween)
 			{
 				this.itemNode.gameObject.SetActive(false);
+				this.editUINode.SetActive(true);
 				SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.SetClick(true);
 			};
 		}
+	}
+
+	public void OnClickEditUI()
+	{
+		SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.SetClick(false);
+		this.Dismiss(null, true);
+		this.userSettings.SetDrag(true);
+		AudioManager.INSTANCE.Play("blue_btn");
+	}
+
+	public void OnClickEditUIBack()
+	{
+		this.editUINode.SetActive(false);
+		this.userSettings.SetDrag(false);
+		this.Show();
+		AudioManager.INSTANCE.Play("blue_btn");
 	}
 
 	public void OnClickExit()

@@ -1,6 +1,6 @@
-// Stand-in for NGUI 2.x (Tasharen Entertainment): UICamera, UISlider, UIDragObject and TypewriterEffect (with the maker's
-// TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own; a drag sent to
-// UIDragObject moves its target.
+// Stand-in for NGUI 2.x (Tasharen Entertainment): UICamera, UISlider, UIDragObject, UIButtonMessage and TypewriterEffect
+// (with the maker's TypewriterEffect.Finish). There is no touch or mouse here, so UICamera delivers no input of its own; a
+// drag sent to UIDragObject moves its target; a click sent to UIButtonMessage sends its function to its target.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -35,6 +35,14 @@ public class UIDragObject : MonoBehaviour
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	/// <summary>A drag (sent as UICamera sends it) moves the target by the drag, in the UI's pixels; only while enabled.</summary>
 	void OnDrag(Vector2 delta) { if (enabled && target != null) target.localPosition += new Vector3(delta.x, delta.y, 0f); }
+}
+
+/// <summary>A scene's button: a click sends functionName to target, as the editor sets them.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+	void OnClick() { target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
 }
 
 /// <summary>Types the label's text out, a character at a time, then removes itself.</summary>

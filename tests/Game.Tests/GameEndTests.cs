@@ -184,29 +184,48 @@ public class GameEndTests
 		Assert.Equal(1, Profile.totalMissionRate[grade]);
 	}
 
+	/// <summary>A tap on the pause menu's button that sends function, which must be shown.</summary>
+	static void Tap(string function)
+	{
+		UIButtonMessage button = System.Array.Find(Pause.GetComponentsInChildren<UIButtonMessage>(true), b => b.functionName == function);
+		Assert.True(button.gameObject.activeInHierarchy, function);
+		button.SendMessage("OnClick");
+		Engine.Frames(30);
+	}
+
+	/// <summary>The pause menu (the back key), then its Edit: the HUD's layout editor.</summary>
+	static CUserSettings EditHud(bool newPlayer)
+	{
+		Mission.Start(1, newPlayer: newPlayer);
+		Mission.Fight(() => false, 60);
+		Input.QueueKeys(KeyCode.Escape);
+		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.PauseMenu, 60));
+		Tap("OnClickEditUI");
+		Assert.False(Pause.itemNode.activeInHierarchy);
+		return Mission.Game.inGameUI.topbar.GetComponentInChildren<CUserSettings>();
+	}
+
 	[Fact]
 	public void J57_ADraggedHudButtonKeepsItsPlaceAfterSaveAndReset()
 	{
-		Mission.Start(0);
-		CUserSettings layout = Mission.Game.inGameUI.topbar.GetComponentInChildren<CUserSettings>();
+		CUserSettings layout = EditHud(true);
 		CDragItem pause = layout.pause.GetComponent<CDragItem>();
-		pause.SendMessage("OnDrag", new Vector2(-100, 50)); // outside the edit mode a drag does nothing
-		Assert.Equal(Vector3.zero, layout.pause.localPosition);
-		pause.BeginDrag();
+		Assert.True(pause.collider.enabled);
 		pause.SendMessage("OnPress", true);
 		pause.SendMessage("OnDrag", new Vector2(-100, 50));
 		Engine.Frame();
 		pause.SendMessage("OnPress", false);
-		pause.EndDrag();
-		Assert.True(CUserSettings.dirty);
-		layout.DoSave();
+		Tap("DoSave");
+		Tap("OnClickEditUIBack");
+		Assert.False(pause.collider.enabled); // the editor left, the drag is off
+		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.PauseMenu && Pause.itemNode.activeInHierarchy, 60));
 		Assert.Empty(Engine.errors);
 
-		Mission.Start(0, newPlayer: false);
-		layout = Mission.Game.inGameUI.topbar.GetComponentInChildren<CUserSettings>();
+		layout = EditHud(false);
 		Assert.Equal(new Vector3(-100, 50, 0), layout.pause.localPosition);
 		Assert.Equal(Vector3.zero, layout.reload.localPosition);
-		layout.DoReset();
+		Tap("DoReset");
+		Assert.Equal(Vector3.zero, layout.pause.localPosition);
 		Launch.Menu(false);
 		Assert.Contains("<pause>0 0</pause>", PlayerPrefs.GetString("UserSetting"));
 	}

@@ -55,6 +55,17 @@ public class CUserSettings : MonoBehaviour {
 		PlayerPrefs.SetString("UserSetting",s);
 	}
 	
+	public void SetDrag(bool isDrag)
+	{
+		foreach(Transform trans in new Transform[]{changegun,pause,grenade,bloodbag,reload,buyBullet})
+		{
+			if(isDrag)
+				trans.GetComponent<CDragItem>().BeginDrag();
+			else
+				trans.GetComponent<CDragItem>().EndDrag();
+		}
+	}
+	
 	private void SetPosi(Transform transfom ,float x , float y)
 	{
 		Vector3 v3 = transfom.localPosition;

@@ -93,15 +93,23 @@ public class GameSceneTests
 	}
 
 	[Fact]
-	public void J56_TheEndOfAMissionReturnsToTheMenuAndMakesTheNextMissions()
+	public void J56_TheEndOfAMissionPlaysItsCinematicReturnsToTheMenuAndMakesTheNextMissions()
 	{
 		StageData mission = Mission.Start(0);
+		Assert.Equal(CinemaExistType.EndCinema, mission.wordItem.cinemaExistType);
+		string[] pages = mission.wordItem.cinematicsWord.Split('|');
+		Assert.Equal(2, pages.Length);
 		Assert.True(Mission.Fight(() => RuntimeProfile.isMissionComplete, 1500));
 		int cash = Profile.cash, gold = Profile.gold, exp = Profile.currentExp;
 		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
 		Engine.Frames(120); // the results count up
 		Assert.Empty(Engine.errors);
 		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick(); // the Continue button
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_movie", 120));
+		MovieController movie = Object.FindObjectOfType<MovieController>();
+		Engine.Frame();
+		Assert.Equal(pages[0], movie.label.text);
+		Assert.True(Engine.RunUntil(() => movie.label.text == pages[1], 120)); // a page at a time
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_menu", 120));
 		Assert.True(Profile.cash >= cash + mission.cashReward);
 		Assert.Equal(gold + mission.goldReward, Profile.gold);

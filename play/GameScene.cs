@@ -94,7 +94,7 @@ public static partial class Scenes
 		TopBar top = Add<TopBar>("topbar", ui);
 		top.kills = new[] { Counter(top, "killNum"), Counter(top, "killNum") };
 		top.time = new[] { Counter(top, "timeNum"), Counter(top, "timeNum") };
-		top.bossTime = new[] { Add<UILabel>("bossTime", top, typeof(TweenScale), typeof(TweenColor)), Add<UILabel>("bossTime", top, typeof(TweenScale), typeof(TweenColor)) }; // the timer's pulse (TopBar.Awake)
+		top.bossTime = Two<UILabel>(top, "bossTime", typeof(TweenScale), typeof(TweenColor)); // with the timer's pulse (TopBar.Awake)
 		top.bossName = Two<UILabel>(top, "bossName");
 		top.bossBar = Two<CProgress>(top, "bossBar");
 		top.bossBarTween = Two<TweenPosition>(top, "bossBarTween");
@@ -165,9 +165,9 @@ public static partial class Scenes
 		return go;
 	}
 
-	static T[] Two<T>(Component parent, string name) where T : Component
+	static T[] Two<T>(Component parent, string name, params Type[] others) where T : Component
 	{
-		return new[] { Add<T>(name, parent), Add<T>(name, parent) };
+		return new[] { Add<T>(name, parent, others), Add<T>(name, parent, others) };
 	}
 
 	static void BuildMovie()

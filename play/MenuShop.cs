@@ -43,7 +43,7 @@ public static partial class Scenes
 		}
 		DailyBonusMenu bonus = Add<DailyBonusMenu>("DailyBonusMenu", menu, typeof(DailyBonusController));
 		for (int i = 0; i < 5; i++) Add<DailyBonusItem>("day" + (i + 1), bonus);
-		foreach (AbsMenu m in new AbsMenu[] { shop, more, task, slot, first }) m.gameObject.SetActive(false);
+		foreach (AbsMenu m in new AbsMenu[] { shop, more, task, slot, first, bonus }) m.gameObject.SetActive(false);
 	}
 
 	static partial void WireShop(Menu menu)

@@ -49,6 +49,7 @@ public class PauseMenu : IgnoreTimeScale
 			if (this.timeCounter > 2f)
 			{
 				this.isValuedChanged = false;
+				this.timeCounter = 0f;
 				SingletonMonoBehaviour<InGameRoot>.instance.ingameTutorial.CheckTutorial(CTutorialHint.PressResume);
 			}
 		}

@@ -150,7 +150,7 @@ public class Menu : MonoBehaviour {
 			return;
 		}
 		
-		if (!MessageBox.INSTANCE.isHiding && MessageBox.INSTANCE != null && MessageBox.INSTANCE.gameObject != null && MessageBox.INSTANCE.gameObject.activeInHierarchy == true) {
+		if (MessageBox.INSTANCE != null && !MessageBox.INSTANCE.isHiding && MessageBox.INSTANCE.gameObject != null && MessageBox.INSTANCE.gameObject.activeInHierarchy == true) {
 			MessageBox.INSTANCE.CancelClick();
 			return;
 		}

@@ -41,6 +41,7 @@ public class MercenaryMenuItemController : MonoBehaviour {
 		
 		panelTweener.from = 0;
 		panelTweener.to = 1;
+		panelTweener.delay = 0;
 		panelTweener.duration = .4f;
 		panelTweener.method = UITweener.Method.Linear;
 		panelTweener.ResetFactor ();
@@ -58,6 +59,7 @@ public class MercenaryMenuItemController : MonoBehaviour {
 		
 		panelTweener.from = panelTweener.cachedPanel.alpha;
 		panelTweener.to = 0;
+		panelTweener.delay = 0;
 		panelTweener.duration = .2f;
 		panelTweener.method = UITweener.Method.Linear;
 		panelTweener.ResetFactor ();

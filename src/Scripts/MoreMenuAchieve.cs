@@ -76,6 +76,7 @@ public class MoreMenuAchieve : MonoBehaviour{
         SetText("reward   " + cash + cashIcon);
 
         ResetArrow();
+        ResetClaimBtn();
     }
 
     public void ShowItems(int index, bool fromRight)

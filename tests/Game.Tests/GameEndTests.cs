@@ -178,6 +178,16 @@ public class GameEndTests
 		Assert.Equal(mission.killNumber, Profile.totalEnemyKill);
 		Assert.Equal(1, Profile.totalMission);
 		Assert.Equal(1, Profile.totalMissionRate[grade]);
+
+		int headshots = Profile.totalHeadshot;
+		Mission.Start(5, newPlayer: false); // a boss mission: the boss's kill is no headshot
+		BossLevel level = Assert.IsType<BossLevel>(Mission.Level);
+		Assert.True(Mission.Fight(() => level.boss != null, 600));
+		AbsEnemy boss = level.boss;
+		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp / 20, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
+		Assert.Equal(1, Profile.totalBossKill);
+		Assert.Equal(headshots + RuntimeProfile.missionHeadShot, Profile.totalHeadshot);
 	}
 
 	/// <summary>A tap on the pause menu's button that sends function, which must be shown.</summary>

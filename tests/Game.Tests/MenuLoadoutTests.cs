@@ -355,7 +355,7 @@ public class MenuLoadoutTests
 	[Fact]
 	public void J15_J16_HireAMercenaryAndChooseTheCompanion()
 	{
-		Returning(() => Profile.mercenary_isLocked[0] = false); // Leila, opened by a mission
+		Returning(() => { Profile.mercenary_isLocked[0] = false; Profile.UpdateCash(1000); }); // Leila, opened by a mission
 		Go("MercenaryClick", Menu.MERCENARY);
 		MercenaryMenu mercenary = Menu.INSTANCE.mercenaryMenu;
 		MercenaryMenuInfo info = mercenary.info;
@@ -365,12 +365,18 @@ public class MenuLoadoutTests
 		Answer(true);
 		Assert.Equal(1, Profile.mercenary_level[0]);
 		Assert.Equal(0, Profile.mercenary_current); // hired, she joins
-		Assert.Equal(3000, Profile.cash);
+		Assert.Equal(4000, Profile.cash);
 		Assert.Equal("4000C", info.costLabel.text);
-		mercenary.SendMessage("BuyClick"); // 4000 C with 3000: not enough, no upgrade
+		mercenary.SendMessage("BuyClick"); // the upgrade shows her stat bars
+		Assert.Equal("upgrade  ", Box());
+		Assert.True(MessageBox.INSTANCE.mercenaryBars.gameObject.activeSelf);
+		Assert.False(MessageBox.INSTANCE.weaponBars.gameObject.activeSelf);
+		Answer(true);
+		Assert.Equal(2, Profile.mercenary_level[0]);
+		mercenary.SendMessage("BuyClick"); // with 0 C: not enough, no upgrade
 		Assert.Equal("union bill not enough", Box());
 		Answer(false);
-		Assert.Equal(1, Profile.mercenary_level[0]);
+		Assert.Equal(2, Profile.mercenary_level[0]);
 
 		Click(info.restBtn); // J16
 		Assert.Equal(-1, Profile.mercenary_current);
@@ -385,11 +391,11 @@ public class MenuLoadoutTests
 		Assert.False(info.buyBtn.collider.enabled || info.joinBtn.collider.enabled);
 
 		Launch.Menu(false);
-		Assert.Equal(1, Profile.mercenary_level[0]);
+		Assert.Equal(2, Profile.mercenary_level[0]);
 		Assert.Equal(-1, Profile.mercenary_current);
 		Assert.True(Profile.mercenary_isLocked[1]);
 		Assert.Equal(1, Constants.MERCENARY_CHECKED_INDEX);
-		Assert.Equal(3000, Profile.cash);
+		Assert.Equal(0, Profile.cash);
 		Assert.Empty(Engine.errors);
 	}
 }

@@ -262,7 +262,7 @@ public class MenuShopTests
 	[Fact]
 	public void J28_AchievementRewardsAreClaimedOnce()
 	{
-		Returning(0, () => { Profile.totalEnemyKill = 60; Profile.UpdateAchievement(); });
+		Returning(20, () => { Profile.totalEnemyKill = 60; Profile.UpdateAchievement(); });
 		Assert.Equal(2, MoreMenuAchieve.newAchieveCount);
 		Open("MoreClick");
 		MoreMenuAchieve achieve = Menu.INSTANCE.moreMenu.achi;
@@ -279,6 +279,19 @@ public class MenuShopTests
 		Claim(achieve);
 		Assert.Equal(cash + 600, Profile.cash);
 		Assert.Equal("60/200", items[2].progLabel.text);
+		Tap(achieve.rightArrow);
+		Tap(achieve.rightArrow); // the extras: no-reload, not owned yet, is bought in the shop
+		Menu.INSTANCE.topbar.SendMessage("MoreClick");
+		Engine.Frames(30);
+		Menu.INSTANCE.firstPurchaseMenu.SendMessage("OkClick");
+		Engine.Frames(30);
+		Tap(Menu.INSTANCE.shopMenu.itemCheckBox);
+		Tap(Card(0));
+		Ok();
+		Menu.INSTANCE.shopMenu.SendMessage("BackClick");
+		Engine.Frames(30);
+		Claim(achieve);          // back on it: now claimable
+		Assert.Equal(5, Profile.gold);
 		Assert.Empty(Engine.errors);
 
 		Launch.Menu(false);
@@ -326,6 +339,7 @@ public class MenuShopTests
 		Assert.True(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
 		int cash = Profile.cash, gold = Profile.gold, grenades = Profile.grenadeNum;
 		FreshRewardMessageBox.INSTANCE.OKClick();
+		FreshRewardMessageBox.INSTANCE.CancelClick(); // a second tap while it fades pays nothing
 		Engine.Seconds(2);
 		Assert.False(FreshRewardMessageBox.INSTANCE.gameObject.activeSelf);
 		Assert.Equal(cash + 5000, Profile.cash);

@@ -186,6 +186,7 @@ public class EndMessageBox : MonoBehaviour
 				titleLabel.text = "extra";
 				additionLabel.text = "Make missions easier by buying special items that can be used in battle.";
 				additionTip.SetActive(true);
+				foreach (GameObject icon in additionIcons) icon.SetActive(false);
 				additionIcons[index].SetActive(true);
 				bg.transform.localScale = new Vector3(600, 150, 1);
 				titleOffset.localPosition = new Vector3(-300, 105, 1);
@@ -205,6 +206,7 @@ public class EndMessageBox : MonoBehaviour
 			case CTipType.Mercenary:
 				titleLabel.text = "mercenary";
 				mercenaryTip.SetActive(true);
+				foreach (GameObject mercenary in mercenarys) mercenary.SetActive(false);
 				mercenarys[index].SetActive(true);
 				bg.transform.localScale = new Vector3(600, 280, 1);
 				titleOffset.localPosition = new Vector3(-300, 170, 1);
@@ -268,6 +270,9 @@ public class EndMessageBox : MonoBehaviour
 		this.cash = cash;
 		this.extraIndex = extraIndex;
 		
+		additionTip.SetActive(false);
+		weaponTip.SetActive(false);
+		mercenaryTip.SetActive(false);
 		ResetInfo();
 		ResetFactor();
 		
@@ -391,6 +396,8 @@ public class FreshRewardMessageBox : MonoBehaviour
 	public TweenUIPanel panelTweener;
 	public TweenScale scaleTweener;
 	
+	private bool isHiding = false;
+	
 	private void Awake()
 	{
 		INSTANCE = this;
@@ -400,6 +407,7 @@ public class FreshRewardMessageBox : MonoBehaviour
 	public void Show()
 	{
 		gameObject.SetActive(true);
+		isHiding = false;
 		AudioManager.INSTANCE.Play("toast");
 		
 		ResetFactor();
@@ -410,6 +418,7 @@ public class FreshRewardMessageBox : MonoBehaviour
 	
 	public void Hide()
 	{	
+		isHiding = true;
 		panelTweener.Play(false);
 		scaleTweener.Play(false);
 	}
@@ -440,6 +449,7 @@ public class FreshRewardMessageBox : MonoBehaviour
 	/// </summary>
 	public void OKClick()
 	{	
+		if (isHiding) return;
 		Confirm();
 		Hide();
 	}
@@ -449,6 +459,7 @@ public class FreshRewardMessageBox : MonoBehaviour
 	/// </summary>
 	public void CancelClick()
 	{
+		if (isHiding) return;
 		Confirm();
 		Hide();
 	}

@@ -35,7 +35,10 @@ public abstract class GameBaseTween : MonoBehaviour
     void Start()
     {
         if (isOn == true)
+        {
+            isOn = false;
             Begin(mesageRecevie, callWhenEnd);
+        }
     }
     void Update()
     {
@@ -53,8 +56,9 @@ public abstract class GameBaseTween : MonoBehaviour
                 case Style.Once:
                     {
                         if (mesageRecevie != null)
-                            SendMessage(callWhenEnd, mesageRecevie);
+                            mesageRecevie.SendMessage(callWhenEnd);
                         enabled = false;
+                        isOn = false;
                         break;
                     }
                 case Style.PingPong:

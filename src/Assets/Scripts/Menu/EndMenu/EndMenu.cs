@@ -125,7 +125,7 @@ public class EndMenu : MonoBehaviour
 
 		Profile.totalEnemyKill += RuntimeProfile.missionEnemyKill;
 		Profile.totalBossKill += RuntimeProfile.missionBossKill;
-		Profile.totalHeadshot += RuntimeProfile.missionBossKill+RuntimeProfile.missionHeadShot;
+		Profile.totalHeadshot += RuntimeProfile.missionHeadShot;
 		Profile.totalCrit += RuntimeProfile.missionCrits;
 		if(RuntimeProfile.isMissionComplete)
 			Profile.totalMission++;

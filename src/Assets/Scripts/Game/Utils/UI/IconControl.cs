@@ -62,7 +62,7 @@ public class IconControl : IgnoreTimeScale {
 		inAlphaTween.ResetStart();
 		inAlphaTween.Play(true);
 		
-		outAlphaTween.from = inColor.a;
+		outAlphaTween.from = outColor.a;
 		outAlphaTween.to = 1;
 		outAlphaTween.duration = 0.3f;
 		outAlphaTween.ResetFactor();

@@ -143,7 +143,7 @@ public class MessageBox : MonoBehaviour {
 			introLabel.text="Are you sure you want to hire [ffff00]"+mercenaryName+"[ffffff]? It will cost";
 			break;
 		case TAG_UPGRADE_MERCENARY:
-			SetTypeWeaponUpgrade();
+			SetTypeMercenaryUpgrade();
 			SetMoney();
 			
 			string mercenaryName1=Constants.MERCENARY_NAMES[itemIndex];
@@ -170,7 +170,7 @@ public class MessageBox : MonoBehaviour {
 			float[] nextProps1=new float[]{
 				nextSurvive,nextProficiency,nextHeadshot,nextDMG1,nextRPM1
 			};
-			weaponBars.SetProp(nowProps1,nextProps1);
+			mercenaryBars.SetProp(nowProps1,nextProps1);
 			break;
 		case TAG_BUY_EXTRA:
 			SetTypeBuy();
@@ -508,10 +508,10 @@ public class MessageBox : MonoBehaviour {
 				Profile.UpdateGold(-money);
 			}
 			
-			Profile.additional_count[itemIndex]+=2;
+			Profile.additional_count[itemIndex]+=itemIndex<3 ? 1 : 2;
 			Profile.UpdateAddition();
 			Menu.INSTANCE.shopMenu.ExtraBuyEnd();
-			GAController.recordEvent("Buy_Extra",Constants.ADDITION_NAME[itemIndex],"X2");
+			GAController.recordEvent("Buy_Extra",Constants.ADDITION_NAME[itemIndex],itemIndex<3 ? "X1" : "X2");
 			break;
 		case TAG_BUY_ITEM:
 			if(type==TYPE_CASH){

@@ -15,12 +15,14 @@ public class DateUtil {
 			refreshed = true;
 			Constants.isNewDay = true;
 			
-			PlayerPrefs.SetString("lastDate", now.ToString());
+			PlayerPrefs.SetString("lastDate", now.ToString("s", System.Globalization.CultureInfo.InvariantCulture));
 		}else{
 			System.DateTime yesterday = now.AddDays(-1);
-			System.DateTime last = System.DateTime.Parse( PlayerPrefs.GetString("lastDate") );
+			System.DateTime last;
+			if(!System.DateTime.TryParseExact( PlayerPrefs.GetString("lastDate"), "s", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out last ))
+				last = System.DateTime.Parse( PlayerPrefs.GetString("lastDate") ); // a date stored before in the device's own format
 			if(!isSameDay(last,now)){
-				PlayerPrefs.SetString("lastDate", now.ToString());
+				PlayerPrefs.SetString("lastDate", now.ToString("s", System.Globalization.CultureInfo.InvariantCulture));
 				refreshed = true;
 				Constants.isNewDay = true;
 				

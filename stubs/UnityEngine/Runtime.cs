@@ -128,7 +128,7 @@ namespace UnityEngine
 				values = new Dictionary<string, object>();
 				if (File.Exists(loadedFrom))
 				{
-					Newtonsoft.Json.Linq.JObject o = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(loadedFrom));
+					Newtonsoft.Json.Linq.JObject o = Newtonsoft.Json.JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JObject>(File.ReadAllText(loadedFrom), new Newtonsoft.Json.JsonSerializerSettings { DateParseHandling = Newtonsoft.Json.DateParseHandling.None }); // strings come back as stored, dates too
 					foreach (var p in o)
 					{
 						if (p.Value.Type == Newtonsoft.Json.Linq.JTokenType.Integer) values[p.Key] = (int)p.Value;

@@ -15,7 +15,7 @@ public class GameEndTests
 	static bool Asks(string title) { return Box.camObj.activeSelf && !Box.isHiding && Box.titleLabel.text == title; }
 
 	/// <summary>Fights on, taking the revive the game offers (while the gold lasts) and a med gel when low, until done.</summary>
-	static bool FightOn(System.Func<bool> done, int maxFrames)
+	internal static bool FightOn(System.Func<bool> done, int maxFrames)
 	{
 		return Mission.Fight(() =>
 		{

@@ -61,7 +61,7 @@ public class GameSceneTests
 		Assert.Equal(1, RuntimeProfile.missionBossKill);
 		Assert.Empty(Engine.errors);
 
-		Mission.Start(0, null, true, bonus: true); // a bonus boss escapes when its 90 s are up, the last 10 s pulsing
+		mission = Mission.Start(0, null, true, bonus: true); // a bonus boss escapes when its 90 s are up, the last 10 s pulsing
 		level = Assert.IsType<BossLevel>(Mission.Level);
 		TopBar hud = Mission.Game.inGameUI.topbar;
 		Assert.True(Mission.Fight(() => hud.bossTime[0].text == "00:09", 2800));
@@ -69,6 +69,7 @@ public class GameSceneTests
 		Assert.True(Mission.Fight(() => InGameRoot.state == InGameState.ExitGame, 400));
 		Assert.Equal("00:00", hud.bossTime[1].text);
 		Assert.True(level.boss.hp > 0);
+		Assert.Equal((int)level.boss.origanlHp / 5, mission.cashReward); // its win would pay a fifth of its hp
 		Assert.False(RuntimeProfile.isMissionComplete);
 		Assert.Empty(Engine.errors);
 	}
@@ -120,5 +121,18 @@ public class GameSceneTests
 		StageData next = Assert.Single(StageDataManager.datas);
 		Assert.Equal("2", next.wordItem.missionIndex);
 		Assert.Equal(LevelMode.LEVEL_SURVIVE, next.mode);
+
+		Launch.Menu(true); // a new player: mission 1 at place 0
+		for (int place = 2; place < 8; place++) StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, place, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+		StageDataManager.SaveStageData(); // saved missions on all places but one
+		Mission.Start(4, () => Profile.gold = 30, false); // mission 4, at place 1: its win makes a random mission
+		Assert.True(GameEndTests.FightOn(() => RuntimeProfile.isMissionComplete, 3000));
+		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
+		Engine.Frames(120);
+		Mission.Game.endMenuObj.GetComponentInChildren<EndMenu>().ContinueClick();
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "_menu", 120));
+		Launch.Menu(false);
+		Assert.Equal(8, StageDataManager.datas.Count); // it took the free place: the saved ones are kept
+		Assert.Empty(Engine.errors);
 	}
 }

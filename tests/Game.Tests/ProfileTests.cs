@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,10 @@ public class ProfileTests
 	[Fact]
 	public void J2_ProfileIsSavedAndLoadedThroughPlayerPrefs()
 	{
+		Launch.Restart(true); // nothing saved yet
+		Profile.LoadAll();
+		Assert.Equal(30, GunData.gunsBullet[0]); // each gun keeps its first 30 bullets
+
 		Profile.cash = 1234;
 		Profile.currentExp = 789;
 		Profile.mercenary_level[2] = 3;
@@ -77,5 +82,22 @@ public class ProfileTests
 		DateUtil.Refresh();
 		Assert.False(Constants.isNewDay);
 		Assert.Equal(5, Profile.todayEnemyKill);
+
+		CultureInfo locale = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("th-TH"); // the device's locale, with its Buddhist years
+			PlayerPrefs.SetString("lastDate", DateTime.Now.AddDays(-1).ToString()); // as it was stored before
+			DateUtil.Refresh();
+			Assert.True(Constants.isNewDay);
+			Profile.todayEnemyKill = 5;
+			Constants.isNewDay = false;
+			PlayerPrefs.Reload();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US"); // the player changes the locale the same day
+			DateUtil.Refresh();
+			Assert.False(Constants.isNewDay);
+			Assert.Equal(5, Profile.todayEnemyKill);
+		}
+		finally { CultureInfo.CurrentCulture = locale; }
 	}
 }

@@ -94,7 +94,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		
 						for (int i=0; i<size; i++) {
 								RandomItem item = list[i];
-								item.property = array [i];
+								item.property = array [i] / 100f;
 						
 								item.lowerSum = sum;					
 								sum += item.property;
@@ -106,7 +106,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 				case INDEX:
 						for (int i=0; i<size; i++) {
 								RandomItem item = list[i];
-								item.property = indexdArray [i][1];
+								item.property = indexdArray [i][1] / 100f;
 						
 								item.lowerSum = sum;					
 								sum += item.property;

@@ -78,7 +78,7 @@ public class GunData
         for (int i = 0; i < gunLevel.Length; i++)
         {
             gunLevel[i] = PlayerPrefs.GetInt("gunLevel" + i);
-            gunsBullet[i] = PlayerPrefs.GetInt("gunBullet" + i);
+            gunsBullet[i] = PlayerPrefs.GetInt("gunBullet" + i, gunsBullet[i]);
         }
     }
 

@@ -19,6 +19,7 @@ public class ChartboostController : MonoBehaviour {
 
 	private void OnEnable()
 	{
+		if(INSTANCE!=this) return ;
 		Chartboost.CBBinding.init(appID,sig);
 		CacheAd();
 	}
@@ -30,6 +31,7 @@ public class ChartboostController : MonoBehaviour {
 	
 	private void OnDisable()
 	{
+		if(INSTANCE!=this) return ;
 		Chartboost.CBBinding.destroy();
 	}
 

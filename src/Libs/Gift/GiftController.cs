@@ -31,6 +31,10 @@ public class GiftController : MonoBehaviour {
 	}
 	
 	private void Awake(){
+		if(INSTANCE!=null){
+			Destroy(this.gameObject);
+			return ;
+		}
 		INSTANCE=this;
 		DontDestroyOnLoad(gameObject);
 	}

@@ -32,7 +32,7 @@ public class LoadMenuLevelControllItem : CControllItem
 
         if(RuntimeProfile.isMissionComplete)
         {
-            if (CinemaExistType.EndCinema == StageDataManager.selectData.wordItem.cinemaExistType)
+            if (StageDataManager.selectData != null && CinemaExistType.EndCinema == StageDataManager.selectData.wordItem.cinemaExistType)
             {
                 GameWordItem word = StageDataManager.selectData.wordItem;
                 MovieController.type = word.cinematicsBg;

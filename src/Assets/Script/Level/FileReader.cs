@@ -33,7 +33,7 @@ public class FileReader
             data.trimHeight = regionMeta.frame.h;
             data.sourceWith = regionMeta.sourceSize.w;
             data.sourceHeight = regionMeta.sourceSize.h;
-            data.scale = float.Parse(packer.meta.scale);
+            data.scale = float.Parse(packer.meta.scale, System.Globalization.CultureInfo.InvariantCulture);
             stringTrimPicData.Add(key, data);
         }
     }

@@ -64,7 +64,7 @@ public class GameWordManger
             tmpWords.Add(list[0]);
         }
 
-        var assistance = tmpWords[UnityEngine.Random.Range(0, tmpWords.Count - 1)];
+        var assistance = tmpWords[UnityEngine.Random.Range(0, tmpWords.Count)];
         return assistance;
     }
 

@@ -207,6 +207,7 @@ public class SuccessFailControll : IgnoreTimeScale
                 timeCount -= realTimeDelta;
                 if (timeCount < 0)
                 {
+                    ChangeState(SuccessFailState.End);
                     failedAction(null);
                     Time.timeScale = 1f;
                 }
@@ -217,6 +218,7 @@ public class SuccessFailControll : IgnoreTimeScale
                 timeCount -= realTimeDelta;
                 if (timeCount < 0)
                 {
+                    ChangeState(SuccessFailState.End);
                     successAction(null);
                     Time.timeScale = 1f;
                 }

@@ -216,6 +216,7 @@ public class TalkManager : MonoBehaviour
         else if (tt == 1)
         {
             canclickNext = true;
+            talkingContent = talk1[index];
             SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetNameAndText(preItem.talker, talkingContent);
         }
     }

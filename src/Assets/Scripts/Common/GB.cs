@@ -22,6 +22,7 @@ public enum SuccessFailState
     MissionFailedEnd,
     ShowSuccessWord,
     ShowSuccessWordEnd,
+    End,
 }
 
 public enum LevelState

@@ -126,7 +126,7 @@ public class Helper
 
         float objX = obj.meshWrapper.width * v0.x / 2 + x;
         float objY = y - obj.meshWrapper.height * v0.y / 2;
-        v.Set(objX, objY, v.z);
+        v.Set(objX, objY, z);
         obj.transform.position = v;
 
     }

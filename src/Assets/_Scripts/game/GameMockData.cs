@@ -239,9 +239,9 @@ public class GameMockData : MonoBehaviour {
     public static LoadTask GetMercenaryLoadTask1(MercenaryType type) {
         switch (type) {
             case MercenaryType.Hereiti:
-                return LanrinixResourceManager.loadTalkLeila;
+                return LanrinixResourceManager.loadTalkHereiti;
             case MercenaryType.Gurney:
-                return LanrinixResourceManager.loadTalkLeila;
+                return LanrinixResourceManager.loadTalkGurney;
             case MercenaryType.Leila:
                 return LanrinixResourceManager.loadTalkLeila;
             default:

@@ -64,6 +64,7 @@ public class StageDataManager
                 allPosition[i] = new StageData(i);
                 if (allPosition[i].isInUse) {
                     datas.Add(allPosition[i]);
+                    positionInfo[i] = true;
                 }
             }
 
@@ -167,7 +168,7 @@ public class StageDataManager
                 LanrinixProfile.BossNumber,
                 growth.hpStopLevel);
 
-            stage.cashReward =  (int) RuntimeProfile.bossHp / 5;
+            stage.cashReward =  (int) bossHp / 5;
             stage.goldReward = 5;
         }
 

@@ -374,6 +374,7 @@ public class BigCallBossUpdater : EnemyUpdater
             if (currentDamage > maxDamage)
             {
                 currentDamage = 0;
+                isHugeDamaged = true;
             }
         }
     }

@@ -257,6 +257,7 @@ public abstract class EnemyUpdater
     {
         if (state != 2 && enemy.hp <= 0)
         {
+            bool isReached = state == 21; //a Burster that reached the player has hit him there (BlewEnemyUpdater)
             GameAudioAssist.PlayZombieDie(enemy);
             enemy.ani.restoreFrameDuration();
             enemy.SetColor(1, 1, 1, 1);
@@ -271,13 +272,13 @@ public abstract class EnemyUpdater
 
 
                 //current blood reduce.
-                if (enemy.leftBottomPoint.z <= 0)
+                if (!isReached && enemy.leftBottomPoint.z <= 0)
                 {
                     RuntimeProfile.changeBlood(-enemy.damage);
                 }
-                else if (enemy.leftBottomPoint.z <= 3)
+                else if (!isReached && enemy.leftBottomPoint.z <= 3)
                 {
-                    var damage = (int)(enemy.leftBottomPoint.z * enemy.damage / 3f);
+                    var damage = (int)((3 - enemy.leftBottomPoint.z) * enemy.damage / 3f);
                     RuntimeProfile.changeBlood(-damage);
                     if (Mercenary.INSTANCE != null)
                     {

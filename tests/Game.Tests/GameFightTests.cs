@@ -63,10 +63,15 @@ public class GameFightTests
 		Assert.Equal(InGameState.ExitGame, InGameRoot.state);
 		Assert.Empty(Engine.errors);
 
-		Mission.Start(4); // a new player, no armor: a Burster that reaches him blows up, and as it dies its blast hurts again by its depth
+		Mission.Start(4); // a new player, no armor: a Burster that reaches him blows up and hits him once
 		Assert.True(Blows(() => Alive().FindAll(e => e is Burster), b => b.enemyUpdater.state == 2,
-			b => b.leftBottomPoint.z <= 1 ? (int)b.damage + (b.leftBottomPoint.z <= 0 ? (int)b.damage : (int)(b.leftBottomPoint.z * b.damage / 3f)) : -1, 600));
+			b => b.leftBottomPoint.z <= 1 ? (int)b.damage : -1, 600));
 		Assert.Equal(0, RuntimeProfile.missionEnemyKill); // not the player's kills
+		Mission.Start(4); // one that his grenade kills near him hurts him by its depth, the more the nearer
+		Assert.True(Holding(() => Alive().Exists(e => e is Burster && e.leftBottomPoint.z <= 6), 600));
+		Hud.OnClickGrenade();
+		Assert.True(Blows(() => Alive().FindAll(e => e is Burster && e.leftBottomPoint.z <= 3), b => b.enemyUpdater.state == 2,
+			b => b.leftBottomPoint.z > 1 ? (int)((3 - b.leftBottomPoint.z) * b.damage / 3f) : -1, 60));
 		Mission.Start(2); // a thrown rock that lands
 		Assert.True(Blows(() => Mission.Level.objectList.FindAll(o => o is Rock && ((Rock)o).state < ThrowObject.STATE_HIT).ConvertAll(o => (Rock)o), r => r.state >= ThrowObject.STATE_HIT,
 			r => r.state == ThrowObject.STATE_DIE ? -1 : (int)RuntimeProfile.enemyDamage[12], 600));

@@ -57,12 +57,23 @@ public class GameSceneTests
 		Assert.Equal(mission.bossType, level.boss.enemyType);
 		Assert.Contains(level.boss, level.objectList);
 		AbsEnemy boss = level.boss;
-		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp / 20, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900));
+		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900)); // one blow: hurt past what it bears, it would fly back
 		Assert.Equal(1, RuntimeProfile.missionBossKill);
 		Assert.Empty(Engine.errors);
 
 		Mission.Start(0, null, true, bonus: true); // a bonus boss escapes when its 90 s are up, the last 10 s pulsing
 		level = Assert.IsType<BossLevel>(Mission.Level);
+		Assert.True(Mission.Fight(() => level.boss != null, 60));
+		BigCallBossUpdater updater = Assert.IsType<BigCallBossUpdater>(level.boss.enemyUpdater);
+		float hp = level.boss.hp;
+		Assert.True(Mission.Fight(() => // the gun hurts it while it stops and comes to strike
+		{
+			if (updater.state == EnemyState.BOSS_FLY_DOWN || updater.state == EnemyState.BOSS_ENTER_WAIT) return true;
+			if (updater.state != EnemyState.BOSS_CALL_ATTACK_START && updater.state != EnemyState.BOSS_ENTER_WAIT_DISAPPEAR) hp = level.boss.hp;
+			return false;
+		}, 900));
+		Assert.True(hp - level.boss.hp > updater.maxDamage);
+		Assert.Equal(EnemyState.BOSS_FLY_DOWN, updater.state); // hurt more than it bears, it flies back instead of striking
 		TopBar hud = Mission.Game.inGameUI.topbar;
 		Assert.True(Mission.Fight(() => hud.bossTime[0].text == "00:09", 2800));
 		Assert.True(hud.bonusBossTimeScale[0].enabled && hud.bonusBossTimeColor[1].enabled);

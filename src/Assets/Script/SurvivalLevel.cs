@@ -748,7 +748,7 @@ public class WormController : MonoBehaviour
 
     private void Awake()
     {
-        this.originalPosition = base.transform.position;
+        this.originalPosition = base.transform.localPosition;
         this.tweenp = base.GetComponent<TweenPosition>();
         this.currentX = this.originalPosition.x;
         this.currentY = this.originalPosition.y;
@@ -803,8 +803,8 @@ public class WormController : MonoBehaviour
      
     private void moveEnd()
     {
-        this.currentX = base.transform.position.x;
-        this.currentY = base.transform.position.y;
+        this.currentX = base.transform.localPosition.x;
+        this.currentY = base.transform.localPosition.y;
         this.isTween = false;
     }
 

@@ -149,7 +149,7 @@ public class LayerUtil
         }
         LayerUtil.origv0CrossEdge1 = Vector3.Cross(LayerUtil.origToV0, LayerUtil.edge1);
         float num3 = Vector3.Dot(dir, LayerUtil.origv0CrossEdge1);
-        if (!isEnableOutCross && (num3 < 0.001f || num3 > num))
+        if (!isEnableOutCross && (num3 < 0.001f || num2 + num3 > num))
         {
             return false;
         }

@@ -144,6 +144,14 @@ public class MeredithBossUpdater : EnemyUpdater
 					}
 				}
 
+				if (isNeedCall)
+				{
+					enemy.SetColor(1, 1, 1, 1);
+					ChangeState(EnemyState.BOSS_CALL_ATTACK_END);
+					enemy.setAction(9);
+					break;
+				}
+
 				ChangeState(EnemyState.BOSS_ENTER_WAIT);
 
 				if (enemy.attackMethodNum >= 2)
@@ -353,6 +361,7 @@ public class MeredithBossUpdater : EnemyUpdater
 			if ( currentDamage > maxDamage)
 			{
 				currentDamage = 0;
+				isHugeDamaged = true;
 			}
 		}
 		

@@ -83,6 +83,7 @@ public class TransferUpdater : EnemyUpdater
 				if (alpha > 1)
 				{
 					alpha = 1;
+					enemy.SetColor(1, 1, 1 , alpha);
 
 					state = EnemyState.TRANS_VISIABLE_FINISH;
 				}
@@ -134,6 +135,7 @@ public class TransferUpdater : EnemyUpdater
 		enemy.setAction(2);
 		state = EnemyState.NORMAL_ATTACK_WAIT;
 		counter = 0;
+		timeCount = 0;
 
 		
 	}

@@ -13,7 +13,7 @@ public class BossLevel : BaseLevel
         : base()
     {
         type = LevelMode.LEVEL_BOSS;
-        createLevelCount = UnityEngine.Random.Range(2, 3);
+        createLevelCount = UnityEngine.Random.Range(2, 4);
     }
 
     public override void normalUpdate()

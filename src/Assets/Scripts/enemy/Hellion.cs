@@ -65,6 +65,11 @@ public class Hellion : AbsEnemy
 						RuntimeProfile.ZombieAttack ((int)(-damage), this.transform.position, "a", this);
 					}
 					break;
+				case "a1":
+					if (index == 3) {
+						RuntimeProfile.ZombieAttack ((int)(-damage), this.transform.position, "a1", this);
+					}
+					break;
 				}
 			};
 		}

@@ -49,7 +49,7 @@ public class SingleBorder {
 		}
 
 		ve /= L;
-		int random = UnityEngine.Random.Range(0, L - 1);
+		int random = UnityEngine.Random.Range(0, L);
 		float dis = Vector2.Distance(body.Get(random), ve);
 		dis /= 4;
 		ve.x += UnityEngine.Random.Range(-dis, dis);

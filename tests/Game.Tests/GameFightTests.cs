@@ -94,8 +94,11 @@ public class GameFightTests
 	public void J42_AimedShotsHurtAnEnemyHeadshotsDoubleItDiesAndPaysAnEmptyGunDoesNotShoot()
 	{
 		Mission.Start(0);
+		Hud.OnClickReload(); // the clip starts empty
 		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count > 0 && GunData.gunClipBullet > 0, 150));
 		AbsEnemy enemy = (AbsEnemy)Mission.Level.objectList[0];
+		Engine.Frames(30);
+		Assert.Equal(0, RuntimeProfile.missionBulletCost); // no finger on the screen: the gun holds its fire
 		Assert.True(Shoot(() => RuntimeProfile.missionBulletCost >= 3, 60, false)); // at the middle of the screen: body shots
 		Assert.Equal(0, RuntimeProfile.missionEnemyHeadshot);
 		Drag(HeadOf(enemy) - Mission.Game.aim.transform.position);
@@ -116,7 +119,7 @@ public class GameFightTests
 		Mission.Start(0);
 		int cash = Profile.cash, kills = 0, combo = 0, lapses = 0;
 		float last = 0;
-		Assert.True(Engine.RunUntil(() =>
+		Assert.True(Mission.Firing(() =>
 		{
 			if (RuntimeProfile.comboNum == 0 && combo >= 2) lapses++; // the banner faded, no kill came: the combo ended
 			if (RuntimeProfile.missionEnemyKill > kills)
@@ -146,6 +149,7 @@ public class GameFightTests
 	public void J44_ReloadFillsTheClipFromTheReserveByHandAndWhenTheClipRunsOut()
 	{
 		Mission.Start(0);
+		Hud.OnClickReload(); // the clip starts empty
 		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
 		Assert.Equal(0, GunData.gunBullet); // the mistake: a reload with no spare bullet does nothing
 		Hud.OnClickReload();
@@ -158,12 +162,12 @@ public class GameFightTests
 		Engine.Frame();
 		Assert.Equal(GunState.STATE_RELOAD, Gun.state);
 		int shots = RuntimeProfile.missionBulletCost;
-		for (int i = 0; Gun.state == GunState.STATE_RELOAD; i++)
+		Assert.True(Mission.Firing(() =>
 		{
-			Assert.Equal(shots, RuntimeProfile.missionBulletCost); // no shot while reloading
-			Assert.True(i < GunData.gunReloadTime() / Engine.frameStep + 5);
-			Engine.Frame();
-		}
+			if (Gun.state != GunState.STATE_RELOAD) return true;
+			Assert.Equal(shots, RuntimeProfile.missionBulletCost); // no shot while reloading, though the finger fires
+			return false;
+		}, (int)(GunData.gunReloadTime() / Engine.frameStep) + 5));
 		Assert.Equal(max - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet); // the gun fires on as the reload ends
 		Assert.Equal(reserve - (max - clip), GunData.gunBullet);
 		Assert.Equal(GunData.gunClipBullet + "/" + GunData.gunBullet, Hud.energyNum.text);
@@ -181,6 +185,7 @@ public class GameFightTests
 	public void J45_TheChangeButtonSwitchesToTheSecondGunAndBackButNotWhileReloading()
 	{
 		Mission.Start(0, () => { GunData.upgradeGun(7); Profile.secondary_weapon = 7; Profile.UpdateWeapon(); }); // Talos Spark bought and equipped
+		Hud.OnClickReload(); // the clip starts empty
 		Assert.True(Engine.RunUntil(() => Mission.Game.ingameTutorial.isTutorialShow(CTutorialHint.ChangeGun), 150)); // its hint stops the game
 		Assert.True(Mission.Game.levelManager.isPause);
 		GunController first = Gun;
@@ -189,7 +194,7 @@ public class GameFightTests
 		Assert.False(Mission.Game.levelManager.isPause);
 		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
 		Assert.Equal(0, RuntimeProfile.currentGunID);
-		Assert.True(Holding(() => Gun.state == GunState.STATE_IDLE, 15)); // the gun fires on its own: a finger on the view holds it
+		Assert.True(Holding(() => Gun.state == GunState.STATE_IDLE, 15));
 		Hud.OnClickChangeGun();
 		Assert.True(Holding(() => RuntimeProfile.currentGunID == 7, 60));
 		Assert.NotSame(first, Gun);
@@ -357,36 +362,41 @@ public class GameFightTests
 		return Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
 	}
 
-	/// <summary>Runs the fight until done, checking each frame's shot by the rules: the gun loses a bullet; the enemy hit
-	/// loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; the kills pay (Tally).
-	/// buy: the HUD's buy button refills an empty gun.</summary>
+	/// <summary>Runs the fight until done, firing (Mission.Firing), checking each frame's shot by the rules: the gun loses a
+	/// bullet; the enemy hit loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; the
+	/// kills pay (Tally). buy: the HUD's buy button refills an empty gun.</summary>
 	static bool Shoot(Func<bool> done, int maxFrames, bool buy)
 	{
 		float damage = GunData.gunDamage();
 		Tally kills = new Tally();
-		for (int i = 0; i < maxFrames; i++)
+		List<AbsEnemy> enemies = null;
+		List<float> hp = null;
+		int ammo = 0, shots = 0, heads = 0, crits = 0;
+		return Mission.Firing(() =>
 		{
+			if (enemies != null) // the frame just run
+			{
+				Assert.Equal(ammo - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet + GunData.gunBullet);
+				for (int k = 0; k < enemies.Count; k++)
+				{
+					AbsEnemy e = enemies[k];
+					float lost = hp[k] - e.hp;
+					if (lost == 0) continue;
+					Assert.Equal(shots + 1, RuntimeProfile.missionBulletCost);
+					if (RuntimeProfile.missionCrits > crits) Assert.InRange(lost, 5 * e.origanlHp, 10 * e.origanlHp);
+					else if (RuntimeProfile.missionEnemyHeadshot > heads) Assert.InRange(lost, 2 * (int)(0.9f * damage), 2 * (int)(1.1f * damage));
+					else Assert.InRange(lost, (int)(0.9f * damage), (int)(1.1f * damage));
+				}
+				kills.Check();
+			}
 			if (done()) return true;
 			if (buy && GunData.gunClipBullet == 0 && GunData.gunBullet == 0) Hud.OnClickBuyBullet();
-			List<AbsEnemy> enemies = Alive();
-			List<float> hp = enemies.ConvertAll(e => e.hp);
-			int ammo = GunData.gunClipBullet + GunData.gunBullet, shots = RuntimeProfile.missionBulletCost;
-			int heads = RuntimeProfile.missionEnemyHeadshot, crits = RuntimeProfile.missionCrits;
-			Engine.Frame();
-			Assert.Equal(ammo - (RuntimeProfile.missionBulletCost - shots), GunData.gunClipBullet + GunData.gunBullet);
-			for (int k = 0; k < enemies.Count; k++)
-			{
-				AbsEnemy e = enemies[k];
-				float lost = hp[k] - e.hp;
-				if (lost == 0) continue;
-				Assert.Equal(shots + 1, RuntimeProfile.missionBulletCost);
-				if (RuntimeProfile.missionCrits > crits) Assert.InRange(lost, 5 * e.origanlHp, 10 * e.origanlHp);
-				else if (RuntimeProfile.missionEnemyHeadshot > heads) Assert.InRange(lost, 2 * (int)(0.9f * damage), 2 * (int)(1.1f * damage));
-				else Assert.InRange(lost, (int)(0.9f * damage), (int)(1.1f * damage));
-			}
-			kills.Check();
-		}
-		return done();
+			enemies = Alive();
+			hp = enemies.ConvertAll(e => e.hp);
+			ammo = GunData.gunClipBullet + GunData.gunBullet; shots = RuntimeProfile.missionBulletCost;
+			heads = RuntimeProfile.missionEnemyHeadshot; crits = RuntimeProfile.missionCrits;
+			return false;
+		}, maxFrames);
 	}
 
 	/// <summary>The kills as the rules count them: each enemy that dies by the player's (or his companion's) hand counts,

@@ -4,8 +4,8 @@ using Xunit;
 
 /// <summary>A mission played as the player plays it, on a new profile: the game starts anew with the first gun equipped,
 /// the mission is picked as the mission globe picks it and loaded as the Ready screen's Play loads it, and its loading
-/// words, talks (and a new enemy's card) are tapped through, each tap only while the game shows the panel's button. In the fight the gun fires by itself at the crosshair; the HUD's
-/// buy button refills it.</summary>
+/// words, talks (and a new enemy's card) are tapped through, each tap only while the game shows the panel's button. In the fight a finger held on
+/// the right half of the screen fires the gun at the crosshair; the HUD's buy button refills it.</summary>
 static class Mission
 {
 	public static InGameRoot Game { get { return InGameRoot.instance; } }
@@ -53,14 +53,31 @@ static class Mission
 		return mission;
 	}
 
-	/// <summary>Runs the fight until done holds, buying ammunition from the HUD whenever the gun is empty.</summary>
+	/// <summary>Runs the fight until done holds, firing (Firing) and buying ammunition from the HUD whenever the gun is empty.</summary>
 	public static bool Fight(Func<bool> done, int maxFrames)
 	{
-		return Engine.RunUntil(() =>
+		return Firing(() =>
 		{
 			if (!Game.levelManager.isPause && GunData.gunClipBullet == 0 && GunData.gunBullet == 0)
 				Game.inGameUI.topbar.OnClickBuyBullet();
 			return done();
 		}, maxFrames);
 	}
+
+	/// <summary>Runs frames until done holds with a finger held on the right half of the screen (the HUD's right background
+	/// pressed), put down anew whenever the game has let go of it (a pause cancels the touches), then lifts it.</summary>
+	public static bool Firing(Func<bool> done, int maxFrames)
+	{
+		Game.inGameUI.topbar.OnBgPressRight();
+		bool held = Engine.RunUntil(() =>
+		{
+			if (done()) return true;
+			if (Game != null) Input.QueueTouches(Finger(Game.gameTouchManager.state.enumState == TouchState.STATE_SHOOT ? TouchPhase.Stationary : TouchPhase.Began));
+			return false;
+		}, maxFrames);
+		if (Game != null) { Input.QueueTouches(Finger(TouchPhase.Ended)); Game.inGameUI.topbar.OnBgReleaseRight(); }
+		return held;
+	}
+
+	static Touch Finger(TouchPhase phase) { return new Touch { fingerId = 2, position = new Vector2(Screen.width * 3 / 4, Screen.height / 2), phase = phase }; }
 }

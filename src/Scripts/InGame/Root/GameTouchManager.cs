@@ -348,7 +348,7 @@ public class GameTouchManager : MonoBehaviour
 			return;
 		
 		GunState currentState = SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.currentGun.state;
-		if( state.enumState == TouchState.STATE_SHOOT ||state.enumState == TouchState.STATE_NULL)
+		if( state.enumState == TouchState.STATE_SHOOT ||state.enumState == TouchState.STATE_SHOOT_DRAG)
 		{
 			if(currentState != GunState.STATE_EQUIP &&
 				currentState != GunState.STATE_UNEQUIP &&

@@ -99,7 +99,14 @@ public class GameFightTests
 		AbsEnemy enemy = (AbsEnemy)Mission.Level.objectList[0];
 		Engine.Frames(30);
 		Assert.Equal(0, RuntimeProfile.missionBulletCost); // no finger on the screen: the gun holds its fire
-		Assert.True(Shoot(() => RuntimeProfile.missionBulletCost >= 3, 60, false)); // at the middle of the screen: body shots
+		GunJump jump = Gun.gunJump;
+		float angle = jump.angle, moved = -1;
+		Assert.True(Shoot(() => // at the middle of the screen: body shots; the recoil moves the gun a step at most each 0.04 s
+		{
+			if (jump.angle != angle) { Assert.True(moved < 0 || Time.time - moved > 0.04f); moved = Time.time; angle = jump.angle; }
+			return RuntimeProfile.missionBulletCost >= 3;
+		}, 60, false));
+		Assert.True(moved > 0);
 		Assert.Equal(0, RuntimeProfile.missionEnemyHeadshot);
 		Drag(HeadOf(enemy) - Mission.Game.aim.transform.position);
 		Assert.True(Shoot(() => enemy.hp <= 0, 300, false));

@@ -58,6 +58,7 @@ public class GunJump : MonoBehaviour {
 	
 	void Update(){
 		if(Time.time - lastTime > 0.04f){
+			lastTime = Time.time;
 			speed +=	Mathf.Min((minAngle - angle) * 1,-2);
 			angle += speed * 0.04f;
 			

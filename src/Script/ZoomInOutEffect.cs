@@ -61,7 +61,10 @@ public class ZoomInOutEffect : MonoBehaviour {
 	}
 	
 	public static ZoomInOutEffect Play(GameObject obj, float scale, bool reset){
-		ZoomInOutEffect effect = obj.AddComponent<ZoomInOutEffect> ();
+		ZoomInOutEffect effect = obj.GetComponent<ZoomInOutEffect> ();
+		if (effect == null) {
+			effect = obj.AddComponent<ZoomInOutEffect> ();
+		}
 		effect.Show (scale, reset);
 		return effect;
 	}

@@ -41,6 +41,7 @@ public class SeperateAnimationSingle : MonoBehaviour {
 		
 		if(sequences == null){
 			Debug.Log("null sequences");
+			return;
 		}
 		if (sequences.isEmpty) {
 			Debug.LogError ("FrameSequences is Empty");
@@ -188,7 +189,8 @@ public class SeperateAnimationSingle : MonoBehaviour {
 
 	/// 8.2 update
 	public bool refreshCurrentTimeArray(){
-		return	timeFrames.TryGetValue(currentFrame.name,out _currentTimeArray);
+		_currentTimeArray = null; // currentTimeArray reads it again by the name of the sequence Play sets
+		return	timeFrames.ContainsKey(currentSequence.name);
 	}
 
     public FrameSequences.Sequence currentSequence {
@@ -239,6 +241,7 @@ public class SeperateAnimationSingle : MonoBehaviour {
 					delegateSequenceChange();
 				}
 			}
+			CheckQueueAndPlay();
 
 		}else{
 			if(delegateSequenceChange != null){
@@ -361,8 +364,6 @@ public class SeperateAnimationSingle : MonoBehaviour {
 					var frame = ToNextFrame ();
 
 					if (isLastFrame) {
-						CheckQueueAndPlay();
-
 						if(delegateSequenceEnd != null){
 							delegateSequenceEnd(currentSequenceName);
 						}

@@ -103,7 +103,7 @@ public class CircleUVAnimationWithRotate : MonoBehaviour
             {
                 float vardi =  originalUv[i].y + timeCount;
                 needUV[i].Set(svx + originalUv[i].x * (width),
-                    svy + originalUv[i].y * (height));
+                    svy + vardi * (height));
             }
         }
 

@@ -45,7 +45,7 @@ public class BulletLine : MonoBehaviour
 			this.alpha = 1f;
 		}
 		this.color.a = this.alpha;
-		this.render.sharedMaterial.SetColor("_TintColor", this.color);
+		this.render.material.SetColor("_TintColor", this.color);
 		float num2 = this.currentTime / this.timeToLive;
 		float num3 = 1f - num2;
 		base.transform.position = num3 * num3 * num3 * this.p1 + 3f * num3 * num3 * num2 * (this.p1 + this.p1out) + 3f * num3 * num2 * num2 * (this.p2 + this.p2in) + num2 * num2 * num2 * this.p2;

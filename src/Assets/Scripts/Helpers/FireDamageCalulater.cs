@@ -122,6 +122,7 @@ public class FireDamageCalulater : MonoBehaviour
 			{
 				this.fireBeginTime = Time.time;
 				this.isFireLast = false;
+				this.timeCount = 0f;
 			}
 			if (!InGameRoot.instance.levelManager.isPause && this.count <= 0)
 			{

@@ -31,7 +31,7 @@ public class GrenadeLand : ShootEffect
 			BackUPTimeFrame();
 			innerScale = 2.4f;
 			ani.delegateSequenceEnd = delegate (string s) {
-				SetVisible (true);
+				SetVisible (false);
 				//展示结束 回到池子里
 				Pool.INSTANCE.Free (gameObject);
 			};

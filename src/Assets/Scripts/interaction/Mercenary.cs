@@ -421,7 +421,7 @@ public class Mercenary : MonoBehaviour
     public void DoHurt(float hpCut)
     {
         this.currentHp += hpCut;
-        if (this.currentHp < 0)
+        if (this.currentHp <= 0)
         {
             if (this.state != MercenaryState.Die)
             {
@@ -430,6 +430,7 @@ public class Mercenary : MonoBehaviour
         }
         else
         {
+            this.timeCount = 0;
             ani.Play("hurt");
             this.ChangeState(MercenaryState.Hurt);
         }

@@ -126,7 +126,7 @@ public class ShootingGun : MonoBehaviour {
 						}
 					}
 				}
-				if(item != null || MapBorderManager.INSTANCE.currentMapBorder.isShowHitEffect){
+				if(item != null && (isHited || MapBorderManager.INSTANCE.currentMapBorder.isShowHitEffect)){
 					ShootEffect eff = (ShootEffect)item.GetComponent(typeof(ShootEffect));
 					eff.getInitInfoOnce ();
 

@@ -20,6 +20,7 @@ public class LightFlowEffect : IgnoreTimeScale
             if (existTime <= 0)
             {
                 existTime = 0;
+                isShow = false;
                 particleSystem.Stop();
             }
         }

@@ -284,7 +284,8 @@ public class SeperateAnimation : IgnoreTimeScale {
 	}
 	
 	public bool refreshCurrentTimeArray(){
-		return timeFrames.TryGetValue (currentFrame.name, out _currentTimeArray);
+		_currentTimeArray = null; // currentTimeArray reads it again by the name of the sequence Play sets
+		return timeFrames.ContainsKey (currentSequence.name);
 	}
 	
 	public FrameSequences.Sequence currentSequence{
@@ -323,6 +324,7 @@ public class SeperateAnimation : IgnoreTimeScale {
 				if(delegateSequenceChange != null)
 					delegateSequenceChange();
 			}
+			CheckQueueAndPlay();
 		}else{
 			if(delegateSequenceChange != null)
 				delegateSequenceChange();
@@ -502,7 +504,6 @@ public class SeperateAnimation : IgnoreTimeScale {
 					
 					if(isLastFrame)
 					{
-						CheckQueueAndPlay();
 						if (delegateSequenceEnd != null) {
 							delegateSequenceEnd(currentSequenceName);
 						}

@@ -203,7 +203,7 @@ public class test : MonoBehaviour
 		{
 			testObj = t;
 			obj = ob;
-			color = new Color(255f, 255f, 255f, 255f);
+			color = new Color(1f, 1f, 1f, 1f);
 		}
 
 		public void Set(Element[] el, int startIndex, int length, int indStart)

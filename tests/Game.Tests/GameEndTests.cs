@@ -184,7 +184,7 @@ public class GameEndTests
 		BossLevel level = Assert.IsType<BossLevel>(Mission.Level);
 		Assert.True(Mission.Fight(() => level.boss != null, 600));
 		AbsEnemy boss = level.boss;
-		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp / 20, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900));
+		Assert.True(Mission.Fight(() => { boss.cutHp(boss.origanlHp, true, DamageType.BulletShoot); return RuntimeProfile.isMissionComplete; }, 900)); // one blow: hurt past what it bears, it would fly back
 		Assert.True(Mission.TapThrough(() => Mission.Game.endMenuObj.gameObject.activeSelf));
 		Assert.Equal(1, Profile.totalBossKill);
 		Assert.Equal(headshots + RuntimeProfile.missionHeadShot, Profile.totalHeadshot);

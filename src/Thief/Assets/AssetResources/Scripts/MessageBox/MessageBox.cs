@@ -508,10 +508,11 @@ public class MessageBox : MonoBehaviour {
 				Profile.UpdateGold(-money);
 			}
 			
-			Profile.additional_count[itemIndex]+=itemIndex<3 ? 1 : 2;
+			int extraVal=itemIndex<3 ? 1 : 2;
+			Profile.additional_count[itemIndex]+=extraVal;
 			Profile.UpdateAddition();
 			Menu.INSTANCE.shopMenu.ExtraBuyEnd();
-			GAController.recordEvent("Buy_Extra",Constants.ADDITION_NAME[itemIndex],itemIndex<3 ? "X1" : "X2");
+			GAController.recordEvent("Buy_Extra",Constants.ADDITION_NAME[itemIndex],"X"+extraVal);
 			break;
 		case TAG_BUY_ITEM:
 			if(type==TYPE_CASH){

@@ -29,7 +29,7 @@ public class GameEndTests
 	public void J51_PauseSetsMusicSoundAndSensitivityResumesAndQuitsAsAFailure()
 	{
 		Mission.Start(1); // mission 2, whose win would unlock Leila (J54)
-		Mission.Fight(() => false, 60);
+		Engine.Frames(60);
 		Input.QueueKeys(KeyCode.Escape); // the back key
 		Assert.True(Engine.RunUntil(() => InGameRoot.state == InGameState.PauseMenu, 60));
 		Assert.True(Mission.Game.levelManager.isPause);
@@ -100,7 +100,7 @@ public class GameEndTests
 	{
 		Mission.Start(1);
 		Profile.UpdateGold(7);
-		Assert.True(Mission.Fight(() => Asks("revive"), 900));
+		Assert.True(Mission.Firing(() => Asks("revive"), 900)); // blind fire at the middle of the screen
 		Assert.True(RuntimeProfile.playerBlood <= 0);
 		Assert.True(Mission.Game.levelManager.isPause);
 		Assert.Equal("5 G", Box.moneyLabel.text);
@@ -110,7 +110,7 @@ public class GameEndTests
 		Assert.Equal(100f, RuntimeProfile.playerBlood);
 		Assert.False(Mission.Game.levelManager.isPause);
 		Assert.Equal(InGameState.Game, InGameRoot.state);
-		Assert.True(Mission.Fight(() => RuntimeProfile.playerBlood <= 0, 900)); // with 2 gold, no revive is offered
+		Assert.True(Mission.Firing(() => RuntimeProfile.playerBlood <= 0, 900)); // with 2 gold, no revive is offered
 		Assert.True(Engine.RunUntil(() => { Assert.False(Asks("revive")); return Mission.Game.endMenuObj.gameObject.activeSelf; }, 300));
 		Assert.False(RuntimeProfile.isMissionComplete);
 		Assert.Empty(Engine.errors);

@@ -64,13 +64,13 @@ public class GameFightTests
 		Assert.Empty(Engine.errors);
 
 		Mission.Start(4); // a new player, no armor: a Burster that reaches him blows up and hits him once
-		Assert.True(Blows(() => Alive().FindAll(e => e is Burster), b => b.enemyUpdater.state == 2,
+		Assert.True(Blows(() => Mission.Alive().FindAll(e => e is Burster), b => b.enemyUpdater.state == 2,
 			b => b.leftBottomPoint.z <= 1 ? (int)b.damage : -1, 600));
 		Assert.Equal(0, RuntimeProfile.missionEnemyKill); // not the player's kills
 		Mission.Start(4); // one that his grenade kills near him hurts him by its depth, the more the nearer
-		Assert.True(Holding(() => Alive().Exists(e => e is Burster && e.leftBottomPoint.z <= 6), 600));
+		Assert.True(Holding(() => Mission.Alive().Exists(e => e is Burster && e.leftBottomPoint.z <= 6), 600));
 		Hud.OnClickGrenade();
-		Assert.True(Blows(() => Alive().FindAll(e => e is Burster && e.leftBottomPoint.z <= 3), b => b.enemyUpdater.state == 2,
+		Assert.True(Blows(() => Mission.Alive().FindAll(e => e is Burster && e.leftBottomPoint.z <= 3), b => b.enemyUpdater.state == 2,
 			b => b.leftBottomPoint.z > 1 ? (int)((3 - b.leftBottomPoint.z) * b.damage / 3f) : -1, 60));
 		Mission.Start(2); // a thrown rock that lands
 		Assert.True(Blows(() => Mission.Level.objectList.FindAll(o => o is Rock && ((Rock)o).state < ThrowObject.STATE_HIT).ConvertAll(o => (Rock)o), r => r.state >= ThrowObject.STATE_HIT,
@@ -99,8 +99,7 @@ public class GameFightTests
 	public void J42_AimedShotsHurtAnEnemyHeadshotsDoubleItDiesAndPaysAnEmptyGunDoesNotShoot()
 	{
 		Mission.Start(0);
-		Hud.OnClickReload(); // the clip starts empty
-		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count > 0 && GunData.gunClipBullet > 0, 150));
+		Assert.True(Engine.RunUntil(() => Mission.Level.objectList.Count > 0, 150));
 		AbsEnemy enemy = (AbsEnemy)Mission.Level.objectList[0];
 		Engine.Frames(30);
 		Assert.Equal(0, RuntimeProfile.missionBulletCost); // no finger on the screen: the gun holds its fire
@@ -113,7 +112,7 @@ public class GameFightTests
 		}, 60, false));
 		Assert.True(moved > 0);
 		Assert.Equal(0, RuntimeProfile.missionEnemyHeadshot);
-		Drag(HeadOf(enemy) - Mission.Game.aim.transform.position);
+		Drag(Mission.HeadOf(enemy) - Mission.Game.aim.transform.position);
 		Assert.True(Shoot(() => enemy.hp <= 0, 300, false));
 		Assert.True(RuntimeProfile.missionEnemyHeadshot > 0);
 		Assert.True(Shoot(() => RuntimeProfile.missionEnemyKill > 0, 30, false));
@@ -131,7 +130,7 @@ public class GameFightTests
 		Mission.Start(0);
 		int cash = Profile.cash, kills = 0, combo = 0, lapses = 0;
 		float last = 0;
-		Assert.True(Mission.Firing(() =>
+		Func<bool> check = () =>
 		{
 			if (RuntimeProfile.comboNum == 0 && combo >= 2) lapses++; // the banner faded, no kill came: the combo ended
 			if (RuntimeProfile.missionEnemyKill > kills)
@@ -150,7 +149,10 @@ public class GameFightTests
 				cash -= GunData.gunBulletPrice()[0];
 			}
 			return combo == 5;
-		}, 900));
+		};
+		Assert.True(Mission.Firing(() => check() || combo >= 2, 900, Mission.Aim()));
+		Assert.True(Engine.RunUntil(() => check() || lapses > 0, 300)); // the player holds his fire
+		Assert.True(Mission.Firing(check, 900, Mission.Aim()));
 		Assert.True(lapses > 0);
 		Assert.Equal(cash + 50, Profile.cash); // the bonus of a 5-kill combo, saved at once
 		Assert.Equal(cash + 50, PlayerPrefs.GetInt("cash"));
@@ -161,8 +163,8 @@ public class GameFightTests
 	public void J44_ReloadFillsTheClipFromTheReserveByHandAndWhenTheClipRunsOut()
 	{
 		Mission.Start(0);
-		Hud.OnClickReload(); // the clip starts empty
-		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
+		Assert.Equal(GunData.gunClipMaxBullet + "/0", Hud.energyNum.text); // the fight begins with the clip loaded from the reserve
+		Assert.Equal(GunData.gunClipMaxBullet, GunData.gunClipBullet);
 		Assert.Equal(0, GunData.gunBullet); // the mistake: a reload with no spare bullet does nothing
 		Hud.OnClickReload();
 		Engine.Frame();
@@ -197,14 +199,16 @@ public class GameFightTests
 	public void J45_TheChangeButtonSwitchesToTheSecondGunAndBackButNotWhileReloading()
 	{
 		Mission.Start(0, () => { GunData.upgradeGun(7); Profile.secondary_weapon = 7; Profile.UpdateWeapon(); }); // Talos Spark bought and equipped
-		Hud.OnClickReload(); // the clip starts empty
+		Hud.OnClickBuyBullet();
+		Assert.True(Shoot(() => RuntimeProfile.missionBulletCost > 0, 30, false));
+		Hud.OnClickReload();
 		Assert.True(Engine.RunUntil(() => Mission.Game.ingameTutorial.isTutorialShow(CTutorialHint.ChangeGun), 150)); // its hint stops the game
 		Assert.True(Mission.Game.levelManager.isPause);
 		GunController first = Gun;
 		Assert.Equal(GunState.STATE_RELOAD, first.state);
 		Hud.OnClickChangeGun(); // the mistake: while the gun reloads, the hint closes and the gun stays
 		Assert.False(Mission.Game.levelManager.isPause);
-		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet > 0, 150));
+		Assert.True(Engine.RunUntil(() => GunData.gunClipBullet == GunData.gunClipMaxBullet, 150)); // the reload ends
 		Assert.Equal(0, RuntimeProfile.currentGunID);
 		Assert.True(Holding(() => Gun.state == GunState.STATE_IDLE, 15));
 		Hud.OnClickChangeGun();
@@ -250,8 +254,8 @@ public class GameFightTests
 	public void J47_AGrenadeKillsTheEnemiesOnScreenForThePlayerAndWithNoneLeftOffersToBuy()
 	{
 		Mission.Start(0);
-		Assert.True(Engine.RunUntil(() => Alive().Count >= 3, 300));
-		List<AbsEnemy> enemies = Alive();
+		Assert.True(Engine.RunUntil(() => Mission.Alive().Count >= 3, 300));
+		List<AbsEnemy> enemies = Mission.Alive();
 		int kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, grenades = Profile.grenadeNum;
 		Hud.OnClickGrenade();
 		Assert.Equal(grenades - 1, Profile.grenadeNum);
@@ -369,11 +373,6 @@ public class GameFightTests
 		Assert.Empty(Engine.errors);
 	}
 
-	static List<AbsEnemy> Alive()
-	{
-		return Mission.Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
-	}
-
 	/// <summary>Runs the fight until done, firing (Mission.Firing), checking each frame's shot by the rules: the gun loses a
 	/// bullet; the enemy hit loses the gun's damage (±10 %), twice that on a headshot, 5-10 times its full HP on a crit; the
 	/// kills pay (Tally). buy: the HUD's buy button refills an empty gun.</summary>
@@ -403,7 +402,7 @@ public class GameFightTests
 			}
 			if (done()) return true;
 			if (buy && GunData.gunClipBullet == 0 && GunData.gunBullet == 0) Hud.OnClickBuyBullet();
-			enemies = Alive();
+			enemies = Mission.Alive();
 			hp = enemies.ConvertAll(e => e.hp);
 			ammo = GunData.gunClipBullet + GunData.gunBullet; shots = RuntimeProfile.missionBulletCost;
 			heads = RuntimeProfile.missionEnemyHeadshot; crits = RuntimeProfile.missionCrits;
@@ -415,7 +414,7 @@ public class GameFightTests
 	/// pays its full HP/12 in coins and 1 exp, at its next update.</summary>
 	class Tally
 	{
-		List<AbsEnemy> alive = Alive();
+		List<AbsEnemy> alive = Mission.Alive();
 		int kills = RuntimeProfile.missionEnemyKill, coins = RuntimeProfile.coinReward, exp = RuntimeProfile.experience;
 		public void Check()
 		{
@@ -424,31 +423,17 @@ public class GameFightTests
 			Assert.Equal(kills, RuntimeProfile.missionEnemyKill);
 			Assert.Equal(coins, RuntimeProfile.coinReward);
 			Assert.Equal(exp, RuntimeProfile.experience);
-			alive = Alive();
+			alive = Mission.Alive();
 		}
-	}
-
-	/// <summary>The middle of the enemy's head, as its own head border places it on screen.</summary>
-	static Vector3 HeadOf(AbsEnemy e)
-	{
-		Borders borders = BorderManager.INSTANCE.getBorder(0, (int)e.enemyType).getBorders(e.ani.currentSequenceName);
-		Vector3 at = e.transform.position;
-		List<float> ys = new List<float>();
-		for (float y = at.y; y < at.y + 1000 * e.transform.lossyScale.y; y++)
-		{
-			e.getDistanceToFootAndLeftBottom(at.x, y);
-			if (borders.getHead(e.ani.currentFrameIndex).contain(e.disToLeft, e.disToBottom)) ys.Add(y);
-		}
-		return new Vector3(at.x, ys.Count > 0 ? (ys[0] + ys[ys.Count - 1]) / 2 : at.y, at.z);
 	}
 
 	/// <summary>A finger on the left half of the screen (the HUD's left background pressed) drags the view so that the
 	/// crosshair moves by the given amount, and lifts; the view follows over a few frames.</summary>
 	static void Drag(Vector3 by)
 	{
-		Vector2 to = Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
+		Vector2 to = Mission.Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
 		Hud.OnBgPressLeft();
-		Input.QueueTouches(Finger(TouchPhase.Began, Left));
+		Input.QueueTouches(Finger(TouchPhase.Began, Mission.Left));
 		Input.QueueTouches(Finger(TouchPhase.Moved, to));
 		Input.QueueTouches(Finger(TouchPhase.Ended, to));
 		Engine.Frames(3);
@@ -460,14 +445,13 @@ public class GameFightTests
 	static bool Holding(Func<bool> done, int maxFrames)
 	{
 		Hud.OnBgPressLeft();
-		Input.QueueTouches(Finger(TouchPhase.Began, Left));
-		bool held = Engine.RunUntil(() => { Input.QueueTouches(Finger(TouchPhase.Stationary, Left)); return done(); }, maxFrames);
-		Input.QueueTouches(Finger(TouchPhase.Ended, Left));
+		Input.QueueTouches(Finger(TouchPhase.Began, Mission.Left));
+		bool held = Engine.RunUntil(() => { Input.QueueTouches(Finger(TouchPhase.Stationary, Mission.Left)); return done(); }, maxFrames);
+		Input.QueueTouches(Finger(TouchPhase.Ended, Mission.Left));
 		Engine.Frames(2);
 		Hud.OnBgReleaseLeft();
 		return held;
 	}
 
-	static readonly Vector2 Left = new Vector2(200, 300);
 	static Touch Finger(TouchPhase phase, Vector2 at) { return new Touch { fingerId = 1, position = at, phase = phase }; }
 }

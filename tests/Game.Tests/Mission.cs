@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -53,7 +54,8 @@ static class Mission
 		return mission;
 	}
 
-	/// <summary>Runs the fight until done holds, firing (Firing) and buying ammunition from the HUD whenever the gun is empty.</summary>
+	/// <summary>Runs the fight until done holds, firing (Firing) at the nearest enemy (Aim) and buying ammunition from the
+	/// HUD whenever the gun is empty.</summary>
 	public static bool Fight(Func<bool> done, int maxFrames)
 	{
 		return Firing(() =>
@@ -61,23 +63,71 @@ static class Mission
 			if (!Game.levelManager.isPause && GunData.gunClipBullet == 0 && GunData.gunBullet == 0)
 				Game.inGameUI.topbar.OnClickBuyBullet();
 			return done();
-		}, maxFrames);
+		}, maxFrames, Aim());
+	}
+
+	/// <summary>A finger on the left half that drags the view, a touch a frame, so that the crosshair lands on the head of
+	/// the nearest enemy: down, moved, up, then a few frames while the view follows.</summary>
+	public static Func<Touch?> Aim()
+	{
+		int step = 0;
+		Vector2 to = Left;
+		return () =>
+		{
+			if (step == 0)
+			{
+				List<AbsEnemy> alive = Alive();
+				if (alive.Count == 0) return null;
+				alive.Sort((a, b) => a.leftBottomPoint.z.CompareTo(b.leftBottomPoint.z));
+				Vector3 by = HeadOf(alive[0]) - Game.aim.transform.position;
+				if (by.magnitude < 10) return null;
+				to = Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
+			}
+			step = (step + 1) % 8;
+			return step > 3 ? (Touch?)null : new Touch { fingerId = 1, position = step == 1 ? Left : to, phase = step == 1 ? TouchPhase.Began : step == 2 ? TouchPhase.Moved : TouchPhase.Ended };
+		};
 	}
 
 	/// <summary>Runs frames until done holds with a finger held on the right half of the screen (the HUD's right background
-	/// pressed), put down anew whenever the game has let go of it (a pause cancels the touches), then lifts it.</summary>
-	public static bool Firing(Func<bool> done, int maxFrames)
+	/// pressed), put down anew whenever the game has let go of it (a pause cancels the touches), then lifts it. drag: a
+	/// second finger's touch in the frame, on the left half (the HUD's left background pressed).</summary>
+	public static bool Firing(Func<bool> done, int maxFrames, Func<Touch?> drag = null)
 	{
 		Game.inGameUI.topbar.OnBgPressRight();
+		if (drag != null) Game.inGameUI.topbar.OnBgPressLeft();
 		bool held = Engine.RunUntil(() =>
 		{
 			if (done()) return true;
-			if (Game != null) Input.QueueTouches(Finger(Game.gameTouchManager.state.enumState == TouchState.STATE_SHOOT ? TouchPhase.Stationary : TouchPhase.Began));
+			if (Game == null) return false;
+			Touch fire = Finger(Game.gameTouchManager.state.enumState == TouchState.STATE_SHOOT || Game.gameTouchManager.state.enumState == TouchState.STATE_SHOOT_DRAG ? TouchPhase.Stationary : TouchPhase.Began);
+			Touch? second = drag != null && Game.gameTouchManager.state.enumState != TouchState.STATE_NULL ? drag() : null;
+			if (second == null) Input.QueueTouches(fire); else Input.QueueTouches(fire, second.Value);
 			return false;
 		}, maxFrames);
-		if (Game != null) { Input.QueueTouches(Finger(TouchPhase.Ended)); Game.inGameUI.topbar.OnBgReleaseRight(); }
+		if (Game != null) { Input.QueueTouches(Finger(TouchPhase.Ended)); Game.inGameUI.topbar.OnBgReleaseRight(); Game.inGameUI.topbar.OnBgReleaseLeft(); }
 		return held;
 	}
 
+	/// <summary>The enemies on the field that are not dead.</summary>
+	public static List<AbsEnemy> Alive()
+	{
+		return Level.objectList.FindAll(o => o is AbsEnemy && ((AbsEnemy)o).enemyUpdater.state != 2).ConvertAll(o => (AbsEnemy)o);
+	}
+
+	/// <summary>The middle of the enemy's head, as its own head border places it on screen.</summary>
+	public static Vector3 HeadOf(AbsEnemy e)
+	{
+		Borders borders = BorderManager.INSTANCE.getBorder(0, (int)e.enemyType).getBorders(e.ani.currentSequenceName);
+		Vector3 at = e.transform.position;
+		List<float> ys = new List<float>();
+		for (float y = at.y; y < at.y + 1000 * e.transform.lossyScale.y; y++)
+		{
+			e.getDistanceToFootAndLeftBottom(at.x, y);
+			if (borders.getHead(e.ani.currentFrameIndex).contain(e.disToLeft, e.disToBottom)) ys.Add(y);
+		}
+		return new Vector3(at.x, ys.Count > 0 ? (ys[0] + ys[ys.Count - 1]) / 2 : at.y, at.z);
+	}
+
+	public static readonly Vector2 Left = new Vector2(200, 300);
 	static Touch Finger(TouchPhase phase) { return new Touch { fingerId = 2, position = new Vector2(Screen.width * 3 / 4, Screen.height / 2), phase = phase }; }
 }

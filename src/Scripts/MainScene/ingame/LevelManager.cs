@@ -51,6 +51,7 @@ public class LevelManager : MonoBehaviour
 		}
 		Pool.INSTANCE.SetUp();
 		InGameRoot.instance.chooseGun.SetUp();
+		GunData.GunReloadOnBegin();
 		ViewCamera.instance.Init();
 		ViewCamera.instance.setBg(StageDataManager.selectData.mapType);
 	}

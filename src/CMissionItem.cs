@@ -18,9 +18,9 @@ public class CMissionItem : MonoBehaviour {
 	public void SetMission(StageData data)
 	{
 		sprite.color = Color.blue;
-		if(data.levelEvtabexType == LevelEvtabexType.LEVEL_MAIN_LINE){
+		if(data.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE){
 			sprite.color = Color.red;
-		}else if(data.levelEvtabexType == LevelEvtabexType.LEVEL_BRANCH_LINE){
+		}else if(data.levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE){
 			sprite.color = Color.yellow;
 		}else{
 			

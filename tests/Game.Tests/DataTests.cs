@@ -9,12 +9,12 @@ public class DataTests
 		LanrinixProfile.currentMainStageIndex = 0;
 		GameWordItem first = GameWordManger.INSTANCE.GetItemByIndex(0);
 		Assert.Equal("1", first.missionIndex);
-		Assert.Equal(LevelEvtabexType.LEVEL_MAIN_LINE, first.storyType);
+		Assert.Equal(LevelLineType.LEVEL_MAIN_LINE, first.storyType);
 		Assert.Equal((int)LevelMode.LEVEL_RESCUE, first.levelMode);
 		Assert.True(first.killEnemy > 0);
 		Assert.Equal(1, GameWordManger.INSTANCE.QueryNextCreate());
 		foreach (LevelMode mode in new[] { LevelMode.LEVEL_BOSS, LevelMode.LEVEL_RESCUE, LevelMode.LEVEL_SURVIVE })
-			Assert.Equal(LevelEvtabexType.LEVEL_RANDOM_LINE, GameWordManger.INSTANCE.GetWordDescription(mode).storyType);
+			Assert.Equal(LevelLineType.LEVEL_RANDOM_LINE, GameWordManger.INSTANCE.GetWordDescription(mode).storyType);
 	}
 
 	[Fact]

@@ -134,7 +134,7 @@ public class GameSceneTests
 		Assert.Equal(LevelMode.LEVEL_SURVIVE, next.mode);
 
 		Launch.Menu(true); // a new player: mission 1 at place 0
-		for (int place = 2; place < 8; place++) StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, place, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+		for (int place = 2; place < 8; place++) StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, place, "1", LevelLineType.LEVEL_BONUS_LINE);
 		StageDataManager.SaveStageData(); // saved missions on all places but one
 		Mission.Start(4, () => Profile.gold = 30, false); // mission 4, at place 1: its win makes a random mission
 		Assert.True(GameEndTests.FightOn(() => RuntimeProfile.isMissionComplete, 3000));

@@ -103,8 +103,8 @@ public class MenuLoadoutTests
 	{
 		Returning(() =>
 		{
-			StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
-			StageData old = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 2, "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+			StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelLineType.LEVEL_BONUS_LINE);
+			StageData old = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 2, "1", LevelLineType.LEVEL_BONUS_LINE);
 			old.bonusCreateSecondString = "" + (old.bonusCreateSecond - 901); // made more than 15 minutes ago
 			StageDataManager.SaveStageData();
 		});

@@ -46,9 +46,9 @@ static class Mission
 		if (n > 0)
 		{
 			LanrinixProfile.currentMainStageIndex = n; // the game makes the next main mission from this index
-			mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "", LevelEvtabexType.LEVEL_MAIN_LINE);
+			mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "", LevelLineType.LEVEL_MAIN_LINE);
 		}
-		if (bonus) mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelEvtabexType.LEVEL_BONUS_LINE); // StageDataManager's bonus line
+		if (bonus) mission = StageDataManager.AddStage(LevelMode.LEVEL_RESCUE, 1, "1", LevelLineType.LEVEL_BONUS_LINE); // StageDataManager's bonus line
 		StageDataManager.selectData = mission; // MissionMenuPointNew.MissionClick
 		LoadingScene.ShowLoadLevel("_game"); // ReadyMenuController.PlayClick
 		return mission;

@@ -50,7 +50,7 @@ public class StageData
 
     public string missionIndexString1 = string.Empty;
 
-    public LevelEvtabexType levelEvtabexType;
+    public LevelLineType levelEvtabexType;
 
     public float lastTime;
 
@@ -160,12 +160,12 @@ public class StageData
     {
         this.missionIndexString = item.missionIndex;
         this.wordItem = item;
-        if (this.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE)
+        if (this.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
         {
             this.mode = LevelMode.LEVEL_BOSS;
             this.fileIndex = "line_1";
         }
-        else if (item.storyType == LevelEvtabexType.LEVEL_MAIN_LINE || item.storyType == LevelEvtabexType.LEVEL_BRANCH_LINE)
+        else if (item.storyType == LevelLineType.LEVEL_MAIN_LINE || item.storyType == LevelLineType.LEVEL_BRANCH_LINE)
         {
             this.levelEvtabexType = item.storyType;
             string text = item.missionIndex.Replace('-', '_');
@@ -236,7 +236,7 @@ public class StageData
         this.mistLevel = PlayerPrefs.GetInt(text + "mistLevel", 0);
         this.isClicked = (PlayerPrefs.GetInt(text + "isClicked", 0) != 0);
         this.isWhiteStage = (PlayerPrefs.GetInt(text + "isWhiteStage", 0) != 0);
-        this.levelEvtabexType = (LevelEvtabexType)PlayerPrefs.GetInt(text + "levelEvtabexType", 0);
+        this.levelEvtabexType = (LevelLineType)PlayerPrefs.GetInt(text + "levelEvtabexType", 0);
         this.missionIndexString = PlayerPrefs.GetString(text + "MissionIndex", "1");
         this.missionIndexString1 = PlayerPrefs.GetString(text + "MissionIndex1", "1");
         this.bonusCreateSecondString = PlayerPrefs.GetString(text + "bonusCreateSecondString", "0");
@@ -261,7 +261,7 @@ public class StageData
 
     public void Check(Action finishedAction, Action<string> updateAction)
     {
-        if (this.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE && Time.realtimeSinceStartup - this.lastTime > 1f)
+        if (this.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE && Time.realtimeSinceStartup - this.lastTime > 1f)
         {
             this.lastTime = Time.realtimeSinceStartup;
             this.isBonusFinished = false;

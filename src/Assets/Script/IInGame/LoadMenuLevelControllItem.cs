@@ -40,7 +40,7 @@ public class LoadMenuLevelControllItem : CControllItem
 				showmovie = true;
             }
 						
-			LevelEvtabexType lastType = LevelEvtabexType.LEVEL_RANDOM_LINE;
+			LevelLineType lastType = LevelLineType.LEVEL_RANDOM_LINE;
 			if( StageDataManager.selectData != null)
 			{
 				lastType = StageDataManager.selectData.levelEvtabexType;
@@ -56,7 +56,7 @@ public class LoadMenuLevelControllItem : CControllItem
 				{
 					LanrinixProfile.IsMission4Finshed = true;
 				}
-				if (StageDataManager.selectData.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE)
+				if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
 				{
 					LanrinixProfile.BossNumber++;
 				}

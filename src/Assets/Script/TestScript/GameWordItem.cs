@@ -4,7 +4,7 @@ using System.Xml;
 [Serializable]
 public class GameWordItem
 {
-    public LevelEvtabexType storyType;
+    public LevelLineType storyType;
     public int cashReward;
     public int goldReward;
     public int xpReward;
@@ -46,7 +46,7 @@ public class GameWordItem
             this.merceneryType = (MercenaryType)Enum.Parse(typeof(MercenaryType), node["MerceneryType"].InnerText);
             this.mercenaryWord = node["MercenaryWord"].InnerText;
             this.cinematicsBg = (CinemaBgType)Enum.Parse(typeof(CinemaBgType), node["CinematicsBg"].InnerText);
-            this.storyType = (LevelEvtabexType)Enum.Parse(typeof(LevelEvtabexType), node["storyType"].InnerText);
+            this.storyType = (LevelLineType)Enum.Parse(typeof(LevelLineType), node["storyType"].InnerText);
             this.cashReward = int.Parse(node["cashReward"].InnerText);
             this.goldReward = int.Parse(node["goldReward"].InnerText);
             this.xpReward = int.Parse(node["xpReward"].InnerText);

@@ -44,7 +44,7 @@ public class GameWordManger
         int tmpLastMainIndex = 0;
         for (var idx = LanrinixProfile.currentMainStageIndex - 1; idx >= 0; idx--)
         {
-            if (list[idx].storyType == LevelEvtabexType.LEVEL_MAIN_LINE)
+            if (list[idx].storyType == LevelLineType.LEVEL_MAIN_LINE)
             {
                 tmpLastMainIndex = idx - 1;
                 break;
@@ -78,7 +78,7 @@ public class GameWordManger
         {
             switch (list[idx].storyType)
             {
-                case LevelEvtabexType.LEVEL_MAIN_LINE:
+                case LevelLineType.LEVEL_MAIN_LINE:
                     if (tmpMainCount)
                     {
                         tmpFlag = true;
@@ -90,11 +90,11 @@ public class GameWordManger
                     }
 
                     break;
-                case LevelEvtabexType.LEVEL_BRANCH_LINE:
+                case LevelLineType.LEVEL_BRANCH_LINE:
                     tmpNum++;
                     break;
-                case LevelEvtabexType.LEVEL_RANDOM_LINE:
-                case LevelEvtabexType.LEVEL_BONUS_LINE:
+                case LevelLineType.LEVEL_RANDOM_LINE:
+                case LevelLineType.LEVEL_BONUS_LINE:
                     tmpFlag = true;
                     break;
             }

@@ -46,7 +46,7 @@ public enum LevelAlertState
     STATE_WAIT_ALERT_WAVE_DIE,
     STATE_AFTER_WAIT_ALERT_WAVE_DIE,
 }
-public enum LevelEvtabexType
+public enum LevelLineType
 {
     LEVEL_NONE,
     LEVEL_MAIN_LINE,

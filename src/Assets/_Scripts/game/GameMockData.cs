@@ -106,7 +106,7 @@ public class GameMockData : MonoBehaviour {
 
         mockData = new StageData();
 
-        mockData.levelEvtabexType = LevelEvtabexType.LEVEL_RANDOM_LINE;
+        mockData.levelEvtabexType = LevelLineType.LEVEL_RANDOM_LINE;
 
         Debug.Log("isMock " + isMock);
         if (isMock) {

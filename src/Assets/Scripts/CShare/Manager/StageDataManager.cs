@@ -75,7 +75,7 @@ public class StageDataManager
 
             length = datas.Count;
             for (int i = 0; i < length; i++) {
-                if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
+                if (datas[i].levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE) {
                     datas[i].Set(GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString),
                     GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString1));
                 }
@@ -130,21 +130,21 @@ public class StageDataManager
         datas.Clear();
         SaveStageData();
     }
-    public static StageData AddStage(LevelMode mode, int positionIndex, string fileIndex, LevelEvtabexType type) {
+    public static StageData AddStage(LevelMode mode, int positionIndex, string fileIndex, LevelLineType type) {
         StageData stage = allPosition[positionIndex];
         stage.setBaseData();
         stage.mode = mode;
         stage.fileIndex = fileIndex;
         stage.mapLocation = positionIndex;
         stage.goldReward = 2;
-        if (type == LevelEvtabexType.LEVEL_BRANCH_LINE ||
-            type == LevelEvtabexType.LEVEL_MAIN_LINE) {
+        if (type == LevelLineType.LEVEL_BRANCH_LINE ||
+            type == LevelLineType.LEVEL_MAIN_LINE) {
             stage.levelEvtabexType = type;
             GameWordItem tw = GameWordManger.INSTANCE.GetItemByIndex(LanrinixProfile.currentMainStageIndex);
             stage.Set(tw);
             LanrinixProfile.currentMainStageIndex++;
         }
-        else if (type == LevelEvtabexType.LEVEL_RANDOM_LINE) {//pre words
+        else if (type == LevelLineType.LEVEL_RANDOM_LINE) {//pre words
             stage.levelEvtabexType = type;
             GameWordItem temp = GameWordManger.INSTANCE.RandomPreWord();
             GameWordItem temp1 = GameWordManger.INSTANCE.GetWordDescription((LevelMode)temp.levelMode);
@@ -180,24 +180,24 @@ public class StageDataManager
     public static void AddTheFirstStage() {
         AddStage(LevelMode.LEVEL_RESCUE,
         0,
-        "line_1", LevelEvtabexType.LEVEL_MAIN_LINE);
+        "line_1", LevelLineType.LEVEL_MAIN_LINE);
         SaveStageData();
     }
 
-	public static void AddStageAfterWin(LevelEvtabexType levelEvtabexType) {
+	public static void AddStageAfterWin(LevelLineType lineType) {
         int length = datas.Count;
         int main_line = 0;
         int bonus_line = 0;
         int preword_line = 0;
         for (int i = 0; i < length; i++) {
-            if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_MAIN_LINE ||
-            datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_BRANCH_LINE) {
+            if (datas[i].levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE ||
+            datas[i].levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE) {
                 main_line++;
             }
-            else if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE) {
+            else if (datas[i].levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE) {
                 bonus_line++;
             }
-            else if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
+            else if (datas[i].levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE) {
                 preword_line++;
             }
         }
@@ -208,34 +208,34 @@ public class StageDataManager
             for (int i = 0; i < create; i++) {
                 if (LanrinixProfile.currentMainStageIndex== 0) {
                     UseIndex(0);
-                    AddStage(LevelMode.LEVEL_SURVIVE, 0, "", LevelEvtabexType.LEVEL_MAIN_LINE);
+                    AddStage(LevelMode.LEVEL_SURVIVE, 0, "", LevelLineType.LEVEL_MAIN_LINE);
                 }
                 else if (LanrinixProfile.currentMainStageIndex == 1) {
                     UseIndex(1);
-                    AddStage(LevelMode.LEVEL_SURVIVE, 1, "", LevelEvtabexType.LEVEL_MAIN_LINE);
+                    AddStage(LevelMode.LEVEL_SURVIVE, 1, "", LevelLineType.LEVEL_MAIN_LINE);
                 }
                 else {
-                    AddStage(LevelMode.LEVEL_SURVIVE, getIndex(), "", LevelEvtabexType.LEVEL_MAIN_LINE);
+                    AddStage(LevelMode.LEVEL_SURVIVE, getIndex(), "", LevelLineType.LEVEL_MAIN_LINE);
                 }
             }
         }
         if (preword_line <= 0 && LanrinixProfile.IsMission4Finshed) { //pre word line
-            AddStage(LevelMode.LEVEL_RESCUE, getIndex(), "line_1", LevelEvtabexType.LEVEL_RANDOM_LINE);
+            AddStage(LevelMode.LEVEL_RESCUE, getIndex(), "line_1", LevelLineType.LEVEL_RANDOM_LINE);
         }
 
-        if (levelEvtabexType == LevelEvtabexType.LEVEL_MAIN_LINE || levelEvtabexType == LevelEvtabexType.LEVEL_BRANCH_LINE) {//boss only create when not in boss
+        if (lineType == LevelLineType.LEVEL_MAIN_LINE || lineType == LevelLineType.LEVEL_BRANCH_LINE) {//boss only create when not in boss
             if (bonus_line <= 0 && LanrinixProfile.IsMission5Finshed) {
                 if (UnityEngine.Random.Range(0f, 1f) < 0.25) {
                     AddStage(LevelMode.LEVEL_RESCUE,
                     getIndex(),
-                    "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+                    "1", LevelLineType.LEVEL_BONUS_LINE);
                 }
                 else {
                     LanrinixProfile.bossLevelEmpty ++;
                     if (LanrinixProfile.bossLevelEmpty >= 5) {
                         AddStage(LevelMode.LEVEL_RESCUE,
                    getIndex(),
-                   "1", LevelEvtabexType.LEVEL_BONUS_LINE);
+                   "1", LevelLineType.LEVEL_BONUS_LINE);
                         LanrinixProfile.bossLevelEmpty = 0;
                     }
                 }

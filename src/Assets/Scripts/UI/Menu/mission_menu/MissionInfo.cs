@@ -50,11 +50,11 @@ public class MissionMenuInfo : MonoBehaviour {
 		StageData data = StageDataManager.selectData;
 		GameWordItem wordItem = data.wordItem;
 		switch(data.levelEvtabexType) {
-		case LevelEvtabexType.LEVEL_BONUS_LINE:
+		case LevelLineType.LEVEL_BONUS_LINE:
 			titleLabel.text = "bonus: SSS";
 			break;
-		case LevelEvtabexType.LEVEL_MAIN_LINE:
-		case LevelEvtabexType.LEVEL_BRANCH_LINE:
+		case LevelLineType.LEVEL_MAIN_LINE:
+		case LevelLineType.LEVEL_BRANCH_LINE:
 			switch(data.mode) {
 			case LevelMode.LEVEL_BOSS:
 			case LevelMode.LEVEL_CALL_BOSS:
@@ -68,7 +68,7 @@ public class MissionMenuInfo : MonoBehaviour {
 				break;
 			}
 			break;
-		case LevelEvtabexType.LEVEL_RANDOM_LINE:
+		case LevelLineType.LEVEL_RANDOM_LINE:
 			switch(data.mode) {
 			case LevelMode.LEVEL_BOSS:
 			case LevelMode.LEVEL_CALL_BOSS:

@@ -49,8 +49,8 @@ public class MissionMenuPointNew : MonoBehaviour {
 	public void SetStageData(StageData data) {
 		stageData = data;
 		bool isBoss = stageData.mode == LevelMode.LEVEL_BOSS || stageData.mode == LevelMode.LEVEL_CALL_BOSS;
-		bool isRandom = stageData.levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE;
-		bool isBonus = stageData.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE;
+		bool isRandom = stageData.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE;
+		bool isBonus = stageData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE;
 		
 		if(isBonus) {
 			circles[0].spriteName = "c_blue_b";
@@ -102,16 +102,16 @@ public class MissionMenuPointNew : MonoBehaviour {
 		diff.transform.localPosition = new Vector3(text.transform.localScale.x + 2, -5, 0);
 		
 		switch(stageData.levelEvtabexType) {
-			case LevelEvtabexType.LEVEL_MAIN_LINE:
+			case LevelLineType.LEVEL_MAIN_LINE:
 				diff.text = "SS";
 				break;
-			case LevelEvtabexType.LEVEL_BRANCH_LINE:
+			case LevelLineType.LEVEL_BRANCH_LINE:
 				diff.text = "SS";
 				break;
-			case LevelEvtabexType.LEVEL_BONUS_LINE:
+			case LevelLineType.LEVEL_BONUS_LINE:
 				diff.text = "SSS";
 				break;
-			case LevelEvtabexType.LEVEL_RANDOM_LINE:
+			case LevelLineType.LEVEL_RANDOM_LINE:
 				diff.text = "S";
 				break;
 			default:

@@ -101,19 +101,19 @@ public class MissionMenuPoint : MonoBehaviour {
 		textCollider.size = new Vector3(labelTextLength, 1.2f, 0);
 		
 		switch(stageData.levelEvtabexType) {
-		case LevelEvtabexType.LEVEL_MAIN_LINE:
+		case LevelLineType.LEVEL_MAIN_LINE:
 			icon.spriteName = "icon_mission_main";
 			icon.color = mainColor;
 			break;
-		case LevelEvtabexType.LEVEL_BRANCH_LINE:
+		case LevelLineType.LEVEL_BRANCH_LINE:
 			icon.spriteName = "icon_mission_sub";
 			icon.color = normalColor;
 			break;
-		case LevelEvtabexType.LEVEL_BONUS_LINE:
+		case LevelLineType.LEVEL_BONUS_LINE:
 			icon.spriteName = "icon_mission_bonus";
 			icon.color = normalColor;
 			break;
-		case LevelEvtabexType.LEVEL_RANDOM_LINE:
+		case LevelLineType.LEVEL_RANDOM_LINE:
 			icon.spriteName = "icon_mission_random";
 			icon.color = normalColor;
 			break;

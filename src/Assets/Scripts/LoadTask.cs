@@ -17,14 +17,14 @@ public class LoadTask
 	public LoadTask(string s)
 	{
 		this.name = s;
-		this.path = LanrinixResourceManager.currentPath;
+		this.path = ResourceManager.currentPath;
 	}
 
 	public LoadTask(string name, bool isAsset)
 	{
 		this.name = name;
 		this.isAsset = isAsset;
-		this.path = LanrinixResourceManager.currentPath;
+		this.path = ResourceManager.currentPath;
 	}
 
 	public int semaphore
@@ -49,13 +49,13 @@ public class LoadTask
 		{
 			UnityEngine.Object @object = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
 			GameObject gameObject = @object as GameObject;
-			if (LanrinixResourceManager.allResources.ContainsKey(this.name))
+			if (ResourceManager.allResources.ContainsKey(this.name))
 			{
-				LanrinixResourceManager.allResources[this.name] = @object;
+				ResourceManager.allResources[this.name] = @object;
 			}
 			else
 			{
-				LanrinixResourceManager.allResources.Add(this.name, @object);
+				ResourceManager.allResources.Add(this.name, @object);
 			}
 		}
 		else
@@ -73,22 +73,22 @@ public class LoadTask
 			{
 				Debug.LogError("!! " + this.name);
 			}
-			if (LanrinixResourceManager.allResources.ContainsKey(this.name))
+			if (ResourceManager.allResources.ContainsKey(this.name))
 			{
-				LanrinixResourceManager.allResources[this.name] = @object;
+				ResourceManager.allResources[this.name] = @object;
 			}
 			else
 			{
-				LanrinixResourceManager.allResources.Add(this.name, @object);
+				ResourceManager.allResources.Add(this.name, @object);
 			}
 		}
 	}
 
 	public void release()
 	{
-		if (LanrinixResourceManager.allResources.ContainsKey(this.name))
+		if (ResourceManager.allResources.ContainsKey(this.name))
 		{
-			LanrinixResourceManager.allResources[this.name] = null;
+			ResourceManager.allResources[this.name] = null;
 		}
 	}
 }

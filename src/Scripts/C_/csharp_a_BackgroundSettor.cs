@@ -123,7 +123,7 @@ public class BgSettor : IgnoreTimeScale
 				text = "spacehalo";
 				break;
 			}
-			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(LanrinixResourceManager.allResources[text + "_add"]) as GameObject);
+			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(ResourceManager.allResources[text + "_add"]) as GameObject);
 		}
 		return BgSettor.cachedSceneObject;
 	}

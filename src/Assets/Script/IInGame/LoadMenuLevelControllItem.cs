@@ -75,7 +75,7 @@ public class LoadMenuLevelControllItem : CControllItem
         GameInstance.INSTANCE = null;
         StageDataManager.selectData = null;
         BgSettor.cachedSceneObject = null;
-        LanrinixResourceManager.DoReleaseAll();
+        ResourceManager.DoReleaseAll();
         CBundleResourcesManager.INSTANCE.DoReleaseAll();
 
         GameObject.DestroyImmediate(AudioManager.INSTANCE.gameObject);

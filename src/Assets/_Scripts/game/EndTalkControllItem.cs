@@ -23,7 +23,7 @@ public class EndTalkControllItem : CControllItem {
 
         for (int i = 0; i < num; ++i) {
             string[] sss = splits[i].Split('@');
-            taskToLoad.Add(LanrinixResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(sss[0])));
+            taskToLoad.Add(ResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(sss[0])));
         }
 
         taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
@@ -33,7 +33,7 @@ public class EndTalkControllItem : CControllItem {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
 
-        LanrinixResourceManager.DoLoad();
+        ResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

@@ -52,7 +52,7 @@ public class GameMockData : MonoBehaviour {
 
         isGameResourcesLoaded = false;
 
-        LanrinixResourceManager.init();
+        ResourceManager.init();
         currentIndex = -1;
         StageDataManager.OnApplicationLoaded();
 
@@ -239,11 +239,11 @@ public class GameMockData : MonoBehaviour {
     public static LoadTask GetMercenaryLoadTask1(MercenaryType type) {
         switch (type) {
             case MercenaryType.Hereiti:
-                return LanrinixResourceManager.loadTalkHereiti;
+                return ResourceManager.loadTalkHereiti;
             case MercenaryType.Gurney:
-                return LanrinixResourceManager.loadTalkGurney;
+                return ResourceManager.loadTalkGurney;
             case MercenaryType.Leila:
-                return LanrinixResourceManager.loadTalkLeila;
+                return ResourceManager.loadTalkLeila;
             default:
                 return null;
 
@@ -253,27 +253,27 @@ public class GameMockData : MonoBehaviour {
     public static LoadTask GetMercenaryLoadTask(string name) {
         switch (name) {
             case "Leila":
-                return LanrinixResourceManager.loadTalkLeila;
+                return ResourceManager.loadTalkLeila;
             case "Ynali":
-                return LanrinixResourceManager.loadTalkYnali;
+                return ResourceManager.loadTalkYnali;
             case "Theodore":
-                return LanrinixResourceManager.loadTalkTheodore;
+                return ResourceManager.loadTalkTheodore;
             case "Quine":
-                return LanrinixResourceManager.loadTalkQuine;
+                return ResourceManager.loadTalkQuine;
             case "Gurney":
-                return LanrinixResourceManager.loadTalkGurney;
+                return ResourceManager.loadTalkGurney;
             case "Hanegan":
-                return LanrinixResourceManager.loadTalkHanegan;
+                return ResourceManager.loadTalkHanegan;
             case "Asathra":
-                return LanrinixResourceManager.loadTalkAsathra;
+                return ResourceManager.loadTalkAsathra;
             case "Jagota":
-                return LanrinixResourceManager.loadTalkJagota;
+                return ResourceManager.loadTalkJagota;
             case "Hereiti":
-                return LanrinixResourceManager.loadTalkHereiti;
+                return ResourceManager.loadTalkHereiti;
             case "Meredith":
-                return LanrinixResourceManager.loadTalkMeredith;
+                return ResourceManager.loadTalkMeredith;
             case "Meredith1":
-                return LanrinixResourceManager.loadTalkMeredith1;
+                return ResourceManager.loadTalkMeredith1;
             default:
                 return null;
 

@@ -32,13 +32,13 @@ public class PreTalkControllItem : CControllItem {
         taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
 
 
-        LanrinixResourceManager.AddTask(taskToLoad);
+        ResourceManager.AddTask(taskToLoad);
     }
 
     public override IEnumerator LoadResource() {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
-        LanrinixResourceManager.DoLoad();
+        ResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

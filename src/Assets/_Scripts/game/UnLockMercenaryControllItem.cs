@@ -24,7 +24,7 @@ public class UnLockMercenaryControllItem : CControllItem {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
 
-        LanrinixResourceManager.DoLoad();
+        ResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

@@ -725,7 +725,7 @@ public abstract class BaseLevel
 
                 UnityEngine.Object.Destroy(poolNodeGo);
 
-                LanrinixResourceManager.DoReleaseAll();
+                ResourceManager.DoReleaseAll();
                 SingletonMonoBehaviour<InGameRoot>.instance.levelManager.gameObject.SetActive(false);
                 SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.gameObject.SetActive(false);
                 SingletonMonoBehaviour<InGameRoot>.instance.levelManager.DoPause();

@@ -147,7 +147,7 @@ public class GunData
         int level = gunLevel[RuntimeProfile.currentGunID];
         WeaponProperty prop =currentWeapon.getProperty(level);
 
-        if(RuntimeProfile.currentGunID==12)
+        if(RuntimeProfile.currentGunID==(int)GunType.TalosInferno)
         {
             return prop.fRate*10;
         }
@@ -287,18 +287,18 @@ public class GunData
         }
 
         int fromMax = gunsBullet[RuntimeProfile.currentGunID];
-        int num = gunClipMaxBullet - gunsClipBullet[RuntimeProfile.currentGunID];
-        int num2 = 0;
-        if (fromMax <= num)
+        int clipSpace = gunClipMaxBullet - gunsClipBullet[RuntimeProfile.currentGunID];
+        int loaded = 0;
+        if (fromMax <= clipSpace)
         {
-            num2 = fromMax;
+            loaded = fromMax;
         }
         else
         {
-            num2 = num;
+            loaded = clipSpace;
         }
-        gunsBullet[RuntimeProfile.currentGunID] -= num2;
-        gunsClipBullet[RuntimeProfile.currentGunID] += num2;
+        gunsBullet[RuntimeProfile.currentGunID] -= loaded;
+        gunsClipBullet[RuntimeProfile.currentGunID] += loaded;
 
         SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.topbar.RefreshGunBullet();
     }
@@ -325,7 +325,7 @@ public class GunData
     public static float gunDamageInGame()
     {
         float power=gunDamage();
-        if(RuntimeProfile.currentGunID==12)
+        if(RuntimeProfile.currentGunID==(int)GunType.TalosInferno)
         {
             power*=10;
         }

@@ -56,10 +56,9 @@ public class FireDamageCalulater : MonoBehaviour
 
 	public void UpdateGunLight()
 	{
-		CShowDismissState cShowDismissState = this.lightState;
-		if (cShowDismissState != CShowDismissState.Dismissing)
+		if (this.lightState != CShowDismissState.Dismissing)
 		{
-			if (cShowDismissState == CShowDismissState.Showing)
+			if (this.lightState == CShowDismissState.Showing)
 			{
 				this.intensity += Time.deltaTime * 2f;
 				if (this.intensity > 4f)
@@ -117,8 +116,8 @@ public class FireDamageCalulater : MonoBehaviour
 		if (this.isAddInfernoDamage)
 		{
 			this.isAddInfernoDamage = false;
-			bool flag = InGameRoot.instance.chooseGun.currentGun.StartFire();
-			if (flag)
+			bool isFireStarted = InGameRoot.instance.chooseGun.currentGun.StartFire();
+			if (isFireStarted)
 			{
 				this.fireBeginTime = Time.time;
 				this.isFireLast = false;

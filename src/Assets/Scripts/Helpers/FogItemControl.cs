@@ -44,24 +44,24 @@ public class FogItemControl : MonoBehaviour
 	{
 		this.sprite.SetImageRegion(InGameRoot.instance.mistLevel.GetMistRegion());
 		this.currentLiveTime = this.timeToLive;
-		bool flag = false;
+		bool isFirstShow = false;
 		if (this.isFirstShowTag && !this.isFirstShowUsed)
 		{
-			flag = true;
+			isFirstShow = true;
 			this.isFirstShowUsed = true;
 		}
-		if (flag)
+		if (isFirstShow)
 		{
 			this.color.a = 1f;
-			float num = UnityEngine.Random.Range(-0.7f * this.distance, 0.7f * this.distance);
-			float num2 = this.timeToLive * Mathf.Abs(num - this.distance) / (2f * this.distance);
-			this.tween.from = num * Vector3.right;
+			float startX = UnityEngine.Random.Range(-0.7f * this.distance, 0.7f * this.distance);
+			float duration = this.timeToLive * Mathf.Abs(startX - this.distance) / (2f * this.distance);
+			this.tween.from = startX * Vector3.right;
 			this.tween.to = Vector3.right * this.distance;
-			this.tween.duration = num2;
+			this.tween.duration = duration;
 			this.tween.ResetPlay();
 			this.tween.ResetFactor();
 			this.tween.Play(true);
-			this.currentLiveTime = num2;
+			this.currentLiveTime = duration;
 		}
 		else
 		{
@@ -76,14 +76,13 @@ public class FogItemControl : MonoBehaviour
 
 	private void Update()
 	{
-		CShowDismissState cShowDismissState = this.state;
-		if (cShowDismissState != CShowDismissState.Dismissing)
+		if (this.state != CShowDismissState.Dismissing)
 		{
-			if (cShowDismissState != CShowDismissState.Showing)
+			if (this.state != CShowDismissState.Showing)
 			{
-				if (cShowDismissState != CShowDismissState.Dismiss)
+				if (this.state != CShowDismissState.Dismiss)
 				{
-					if (cShowDismissState == CShowDismissState.Show)
+					if (this.state == CShowDismissState.Show)
 					{
 						this.currentLiveTime -= Time.deltaTime;
 						if (this.currentLiveTime < 2f)

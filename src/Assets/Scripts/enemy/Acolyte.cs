@@ -10,7 +10,7 @@ public class Acolyte : AbsEnemy
 	public override void attack ()
 	{
 		this.attackCount = 0;
-		this.setAction (7);
+		this.setAction (Constant.IAAttack);
 	}
 	//预先定义一下在场景中无法预设的数据
 	public override void BaseOnStart ()

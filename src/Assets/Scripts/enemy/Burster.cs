@@ -28,7 +28,7 @@ public class Burster : AbsEnemy
 	public override void attack ()
 	{
 		this.attackCount = 0;
-		this.setAction (7);
+		this.setAction (Constant.IAAttack);
 	}
 
 	public override void setThrowPositionAndOriginalWidth ()

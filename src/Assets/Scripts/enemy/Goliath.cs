@@ -10,7 +10,7 @@ public class Goliath : AbsEnemy
 	public override void attack ()
 	{
 		this.attackCount = 0;
-		this.setAction (7);
+		this.setAction (Constant.IAAttack);
 	}
 
 	/// <summary>

@@ -78,7 +78,7 @@ public class Hellion : AbsEnemy
 	public override void attack ()
 	{
 		this.attackCount = 0;
-		this.setAction (7);
+		this.setAction (Constant.IAAttack);
 	}
 
 	public override void setThrowPositionAndOriginalWidth ()

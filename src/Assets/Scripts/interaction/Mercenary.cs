@@ -312,10 +312,10 @@ public class Mercenary : MonoBehaviour
                     for (int k = l - 1; k >= 0; k--)
                     {
                         AbsGameObject obj = InGameRoot.instance.levelManager.currentLevel.objectList[k];
-                        if (obj.category == 0)
+                        if (obj.category == GeneralCategory.ENEMY)
                         {
                             AbsEnemy ae = obj as AbsEnemy;
-                            if (ae.enemyUpdater.state == 122)
+                            if (ae.enemyUpdater.state == EnemyState.TRANS_VISIABLE)
                             {
                                 continue;
                             }
@@ -323,7 +323,7 @@ public class Mercenary : MonoBehaviour
                             crossPoint = ae.leftBottomPoint;
                             --crossPoint.z;
                             isLand = false;
-                            if (ae.enemyUpdater.state != 21 && ae.enemyUpdater.state != 2)
+                            if (ae.enemyUpdater.state != 21 && ae.enemyUpdater.state != EnemyState.NORMAL_DYE)
                             {
 
                                 if (this.isHeadShot())
@@ -338,10 +338,10 @@ public class Mercenary : MonoBehaviour
                                 break;
                             }
                         }
-                        else if (obj.category == 1)
+                        else if (obj.category == GeneralCategory.THROW_THING)
                         {
                             ThrowObject to = obj as ThrowObject;
-                            if (to.state == 1 || to.state == 0)
+                            if (to.state == ThrowObject.STATE_FLY_DOWN || to.state == ThrowObject.STATE_FLY_UP)
                             {
                                 to.cutHp(this.dmg, true, DamageType.BulletShoot);
                                 isSucc = true;

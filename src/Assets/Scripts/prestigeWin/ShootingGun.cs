@@ -173,7 +173,7 @@ public class ShootingGun : MonoBehaviour {
 		
 		for(int i = 0, colCount = charactersInScene.Count; i < colCount; i ++){
 			AbsGameObject obj = SingletonMonoBehaviour<InGameRoot>.instance.levelManager.currentLevel.objectList[i];
-			if(obj.category != 2 && obj.category != 3 
+			if(obj.category != GameObjectCategory.Boss && obj.category != 3 
 			   && obj.isCloseTo( hitPoint, dis,dis2 )){
 				obj.handleExplosionHurt( explosionDamage, isPlayerCause );
 			}

@@ -154,17 +154,17 @@ public class SlotMenu : AbsMenu {
 		} else {
 
 			if (type == 0) {
-				int cost = 1000;
+				int cost = spinCost1;
 				if (Profile.cash < cost) {
-					MessageBox.INSTANCE.Show(-1, 0, cost, 0);
+					MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, MessageBox.TYPE_CASH, cost, 0);
 					return;
 				}
 				
 				Profile.UpdateCash(-cost);
 			} else {
-				int cost = 5;
+				int cost = spinCost2;
 				if (Profile.gold < cost) {
-					MessageBox.INSTANCE.Show(-1, 1, cost, 0);
+					MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, MessageBox.TYPE_GOLD, cost, 0);
 					return;
 				}
 				

@@ -6,7 +6,7 @@ public class SlotMenuController : MonoBehaviour {
 
 		Menu.SetTouchable(false);
 
-		Menu.targetMenu = 0;
+		Menu.targetMenu = Menu.FIRSTPAGE;
 		Menu.INSTANCE.slotMenu.Hide();
 	}
 }

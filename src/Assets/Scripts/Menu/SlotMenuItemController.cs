@@ -219,7 +219,7 @@ public class SlotMenuItemController : MonoBehaviour {
 		AudioManager.INSTANCE.Play("slot_win");
 
 		int index = (int) items[lastChosenIndex].type;
-		if (index != 7) {
+		if (index != (int)SlotItemType.BIGWIN) {
 			spinGets[index] += items[lastChosenIndex].num;
 		}
 		

@@ -8,7 +8,7 @@ public class TopbarController : MonoBehaviour {
 		}
 		
 		int nowMenu = Menu.nowMenu;
-		if (nowMenu == 2) {
+		if (nowMenu == Menu.SHOP) {
 			int type = Constants.SHOP_CHECKED_TYPE;
 			if (type != 2) {
 				Menu.INSTANCE.shopMenu.SetCheckedType(2);
@@ -17,7 +17,7 @@ public class TopbarController : MonoBehaviour {
 		}
 		else {
 			Menu.SetTouchable(false);
-			Menu.targetMenu = 2;
+			Menu.targetMenu = Menu.SHOP;
 			Constants.SHOP_CHECKED_TYPE = 2;
 			Menu.INSTANCE.GetMenu(nowMenu).Hide();
 		}

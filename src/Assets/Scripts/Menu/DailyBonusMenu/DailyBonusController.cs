@@ -26,7 +26,7 @@ public class DailyBonusController : MonoBehaviour {
 			Menu.INSTANCE.topbar.UpdateMoney();
 			break;
 		case 4:
-			MessageBox.INSTANCE.Show(20);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_DAILY_BONUS_FINAL);
 			break;
 		}
 	}

@@ -215,7 +215,7 @@ public class DailyTaskItem : MonoBehaviour
 					claimBtn.SetEnabled(false);
 				}
 			}
-		} else if ((int)type == 8) {
+		} else if (type == DailyTaskType.Video) {
 			int get = Constants.DAILYTASK_VIDEO_GET;
 			
 			rewardLabel.text = "reward:" + get + "G";

@@ -137,7 +137,7 @@ public class DailyTaskMenu : AbsMenu
 			int realindex = index - 4;
 			Profile.UpdateGold(Constants.DAILYTASK_MISSION_GET[realindex]);
 			GAController.recordEvent("Daiy_Task", "Missions", (realindex + 1) + "", 0);
-		} else if ((int)type == 8) {
+		} else if (type == DailyTaskType.Video) {
 			Profile.todayVideoDailyTaskWatched = false;
 			items[index].Refresh();
 			

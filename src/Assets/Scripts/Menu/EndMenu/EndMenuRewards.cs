@@ -35,7 +35,7 @@ public class EndMenuRewards : MonoBehaviour {
 			extraCashNum += taskCashNum;
 		}
 
-		if(Profile.mercenary_current == 3) {
+		if(Profile.mercenary_current == (int)MercenaryType.Hereiti) {
 			extraCashNum += (int)(taskCashNum * Constants.MercenaryCashAdd);
 		}
 
@@ -96,7 +96,7 @@ public class EndMenuRewards : MonoBehaviour {
 			preExtraCashNum += taskCashNum;
 			extraCashNum += rateCashNum;
 		}
-		if(Profile.mercenary_current == 3) {
+		if(Profile.mercenary_current == (int)MercenaryType.Hereiti) {
 			preExtraCashNum += (int)(taskCashNum * Constants.MercenaryCashAdd);
 			extraCashNum += (int)(rateCashNum * Constants.MercenaryCashAdd);
 		}

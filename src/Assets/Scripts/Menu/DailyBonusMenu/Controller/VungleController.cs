@@ -50,7 +50,7 @@ public class VungleController : MonoBehaviour {
 		}
 
 		if (MessageBox.INSTANCE != null && MessageBox.INSTANCE.gameObject != null) {
-			MessageBox.INSTANCE.Show(18);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_VUNGLE_WATCHED);
 		}
 	}
 	

@@ -76,15 +76,15 @@ public class LanrinixProfile
 			List<int> list = new List<int>();
 			if (LanrinixProfile.IsMeredithUnlock)
 			{
-				list.Add(11);
+				list.Add((int)EnemyType.Meredith);
 			}
 			if (LanrinixProfile.IsAcolyteUnlock)
 			{
-				list.Add(10);
+				list.Add((int)EnemyType.Acolyte);
 			}
 			if (LanrinixProfile.IsHuskPrimeUnlock)
 			{
-				list.Add(9);
+				list.Add((int)EnemyType.HuskPrime);
 			}
 			if (list.Count <= 0)
 			{

@@ -173,7 +173,7 @@ public class Worm : MonoBehaviour
 		for (int i = 0; i < particalNum; i++) {
 			int result = entrys [i].Update ();
 			
-			if (result == 2) {
+			if (result == Active2InActive) {
 				currentPartical--;
 			}	 
 		}

@@ -45,10 +45,10 @@ public class IconControl : IgnoreTimeScale {
 			//自己想吧  – 计算速度 
 			//push and pull
 			// dvelocity = power * delta time
-			inAlphaSpeed = A * Mathf.Sin(0.017453292f*angle);
-			inColor.a = (0.55f + 0.45f * Mathf.Cos(0.017453292f*angle));
-			outAlphaSpeed = A * Mathf.Sin(0.017453292f*(angle + 20));
-			outColor.a = (0.55f + 0.45f * Mathf.Cos(0.017453292f*(angle+ 20)));
+			inAlphaSpeed = A * Mathf.Sin(Mathf.Deg2Rad*angle);
+			inColor.a = (0.55f + 0.45f * Mathf.Cos(Mathf.Deg2Rad*angle));
+			outAlphaSpeed = A * Mathf.Sin(Mathf.Deg2Rad*(angle + 20));
+			outColor.a = (0.55f + 0.45f * Mathf.Cos(Mathf.Deg2Rad*(angle+ 20)));
 		}
 	}
 	

@@ -206,8 +206,7 @@ public class SlotMenu : AbsMenu {
 
 	public static int newAchieveCount {
 		get {
-			int count = Profile.todayFreeSpin1 + Profile.todayFreeSpin2;
-			return count;
+			return Profile.todayFreeSpin1 + Profile.todayFreeSpin2;
 		}
 	}
 }

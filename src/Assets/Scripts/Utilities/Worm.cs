@@ -108,10 +108,10 @@ public class Worm : MonoBehaviour
 		obj.AddComponent<MeshRenderer> ();
 		
 		Mesh mesh = new Mesh ();
-		filter = (MeshFilter)(obj.GetComponent<MeshFilter> ());
+		filter = obj.GetComponent<MeshFilter> ();
 		filter.mesh = mesh;
 		
-		((MeshRenderer)(obj.GetComponent<MeshRenderer> ())).sharedMaterial = mat;
+		obj.GetComponent<MeshRenderer> ().sharedMaterial = mat;
 		
 		mesh1 = obj;
 	}

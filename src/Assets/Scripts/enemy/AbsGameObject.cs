@@ -497,7 +497,6 @@ public abstract class AbsGameObject : AbsBaseObject
             ani.SetTimeFrames (frameTime, backUpFrameTime);
 		}
 		updateColliderCenter (scale);
-		FrameSequences tmp = ani.sequences;
 	}
 
 

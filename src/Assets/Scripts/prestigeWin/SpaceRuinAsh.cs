@@ -38,19 +38,19 @@ public class SpaceRuinAsh : IgnoreTimeScale {
 
 	//Here we born right edge outside
 	Vector3 bornPosition(){
-		float x = (((BaseMonoBehaviour)rect).transform.localPosition.x  + rect.Size.x / 2);
-		float flyad = rect.Size.y - ((BaseMonoBehaviour)sprite).rectangle.Size.y;
-		float y = ((BaseMonoBehaviour)rect).transform.localPosition.y+ UnityEngine.Random.Range(flyad/2 , -flyad/2);
+		float x = (rect.transform.localPosition.x  + rect.Size.x / 2);
+		float flyad = rect.Size.y - sprite.rectangle.Size.y;
+		float y = rect.transform.localPosition.y+ UnityEngine.Random.Range(flyad/2 , -flyad/2);
 		
 		return new Vector3(x,y,0);
 	}
 	
 	//Here we destry left edge outside
 	Vector3 destryPosition(){
-		float flyad = rect.Size.x - ((BaseMonoBehaviour)sprite).rectangle.Size.x;
-		float x = ((BaseMonoBehaviour)rect).transform.localPosition.x - flyad/2 + UnityEngine.Random.Range(50,-50);
+		float flyad = rect.Size.x - sprite.rectangle.Size.x;
+		float x = rect.transform.localPosition.x - flyad/2 + UnityEngine.Random.Range(50,-50);
 		//在上下剪辑精灵弹道
-		float y = ((BaseMonoBehaviour)rect).transform.localPosition.y + UnityEngine.Random.Range(rect.Size.y / 2 , -rect.Size.y / 2);
+		float y = rect.transform.localPosition.y + UnityEngine.Random.Range(rect.Size.y / 2 , -rect.Size.y / 2);
 		return new Vector3 ( x,y,0);
 	}
 	

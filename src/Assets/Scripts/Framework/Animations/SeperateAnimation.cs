@@ -254,7 +254,7 @@ public class SeperateAnimation : IgnoreTimeScale {
 	public int[] currentTimeArray{
 		get{
 			if (_currentTimeArray == null && currentSequence != null && timeFrames!=null) {
-				bool a = timeFrames.TryGetValue(currentSequence.name, out _currentTimeArray);
+				timeFrames.TryGetValue(currentSequence.name, out _currentTimeArray);
 			}
 			return _currentTimeArray;
 		}

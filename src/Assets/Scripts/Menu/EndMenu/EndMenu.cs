@@ -101,7 +101,6 @@ public class EndMenu : MonoBehaviour
 			}
 		}
 		else if(StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE && RuntimeProfile.isMissionComplete) {
-			System.Collections.Generic.Dictionary<string, string> tp = new System.Collections.Generic.Dictionary<string, string>();
 			CountlyController.recordEvent("bonus_mission");
 		}
 		

@@ -47,39 +47,38 @@ public class LoadTask
 	{
 		if (!this.isAsset)
 		{
-			UnityEngine.Object @object = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
-			GameObject gameObject = @object as GameObject;
+			UnityEngine.Object asset = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
 			if (ResourceManager.allResources.ContainsKey(this.name))
 			{
-				ResourceManager.allResources[this.name] = @object;
+				ResourceManager.allResources[this.name] = asset;
 			}
 			else
 			{
-				ResourceManager.allResources.Add(this.name, @object);
+				ResourceManager.allResources.Add(this.name, asset);
 			}
 		}
 		else
 		{
-			UnityEngine.Object @object = null;
+			UnityEngine.Object asset = null;
 			try
 			{
-				@object = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
+				asset = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
 			}
 			catch (Exception)
 			{
 				Debug.Log("Load Error " + this.name);
 			}
-			if (@object == null)
+			if (asset == null)
 			{
 				Debug.LogError("!! " + this.name);
 			}
 			if (ResourceManager.allResources.ContainsKey(this.name))
 			{
-				ResourceManager.allResources[this.name] = @object;
+				ResourceManager.allResources[this.name] = asset;
 			}
 			else
 			{
-				ResourceManager.allResources.Add(this.name, @object);
+				ResourceManager.allResources.Add(this.name, asset);
 			}
 		}
 	}

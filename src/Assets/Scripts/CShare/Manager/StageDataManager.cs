@@ -146,9 +146,9 @@ public class StageDataManager
         }
         else if (type == LevelLineType.LEVEL_RANDOM_LINE) {//pre words
             stage.levelEvtabexType = type;
-            GameWordItem temp = GameWordManger.INSTANCE.RandomPreWord();
-            GameWordItem temp1 = GameWordManger.INSTANCE.GetWordDescription((LevelMode)temp.levelMode);
-            stage.Set(temp1,temp);
+            GameWordItem preWord = GameWordManger.INSTANCE.RandomPreWord();
+            GameWordItem modeDescription = GameWordManger.INSTANCE.GetWordDescription((LevelMode)preWord.levelMode);
+            stage.Set(modeDescription,preWord);
         }
         else {//boss	
             GameWordItem play = GameWordManger.INSTANCE.GetWordDescription(LevelMode.LEVEL_BOSS);

@@ -19,7 +19,7 @@ public class BgSettor : IgnoreTimeScale
 	{
 		for (int i = 0; i < this.datas.Length; i++)
 		{
-			if (((UnityEngine.Object)this.datas[i]).name.Equals(name))
+			if (this.datas[i].name.Equals(name))
 			{
 				return this.datas[i];
 			}
@@ -61,69 +61,69 @@ public class BgSettor : IgnoreTimeScale
 
 	public void SetMapBg(MapType mapType)
 	{
-		string text = string.Empty;
+		string mapName = string.Empty;
 		switch (mapType)
 		{
 		case MapType.BG_Road:
-			text = "spaceroad";
+			mapName = "spaceroad";
 			break;
 		case MapType.BG_Omega:
-			text = "spaceomega";
+			mapName = "spaceomega";
 			break;
 		case MapType.BG_Host:
-			text = "spacehost";
+			mapName = "spacehost";
 			break;
 		case MapType.BG_Mine:
-			text = "spacemine";
+			mapName = "spacemine";
 			break;
 		case MapType.BG_Ruins:
-			text = "spaceruins";
+			mapName = "spaceruins";
 			break;
 		case MapType.BG_Room:
-			text = "spaceroom";
+			mapName = "spaceroom";
 			break;
 		case MapType.BG_Halo:
-			text = "spacehalo";
+			mapName = "spacehalo";
 			break;
 		}
-		this.currentData = this.getBg(text);
-		Texture2D value = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>(this.currentData.texture1);
-		Texture2D value2 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>(this.currentData.texture2);
-		this.currentData.mat1.SetTexture("_MainTex", value);
-		this.currentData.mat2.SetTexture("_MainTex", value2);
-		text = string.Empty;
+		this.currentData = this.getBg(mapName);
+		Texture2D texture1 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>(this.currentData.texture1);
+		Texture2D texture2 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>(this.currentData.texture2);
+		this.currentData.mat1.SetTexture("_MainTex", texture1);
+		this.currentData.mat2.SetTexture("_MainTex", texture2);
+		mapName = string.Empty;
 	}
 
 	public GameObject CreateSceneObject(MapType mapType)
 	{
 		if (BgSettor.cachedSceneObject == null)
 		{
-			string text = string.Empty;
+			string mapName = string.Empty;
 			switch (mapType)
 			{
 			case MapType.BG_Road:
-				text = "spaceroad";
+				mapName = "spaceroad";
 				break;
 			case MapType.BG_Omega:
-				text = "spaceomega";
+				mapName = "spaceomega";
 				break;
 			case MapType.BG_Host:
-				text = "spacehost";
+				mapName = "spacehost";
 				break;
 			case MapType.BG_Mine:
-				text = "spacemine";
+				mapName = "spacemine";
 				break;
 			case MapType.BG_Ruins:
-				text = "spaceruins";
+				mapName = "spaceruins";
 				break;
 			case MapType.BG_Room:
-				text = "spaceroom";
+				mapName = "spaceroom";
 				break;
 			case MapType.BG_Halo:
-				text = "spacehalo";
+				mapName = "spacehalo";
 				break;
 			}
-			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(LanrinixResourceManager.allResources[text + "_add"]) as GameObject);
+			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(LanrinixResourceManager.allResources[mapName + "_add"]) as GameObject);
 		}
 		return BgSettor.cachedSceneObject;
 	}
@@ -144,9 +144,9 @@ public class BgSettor : IgnoreTimeScale
 		gameObject.transform.localPosition = UnityEngine.Vector3.back;
 		Helper.SetChildLayer(gameObject, "GameBg");
 		GameAudioAssist.bgSource = Helper.GetComponents<AudioSource>(gameObject);
-		int num = GameAudioAssist.bgSource.Length;
-		GameAudioAssist.volum = new float[num];
-		for (int i = 0; i < num; i++)
+		int count = GameAudioAssist.bgSource.Length;
+		GameAudioAssist.volum = new float[count];
+		for (int i = 0; i < count; i++)
 		{
 			GameAudioAssist.volum[i] = GameAudioAssist.bgSource[i].volume;
 		}

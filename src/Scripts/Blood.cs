@@ -13,7 +13,7 @@ public class Blood : AbsBaseObject
 	{
 		if (!this.frameTime.ContainsKey("r"))
 		{
-			int[] value = new int[]
+			int[] frames = new int[]
 			{
 				1,
 				1,
@@ -36,7 +36,7 @@ public class Blood : AbsBaseObject
 				1,
 				1
 			};
-			this.frameTime.Add("r", value);
+			this.frameTime.Add("r", frames);
 			this.commonSprite = (base.GetComponent(typeof(SeperateAnimationSingle)) as SeperateAnimationSingle);
 			this.horizonSprite = (this.subBlood.GetComponent(typeof(SeperateAnimationSingle)) as SeperateAnimationSingle);
 			this.commonSprite.delegateSequenceEnd = delegate(string s)
@@ -50,7 +50,7 @@ public class Blood : AbsBaseObject
 				this.horizonSprite.gameObject.SetActive(false);
 			};
 			Dictionary<string, int[]> dictionary = new Dictionary<string, int[]>();
-			int[] value2 = new int[]
+			int[] horizontalFrames = new int[]
 			{
 				1,
 				1,
@@ -70,7 +70,7 @@ public class Blood : AbsBaseObject
 				1,
 				1
 			};
-			int[] value3 = new int[]
+			int[] verticalFrames = new int[]
 			{
 				1,
 				1,
@@ -93,8 +93,8 @@ public class Blood : AbsBaseObject
 				1,
 				1
 			};
-			dictionary.Add("h", value2);
-			dictionary.Add("v", value3);
+			dictionary.Add("h", horizontalFrames);
+			dictionary.Add("v", verticalFrames);
 			this.horizonSprite.SetTimeFrames(dictionary);
 		}
 	}

@@ -30,17 +30,17 @@ public class BloodText : MonoBehaviour
 	public void show(Vector3 beginPosition, float number)
 	{
 		this.scaleF = 21f;
-		float num = GunData.gunDamage();
+		float gunDamage = GunData.gunDamage();
 		this.color.r = 1f;
 		this.color.g = 1f;
 		this.color.b = 1f;
 		this.color.a = 1f;
-		bool flag = false;
-		if (number > num * 2f)
+		bool isBigHit = false;
+		if (number > gunDamage * 2f)
 		{
 			this.decreaseCounter = 30;
 			this.scaleF = 32f;
-			flag = true;
+			isBigHit = true;
 		}
 		else
 		{
@@ -53,18 +53,18 @@ public class BloodText : MonoBehaviour
 		base.gameObject.SetActive(true);
 		this.alpha = 1f;
 		this.position = beginPosition;
-		this.position.x = this.position.x + (float)UnityEngine.Random.Range(-10, 10);
+		this.position.x = this.position.x + UnityEngine.Random.Range(-10, 10);
 		this.position.y = this.position.y + 15f;
 		this.label.color = this.color;
 		base.gameObject.transform.position = this.position;
 		this.des = this.position;
-		if (flag)
+		if (isBigHit)
 		{
-			this.des.y = this.des.y + (float)UnityEngine.Random.Range(30, 40);
+			this.des.y = this.des.y + UnityEngine.Random.Range(30, 40);
 		}
 		else
 		{
-			this.des.y = this.des.y + (float)UnityEngine.Random.Range(10, 20);
+			this.des.y = this.des.y + UnityEngine.Random.Range(10, 20);
 		}
 	}
 

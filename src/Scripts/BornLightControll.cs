@@ -64,9 +64,9 @@ public class BornLightControll : MonoBehaviour
 		}
 		this.state = CShowDismissState.Dismiss;
 		Component[] components = Helper.GetComponents(base.gameObject, typeof(Sprite));
-		int num = components.Length;
-		this.bg = new Sprite[num];
-		for (int i = 0; i < num; i++)
+		int count = components.Length;
+		this.bg = new Sprite[count];
+		for (int i = 0; i < count; i++)
 		{
 			this.bg[i] = (components[i] as Sprite);
 		}
@@ -91,12 +91,12 @@ public class BornLightControll : MonoBehaviour
 			if (Time.time - this.lastTime > 0.1f)
 			{
 				this.lastTime = Time.time;
-				int num = 0;
+				int row = 0;
 				for (int i = 0; i < this.bg.Length; i++)
 				{
-					this.bg[i].SetColor(1f, 1f, 1f, BornLightControll.alphas[num][this.index]);
-					num++;
-					num %= BornLightControll.alphas.Length;
+					this.bg[i].SetColor(1f, 1f, 1f, BornLightControll.alphas[row][this.index]);
+					row++;
+					row %= BornLightControll.alphas.Length;
 				}
 				this.index++;
 				if (this.index >= BornLightControll.alphas[0].Length)

@@ -35,10 +35,10 @@ public class BulletLine : MonoBehaviour
 	private void Update()
 	{
 		this.currentTime += Time.deltaTime;
-		float num = (this.timeToLive - this.currentTime) / this.timeToLive;
-		if (num < 0.3f)
+		float lifeLeft = (this.timeToLive - this.currentTime) / this.timeToLive;
+		if (lifeLeft < 0.3f)
 		{
-			this.alpha = num / 0.3f;
+			this.alpha = lifeLeft / 0.3f;
 		}
 		else
 		{
@@ -46,9 +46,9 @@ public class BulletLine : MonoBehaviour
 		}
 		this.color.a = this.alpha;
 		this.render.material.SetColor("_TintColor", this.color);
-		float num2 = this.currentTime / this.timeToLive;
-		float num3 = 1f - num2;
-		base.transform.position = num3 * num3 * num3 * this.p1 + 3f * num3 * num3 * num2 * (this.p1 + this.p1out) + 3f * num3 * num2 * num2 * (this.p2 + this.p2in) + num2 * num2 * num2 * this.p2;
+		float t = this.currentTime / this.timeToLive;
+		float oneMinusT = 1f - t;
+		base.transform.position = oneMinusT * oneMinusT * oneMinusT * this.p1 + 3f * oneMinusT * oneMinusT * t * (this.p1 + this.p1out) + 3f * oneMinusT * t * t * (this.p2 + this.p2in) + t * t * t * this.p2;
 		if (this.currentTime >= this.timeToLive)
 		{
 			Pool.INSTANCE.Free(base.gameObject);

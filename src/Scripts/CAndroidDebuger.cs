@@ -2,22 +2,22 @@ using System.Collections.Generic;
 
 public class CAndroidDebuger
 {
-	public static List<string> pake = new List<string>();
+	public static List<string> loggedTags = new List<string>();
 
 	public static void Log(string tag)
 	{
-		int count = CAndroidDebuger.pake.Count;
-		bool flag = false;
+		int count = CAndroidDebuger.loggedTags.Count;
+		bool found = false;
 		for (int i = 0; i < count; i++)
 		{
-			if (CAndroidDebuger.pake[i] == tag)
+			if (CAndroidDebuger.loggedTags[i] == tag)
 			{
-				flag = true;
+				found = true;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
-			CAndroidDebuger.pake.Add(tag);
+			CAndroidDebuger.loggedTags.Add(tag);
 		}
 	}
 

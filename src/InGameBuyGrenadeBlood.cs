@@ -134,8 +134,8 @@ public class InGameBuyGrenadeBlood : MonoBehaviour
 			this.tweenScale[0].transform.localScale = this.tweenScale[0].to;
 			this.tweenScale[0].ResetStart();
 			this.tweenScale[0].Play(true);
-			this.tweenLabelNumber[0].from = (float)this.showGrenadeNum;
-			this.tweenLabelNumber[0].to = (float)Profile.grenadeNum;
+			this.tweenLabelNumber[0].from = this.showGrenadeNum;
+			this.tweenLabelNumber[0].to = Profile.grenadeNum;
 			this.tweenLabelNumber[0].ResetFactor();
 			this.tweenLabelNumber[0].ResetStart();
 			this.tweenLabelNumber[0].Play(true);
@@ -147,8 +147,8 @@ public class InGameBuyGrenadeBlood : MonoBehaviour
 			this.tweenScale[1].transform.localScale = this.tweenScale[1].to;
 			this.tweenScale[1].ResetStart();
 			this.tweenScale[1].Play(true);
-			this.tweenLabelNumber[1].from = (float)this.showBloodNum;
-			this.tweenLabelNumber[1].to = (float)Profile.bloodboxNum;
+			this.tweenLabelNumber[1].from = this.showBloodNum;
+			this.tweenLabelNumber[1].to = Profile.bloodboxNum;
 			this.tweenLabelNumber[1].ResetFactor();
 			this.tweenLabelNumber[1].ResetStart();
 			this.tweenLabelNumber[1].Play(true);

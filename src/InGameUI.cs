@@ -20,9 +20,9 @@ public class InGameUI : MonoBehaviour
 	private void Awake()
 	{
 		Component[] components = Helper.GetComponents(base.gameObject, typeof(Collider));
-		int num = components.Length;
-		this.allColliders = new Collider[num];
-		for (int i = 0; i < num; i++)
+		int count = components.Length;
+		this.allColliders = new Collider[count];
+		for (int i = 0; i < count; i++)
 		{
 			this.allColliders[i] = (components[i] as Collider);
 		}

@@ -113,15 +113,15 @@ public class LevelResourceLoader : MonoBehaviour
 		}
 		for (int i = 0; i < count; i++)
 		{
-			List<DivisionLine> obj = list[i].behaviours;
-			int count2 = obj.Count;
+			List<DivisionLine> behaviours = list[i].behaviours;
+			int count2 = behaviours.Count;
 			EnemyType type = list[i].type;
 			SingletonMonoBehaviour<InGameRoot>.instance.levelManager.enemyLoaded.Add(CBundleResourcesManager.INSTANCE.loadEnemyResources(type));
 			for (int j = 0; j < count2; j++)
 			{
-				if (obj[j].lineType == 0)
+				if (behaviours[j].lineType == 0)
 				{
-					if ((int)type == 0 || type == EnemyType.Husk2)
+					if (type == EnemyType.Husk1 || type == EnemyType.Husk2)
 					{
 						continue;
 					}
@@ -136,11 +136,11 @@ public class LevelResourceLoader : MonoBehaviour
 
 	public void OnBundleLoaded()
 	{
-		Texture2D value = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("HumanHand_Tex");
-		Texture2D value2 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("BRDF_light_Tex");
-		Texture2D value3 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("GunFlash_Tex");
-		Texture2D value4 = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("GunSmoke_Tex");
-		if (value == null)
+		Texture2D handTex = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("HumanHand_Tex");
+		Texture2D brdfTex = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("BRDF_light_Tex");
+		Texture2D gunFlashTex = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("GunFlash_Tex");
+		Texture2D gunSmokeTex = CBundleResourcesManager.INSTANCE.GetValue<Texture2D>("GunSmoke_Tex");
+		if (handTex == null)
 		{
 			CAndroidDebuger.Log("handTexture");
 		}
@@ -148,12 +148,12 @@ public class LevelResourceLoader : MonoBehaviour
 		SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1 = new Transform[count];
 		for (int i = 0; i < count; i++)
 		{
-			GameObject gameObject = CBundleResourcesManager.CreateGunFromBundle(this.loadList[i].name, value2, value, value3, this.fire, value4, this.gunFireParticle);
-			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1[i] = gameObject.transform;
-			gameObject.transform.parent = SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.transform;
-			Helper.SetChildLayer(gameObject, "Gun");
+			GameObject gun = CBundleResourcesManager.CreateGunFromBundle(this.loadList[i].name, brdfTex, handTex, gunFlashTex, this.fire, gunSmokeTex, this.gunFireParticle);
+			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1[i] = gun.transform;
+			gun.transform.parent = SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.transform;
+			Helper.SetChildLayer(gun, "Gun");
 		}
-		if (value != null)
+		if (handTex != null)
 		{
 		}
 	}
@@ -258,19 +258,19 @@ public class LevelResourceLoader : MonoBehaviour
 		{
 			list.Add((GunType)Profile.secondary_weapon);
 		}
-		List<BundleItem> list2 = new List<BundleItem>();
+		List<BundleItem> bundles = new List<BundleItem>();
 		for (int i = 0; i < list.Count; i++)
 		{
 			BundleItem item = CBundleResourcesManager.INSTANCE.LoadGunResources(list[i]);
-			list2.Add(item);
+			bundles.Add(item);
 		}
-		return list2;
+		return bundles;
 	}
 
 	public AbsEnemy GetEnemy(string name)
 	{
-		int num = this.Enemys.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.Enemys.Length;
+		for (int i = 0; i < count; i++)
 		{
 			if (this.Enemys[i].objName.Equals(name))
 			{

@@ -59,13 +59,13 @@ public class PauseMenu : IgnoreTimeScale
 	{
 		base.gameObject.SetActive(true);
 		this.itemNode.SetActive(true);
-		int num = this.tweenAlpha.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.tweenAlpha.Length;
+		for (int i = 0; i < count; i++)
 		{
 			this.tweenAlpha[i].from = 0f;
 			this.tweenAlpha[i].to = 1f;
 			this.tweenAlpha[i].duration = 0.3f;
-			this.tweenAlpha[i].delay = (float)i * 0.05f;
+			this.tweenAlpha[i].delay = i * 0.05f;
 			this.tweenAlpha[i].ResetStart();
 			this.tweenAlpha[i].ResetFactor();
 			this.tweenAlpha[i].Play(true);
@@ -79,7 +79,7 @@ public class PauseMenu : IgnoreTimeScale
 		this.bgAlphaTween.Play(true);
 		this.bgAlphaTween.onFinished = null;
 		this.tweenAlpha[this.tweenAlpha.Length - 1].onFinished = null;
-		this.tweenAlpha[num - 1].onFinished = delegate(UITweener uit)
+		this.tweenAlpha[count - 1].onFinished = delegate(UITweener uit)
 		{
 			SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.SetClick(true);
 			InGameRoot.state = InGameState.PauseMenu;
@@ -89,12 +89,12 @@ public class PauseMenu : IgnoreTimeScale
 
 	private void Dismiss(Action dismissAction, bool isGotoEditUI)
 	{
-		int num = this.tweenAlpha.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.tweenAlpha.Length;
+		for (int i = 0; i < count; i++)
 		{
 			this.tweenAlpha[i].from = 1f;
 			this.tweenAlpha[i].to = 0f;
-			this.tweenAlpha[i].delay = (float)i * 0.05f;
+			this.tweenAlpha[i].delay = i * 0.05f;
 			this.tweenAlpha[i].duration = 0.5f;
 			this.tweenAlpha[i].ResetStart();
 			this.tweenAlpha[i].ResetFactor();
@@ -110,7 +110,7 @@ public class PauseMenu : IgnoreTimeScale
 			this.bgAlphaTween.ResetStart();
 			this.bgAlphaTween.Play(true);
 			this.bgAlphaTween.onFinished = null;
-			this.tweenAlpha[num - 1].onFinished = delegate(UITweener tween)
+			this.tweenAlpha[count - 1].onFinished = delegate(UITweener tween)
 			{
 				base.gameObject.SetActive(false);
 				if (dismissAction != null)
@@ -121,7 +121,7 @@ public class PauseMenu : IgnoreTimeScale
 		}
 		else
 		{
-			this.tweenAlpha[num - 1].onFinished = delegate(UITweener tween)
+			this.tweenAlpha[count - 1].onFinished = delegate(UITweener tween)
 			{
 				this.itemNode.gameObject.SetActive(false);
 				this.editUINode.SetActive(true);
@@ -165,8 +165,8 @@ public class PauseMenu : IgnoreTimeScale
 
 	public void ExitGameDirect()
 	{
-		GameObject gameObject = GameObject.Find("PoolNode");
-		UnityEngine.Object.Destroy(gameObject);
+		GameObject poolNode = GameObject.Find("PoolNode");
+		UnityEngine.Object.Destroy(poolNode);
 		GunData.UnloadBullet();
 		Profile.UpdateWeapon();
 		Profile.UpdateArmor();

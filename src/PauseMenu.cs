@@ -153,7 +153,7 @@ public class PauseMenu : IgnoreTimeScale
 			return;
 		}
 		InGameRoot.state = InGameState.ExitGame;
-		MessageBox.INSTANCE.Show(120, 0, 0, 0, base.gameObject);
+		MessageBox.INSTANCE.Show(MessageBox.TAG_EXIT_FROM_PAUSE, 0, 0, 0, base.gameObject);
 		AudioManager.INSTANCE.Play("blue_btn");
 		PlayerPrefs.SetFloat("moveSensitivity", Profile.moveSensitivity);
 	}

@@ -5,7 +5,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void AcceptClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 1;
+		Menu.targetMenu = Menu.READY;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPMissionAccept);
@@ -27,7 +27,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void ShopClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 2;
+		Menu.targetMenu = Menu.SHOP;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPShop);
@@ -36,7 +36,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void MercenaryClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 3;
+		Menu.targetMenu = Menu.MERCENARY;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPMercenary);
@@ -45,7 +45,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void WeaponClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 4;
+		Menu.targetMenu = Menu.WEAPON;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPWeapon);
@@ -54,7 +54,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void MoreClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 5;
+		Menu.targetMenu = Menu.MORE;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPAchievemnt);
@@ -63,7 +63,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void DailytaskClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 6;
+		Menu.targetMenu = Menu.DAILYTASK;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPDailyTask);
@@ -72,7 +72,7 @@ public class FirstpageMenuController : MonoBehaviour {
 	public void SlotClick()
 	{
 		Menu.SetTouchable(false);
-		Menu.targetMenu = 7;
+		Menu.targetMenu = Menu.SLOT;
 		Menu.INSTANCE.firstpageMenu.Hide();
 		
 		HelpController.SetShown(HelpType.FPSlot);

@@ -46,17 +46,17 @@ public abstract class AbsObjectBorder {
 
 
 
-		    b = new SingleBorder(0,imageName);
+		    b = new SingleBorder(SingleBorder.BORD_HEAD_BODY_SHIELD,imageName);
 			addTo(b.head, datao.head, datao.pointHash, height);
 			addTo(b.body, datao.body, datao.pointHash, height);
 			addTo(b.shield, datao.shield, datao.pointHash, height);
 
 		}else if (datao.head != null && datao.body != null) {
-			b = new SingleBorder(1,imageName);
+			b = new SingleBorder(SingleBorder.BORD_HEAD_BODY,imageName);
 			addTo(b.head, datao.head, datao.pointHash, height);
 			addTo(b.body, datao.body, datao.pointHash, height);
 		}else if (datao.body != null) {
-			b = new SingleBorder(2,imageName);
+			b = new SingleBorder(SingleBorder.BORD_BODY,imageName);
 			addTo(b.body, datao.body, datao.pointHash, height);;
 		}
 		if(b != null) {
@@ -79,7 +79,7 @@ public abstract class AbsObjectBorder {
 		int[][] pointsIn = points;
 		int[] headIndexsIn = headIndexs;
 		int[] bodyIndexin = bodyIndex;
-		SingleBorder b = new SingleBorder(1, "Fuck");
+		SingleBorder b = new SingleBorder(SingleBorder.BORD_HEAD_BODY, "Fuck");
 		int L = headIndexsIn.Length;
 		for (int i = 0; i < L; i++) {
 			int index = headIndexsIn[i];
@@ -94,7 +94,7 @@ public abstract class AbsObjectBorder {
 	}
 
 	public void addToBorders(Borders borders,int [][] points,int[] headIndexs,int[] bodyIndex,int[] shieldIndex,int originalHeight,int clipLeft, int clipTop) {
-		SingleBorder b = new SingleBorder(0, "Fuck");
+		SingleBorder b = new SingleBorder(SingleBorder.BORD_HEAD_BODY_SHIELD, "Fuck");
 		int L = headIndexs.Length;
 		for (int i = 0; i < L; i++) {
 			int index = headIndexs[i];
@@ -115,7 +115,7 @@ public abstract class AbsObjectBorder {
 	}
 
 	public void addToSimpleBorders(Borders borders,int[][] points,int[] bodyIndex,int originalHeight,int clipLeft,int clipTop) {
-		SingleBorder b = new SingleBorder(2, "Fuck");
+		SingleBorder b = new SingleBorder(SingleBorder.BORD_BODY, "Fuck");
 		int L = bodyIndex.Length;
 		for (int i = 0; i < L; i++) {
 			int index = bodyIndex[i];

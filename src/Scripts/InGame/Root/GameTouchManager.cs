@@ -226,7 +226,7 @@ public class GameTouchManager : MonoBehaviour
 			
 			SingletonMonoBehaviour<InGameRoot>.instance.ingameTutorial.FinishTutorialWithAction(CTutorialHint.PressFire,SingletonMonoBehaviour<InGameRoot>.instance.ingameTutorial.FireFinishAction);
 			
-			if( RuntimeProfile.currentGunID == 12)   //Inferno
+			if( RuntimeProfile.currentGunID == (int)GunType.TalosInferno)   //Inferno
 			{
 				SingletonMonoBehaviour<InGameRoot>.instance.fireDamagerCalculater.addInfernoDamage();
 			}else if(Time.time - lastShootTime > GunData.gunFireRateInGame() *0.001)

@@ -219,7 +219,7 @@ public abstract class AbsEnemy : AbsGameObject
         bool flag = false;
         if (isBoss)
         {
-            if (enemyUpdater.state == 14 || enemyUpdater.state == 1101 || enemyUpdater.state == 7)
+            if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
             {
                 flag = true;
             }
@@ -271,7 +271,7 @@ public abstract class AbsEnemy : AbsGameObject
         bool flag = false;
         if (isBoss)
         {
-            if (enemyUpdater.state == 14 || enemyUpdater.state == 1101 || enemyUpdater.state == 7)
+            if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
             {
                 flag = true;
             }
@@ -629,7 +629,7 @@ public abstract class AbsEnemy : AbsGameObject
     {
         if (isBoss)
         {
-            if (enemyUpdater.state == 14 || enemyUpdater.state == 7 || enemyUpdater.state == 1101)
+            if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == 7 || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START)
             {
                 enemyUpdater.CutHp(damage);
                 hp -= damage;
@@ -665,7 +665,7 @@ public abstract class AbsEnemy : AbsGameObject
                 shakeCount = 0;
             }
         }
-        else if (enemyUpdater.state != 2)
+        else if (enemyUpdater.state != EnemyState.NORMAL_DYE)
         {
             enemyUpdater.CutHp(damage);
             hp -= damage;
@@ -770,7 +770,7 @@ public abstract class AbsEnemy : AbsGameObject
 
     public override bool IsHit(float x, float y)
     {
-        if (enemyUpdater.state != 2 && enemyUpdater.state != 122)
+        if (enemyUpdater.state != EnemyState.NORMAL_DYE && enemyUpdater.state != EnemyState.TRANS_VISIABLE)
         {
             getDistanceToFootAndLeftBottom(x, y);
             string currentSequenceName = ani.currentSequenceName;
@@ -818,7 +818,7 @@ public abstract class AbsEnemy : AbsGameObject
     public bool hitWhenBoss(float x, float y, int gunType, float damage)
     {
         bool result = false;
-        if (enemyUpdater.state != 2)
+        if (enemyUpdater.state != EnemyState.BOSS_DYE)
         {
             getDistanceToFootAndLeftBottom(x, y);
             string currentSequenceName = ani.currentSequenceName;
@@ -843,7 +843,7 @@ public abstract class AbsEnemy : AbsGameObject
                 {
                     shootWhere = 1;
                 }
-                if (enemyUpdater.state == 14 || enemyUpdater.state == 1101 || enemyUpdater.state == 7)
+                if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
                 {
                     if (gunType == 0)
                     {
@@ -898,7 +898,7 @@ public abstract class AbsEnemy : AbsGameObject
 
     public bool hitWhenNoBoss(float x, float y, int gunType, float damage)
     {
-        if (enemyUpdater.state != 2 && enemyUpdater.state != 122)
+        if (enemyUpdater.state != EnemyState.NORMAL_DYE && enemyUpdater.state != EnemyState.TRANS_VISIABLE)
         {
             isHit = false;
             showBloodEffect = false;

@@ -64,7 +64,7 @@ public class BigCallBossUpdater : EnemyUpdater
     public float damp = 0.1f;
 
     public int attackCounter = 0;
-    public int attackD = (int)50;
+    public int attackD = 50;
     public float attackInterval = 300;
 
     public bool isClockDirection = false;
@@ -127,7 +127,7 @@ public class BigCallBossUpdater : EnemyUpdater
             }
         }
 
-        currentPoint = linkedPoint[6];
+        currentPoint = linkedPoint[POSITION6];
     }
 
     public override void MyUpdate()
@@ -139,19 +139,19 @@ public class BigCallBossUpdater : EnemyUpdater
         }
         switch (state)
         {
-            case 6:
+            case EnemyState.BOSS_FLY_DOWN:
                 this.counter++;
-                if (this.counter < POSITION10)
+                if (this.counter < 10)
                 {
-                    SetNextPosition(6);
-                    ChangeState(1102);
+                    SetNextPosition(POSITION6);
+                    ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
                 }
                 break;
-            case 2:
+            case EnemyState.BOSS_DYE:
                 //do die code
                 handleBossDye();
                 break;
-            case 1101:
+            case EnemyState.BOSS_CALL_ATTACK_START:
                 this.counter++;
                 if (this.counter > attackD)
                 {
@@ -160,44 +160,44 @@ public class BigCallBossUpdater : EnemyUpdater
                         if (UnityEngine.Random.Range(0f, 1f) < 0.5f)
                         {
                             SetNextPosition(POSITION1);
-                            ChangeState(14);
+                            ChangeState(EnemyState.BOSS_ENTER_WAIT_DISAPPEAR);
                         }
                         else
                         {
                             enemy.SetColor(1, 1, 1, 1);
-                            ChangeState(1106);
+                            ChangeState(EnemyState.BOSS_CALL_ATTACK_END);
                             enemy.setAction(9);
                         }
                     }
                     else
                     {
                         SetNextPosition(POSITION1);
-                        ChangeState(14);
+                        ChangeState(EnemyState.BOSS_ENTER_WAIT_DISAPPEAR);
                     }
                 }
                 break;
-            case 1106:
+            case EnemyState.BOSS_CALL_ATTACK_END:
                 this.counter++;
                 if (this.counter > 70)
                 {
-                    SetNextPosition(6);
+                    SetNextPosition(POSITION6);
                     enemy.setAction(BOSS_WONDER);
-                    ChangeState(BOSS_WONDER);
+                    ChangeState(EnemyState.BOSS_CALL_ATTACK);
                 }
                 break;
-            case 1105:
+            case EnemyState.BOSS_CLOCK_ATTACK:
                 bool result = updateZombieWithDamp(0.5f, true, DIS_MIN, DIS_MIN2);
                 if (result)
                 {
-                    ChangeState(1101);
+                    ChangeState(EnemyState.BOSS_CALL_ATTACK_START);
                     enemy.setAction(2);
                 }
                 break;
-            case 14:
+            case EnemyState.BOSS_ENTER_WAIT_DISAPPEAR:
                 result = updateZombieWithDamp(enemy.speedForward * 0.6f, true, DIS_MIN, DIS_MIN2);
                 if (result)
                 {
-                    ChangeState(BOSS_WALK_CLOCK);
+                    ChangeState(EnemyState.BOSS_ENTER_WAIT);
                     if (enemy.attackMethodNum >= 2)
                     {
                         if (UnityEngine.Random.Range(0f, 1f) < 0.5f)
@@ -215,40 +215,40 @@ public class BigCallBossUpdater : EnemyUpdater
                     }
                 }
                 break;
-            case 1102:
+            case EnemyState.BOSS_ENTER_WAIT_ENTER:
                 if (!enemy.ani.isSecondImageOn)
                 {
-                    updateZombieWithDamp(enemy.speedForward * 2, false, 0.5f, DIS_SPECIAL_MIN2);
+                    updateZombieWithDamp(enemy.speedForward * 2, false, DIS_SPECIAL_MIN, DIS_SPECIAL_MIN2);
                     this.counter++;
                     if (this.counter >= 200)
                     {
                         if (UnityEngine.Random.Range(0f, 1f) > 0.5)
                         {
                             enemy.setAction(2);
-                            ChangeState(4);
+                            ChangeState(EnemyState.BOSS_RANDOM_WAIT);
                         }
                         else
                         {
-                            ChangeState(1104);
-                            SetNextPosition(0, 5);
+                            ChangeState(EnemyState.BOSS_CALL_ATTACK_WAIT_WAIT);
+                            SetNextPosition(0, Z1);
                         }
                     }
                 }
                 break;
-            case BOSS_WALK_CLOCK:
+            case EnemyState.BOSS_ENTER_WAIT:
                 this.counter++;
                 if (this.counter > 20)
                 {
                     currentDamage = 0;
                     enemy.ani.restoreFrameDuration();
-                    SetNextPosition(6);
-                    ChangeState(1102);
+                    SetNextPosition(POSITION6);
+                    ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
                     enemy.SetColor(1, 1, 1, 1);
                 }
                 break;
-            case 4:
+            case EnemyState.BOSS_RANDOM_WAIT:
                 this.counter++;
-                if (this.counter > POSITION10)
+                if (this.counter > 10)
                 {
                     getNextDesPoint();
                     enemy.setAction(BOSS_WONDER);
@@ -256,15 +256,15 @@ public class BigCallBossUpdater : EnemyUpdater
                     double ran = UnityEngine.Random.Range(0f, 1f);
                     if (ran > 0.8f)
                     {
-                        ChangeState(BOSS_WONDER);
+                        ChangeState(EnemyState.BOSS_CALL_ATTACK);
                     }
                     else
                     {
-                        ChangeState(1102);
+                        ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
                     }
                 }
                 break;
-            case BOSS_WONDER:
+            case EnemyState.BOSS_CALL_ATTACK:
                 if (!enemy.ani.isSecondImageOn)
                 {
                     updateZombieWithDamp(enemy.speedForward, true, DIS_MIN, DIS_MIN2);
@@ -272,25 +272,25 @@ public class BigCallBossUpdater : EnemyUpdater
                 counter++;
                 if (counter > 100)
                 {
-                    ChangeState(1104);
-                    SetNextPosition(0, 5);
+                    ChangeState(EnemyState.BOSS_CALL_ATTACK_WAIT_WAIT);
+                    SetNextPosition(0, Z1);
                 }
                 break;
-            case 1103:
+            case EnemyState.BOSS_CALL_ATTACK_WAIT:
                 this.counter++;
                 if (this.counter > 60)
                 {
-                    SetNextPosition(4);
-                    ChangeState(1102);
+                    SetNextPosition(POSITION4);
+                    ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
                     enemy.setAction(BOSS_WONDER);
 
                 }
                 break;
-            case 1104:
+            case EnemyState.BOSS_CALL_ATTACK_WAIT_WAIT:
                 result = updateZombieWithDamp(0.5f, true, DIS_MIN, DIS_MIN2);
                 if (result)
                 {
-                    ChangeState(1103);
+                    ChangeState(EnemyState.BOSS_CALL_ATTACK_WAIT);
                     enemy.setAction(2);
                 }
                 break;
@@ -300,7 +300,7 @@ public class BigCallBossUpdater : EnemyUpdater
 
         if (isHugeDamaged)
         {
-            ChangeState(6);
+            ChangeState(EnemyState.BOSS_FLY_DOWN);
             isHugeDamaged = false;
             enemy.SetColor(1, 1, 1, 1);
         }
@@ -308,17 +308,17 @@ public class BigCallBossUpdater : EnemyUpdater
 
     public void chechAttack()
     {
-        if (attackCounter > attackInterval && state != 1101 && state != 2 && state != 1 && state != 14 && state != 1105)
+        if (attackCounter > attackInterval && state != EnemyState.BOSS_CALL_ATTACK_START && state != EnemyState.BOSS_DYE && state != EnemyState.BOSS_ENTER_WAIT && state != EnemyState.BOSS_ENTER_WAIT_DISAPPEAR && state != EnemyState.BOSS_CLOCK_ATTACK)
         {
             isClockDirection = !isClockDirection;
-            ChangeState(1105);
-            SetNextPosition(6);
+            ChangeState(EnemyState.BOSS_CLOCK_ATTACK);
+            SetNextPosition(POSITION6);
             enemy.setAction(0);
             enemy.SetColor(1f, 0.6f, 0.6f, 1f);
             attackCounter = 0;
         }
 
-        if (state != 1101 && state != 1 && state != 14)
+        if (state != EnemyState.BOSS_CALL_ATTACK_START && state != EnemyState.BOSS_ENTER_WAIT && state != EnemyState.BOSS_ENTER_WAIT_DISAPPEAR)
         {
             attackCounter++;
         }
@@ -337,7 +337,7 @@ public class BigCallBossUpdater : EnemyUpdater
     public void SetNextPosition(float x, float z)
     {
         destPoints.Clear();
-        moveTo(x, z, 0);
+        moveTo(x, z, MOVE_DIRECTLY);
         setDirectionLine();
         enemy.setAction(BOSS_WONDER);
     }
@@ -350,7 +350,7 @@ public class BigCallBossUpdater : EnemyUpdater
         togatherSpeed = 0;
         isStarted = true;
         counter = 0;
-        ChangeState(12);
+        ChangeState(EnemyState.BOSS_ENTER);
         enemy.setAction(BOSS_WONDER);
 
         maxDamage = enemy.hp / 5f;
@@ -384,7 +384,7 @@ public class BigCallBossUpdater : EnemyUpdater
     public void start()
     {
         getNextDesPoint();
-        ChangeState(0);
+        ChangeState(EnemyState.BOSS_CALL_ATTACK);
     }
 
     public bool updateZombieWithDamp(float maxSpeed, bool isNormalRun, float disMin, float disMin2)
@@ -403,7 +403,7 @@ public class BigCallBossUpdater : EnemyUpdater
                     {
                         enemy.setAction(2);
                         enemy.setAction(2);
-						ChangeState(4);
+						ChangeState(EnemyState.BOSS_RANDOM_WAIT);
                     }
                     else
                     {

@@ -16,7 +16,7 @@ public class BlewEnemyUpdater : EnemyUpdater
     {
         switch (state)
         {
-            case 0:
+            case EnemyState.NORMAL:
                 enemy.Move();
                 enemy.calculate();
                 enemy.setScaleAndPosition();
@@ -43,7 +43,7 @@ public class BlewEnemyUpdater : EnemyUpdater
                 break;
             case 21:
                 break;
-            case 2:
+            case EnemyState.NORMAL_DYE:
                 handleNormalDye();
                 break;
         }
@@ -52,7 +52,7 @@ public class BlewEnemyUpdater : EnemyUpdater
     public override void ResetValue()
     {
         counter = 0;
-        ChangeState(0);
+        ChangeState(EnemyState.NORMAL);
         enemy.setAction(0);
     }
 

@@ -255,7 +255,7 @@ public abstract class EnemyUpdater
 
     public void checkHpChangeToZero()
     {
-        if (state != 2 && enemy.hp <= 0)
+        if (state != EnemyState.NORMAL_DYE && enemy.hp <= 0)
         {
             bool isReached = state == 21; //a Burster that reached the player has hit him there (BlewEnemyUpdater)
             GameAudioAssist.PlayZombieDie(enemy);
@@ -263,7 +263,7 @@ public abstract class EnemyUpdater
             enemy.SetColor(1, 1, 1, 1);
             enemy.isAutoIncreaseAlpha = false;
 
-            ChangeState(2);
+            ChangeState(EnemyState.NORMAL_DYE);
             enemy.enemyUpdater.SetDyePosition(0);
 
             if (type == 5)

@@ -23,18 +23,18 @@ public class FlyEnemyUpdater : EnemyUpdater
     {
         switch (state)
         {
-            case 0:
+            case EnemyState.NORMAL:
                 enemy.Move();
                 enemy.calculate();
                 enemy.setScaleAndPosition();
                 if (enemy.leftBottomPoint.z <= 1)
                 {
                     attackPositionZ = enemy.leftBottomPoint.z;
-                    ChangeState(1);
+                    ChangeState(EnemyState.NORMAL_ATTACK);
                 }
                 break;
             //attack
-            case 1:
+            case EnemyState.NORMAL_ATTACK:
                 if (counter >= enemy.attackInterval)
                 {
                     counter = 0;
@@ -53,7 +53,7 @@ public class FlyEnemyUpdater : EnemyUpdater
                     enemy.gravity *= attackGravity;
 
 
-                    ChangeState(15);
+                    ChangeState(EnemyState.NORMAL_ATTACK_FLY_DOWN);
                     //record Speed origianl
                     enemy.speedOriginal = enemy.speed.z;
                 }
@@ -62,7 +62,7 @@ public class FlyEnemyUpdater : EnemyUpdater
                     counter++;
                 }
                 break;
-            case 15:
+            case EnemyState.NORMAL_ATTACK_FLY_DOWN:
                 if (counter <= 0)
                 {
                     //option 1
@@ -96,7 +96,7 @@ public class FlyEnemyUpdater : EnemyUpdater
                     }
                     if (counter > 20)
                     {
-                        ChangeState(16);
+                        ChangeState(EnemyState.NORMAL_ATTACK_FLY_UP);
                         enemy.speed = (enemy.assistVector);
 
                         enemy.speed.Normalize();
@@ -122,7 +122,7 @@ public class FlyEnemyUpdater : EnemyUpdater
                     }
                 }
                 break;
-            case 16:
+            case EnemyState.NORMAL_ATTACK_FLY_UP:
                 if (counter <= 0)
                 {
                     //option 1
@@ -149,10 +149,10 @@ public class FlyEnemyUpdater : EnemyUpdater
                 }
                 else
                 {
-                    ChangeState(1);
+                    ChangeState(EnemyState.NORMAL_ATTACK);
                 }
                 break;
-            case 2:
+            case EnemyState.NORMAL_DYE:
                 changeAlpha();
                 break;
         }
@@ -176,7 +176,7 @@ public class FlyEnemyUpdater : EnemyUpdater
     {
         spriteAlpha = 1;
         counter = 0;
-        ChangeState(0);
+        ChangeState(EnemyState.NORMAL);
 
         enemy.setAction(0);
     }

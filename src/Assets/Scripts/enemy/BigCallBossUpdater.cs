@@ -166,7 +166,7 @@ public class BigCallBossUpdater : EnemyUpdater
                         {
                             enemy.SetColor(1, 1, 1, 1);
                             ChangeState(EnemyState.BOSS_CALL_ATTACK_END);
-                            enemy.setAction(9);
+                            enemy.setAction(Constant.IACall);
                         }
                     }
                     else
@@ -181,7 +181,7 @@ public class BigCallBossUpdater : EnemyUpdater
                 if (this.counter > 70)
                 {
                     SetNextPosition(POSITION6);
-                    enemy.setAction(BOSS_WONDER);
+                    enemy.setAction(Constant.IAWalk);
                     ChangeState(EnemyState.BOSS_CALL_ATTACK);
                 }
                 break;
@@ -190,7 +190,7 @@ public class BigCallBossUpdater : EnemyUpdater
                 if (result)
                 {
                     ChangeState(EnemyState.BOSS_CALL_ATTACK_START);
-                    enemy.setAction(2);
+                    enemy.setAction(Constant.IAStop);
                 }
                 break;
             case EnemyState.BOSS_ENTER_WAIT_DISAPPEAR:
@@ -202,16 +202,16 @@ public class BigCallBossUpdater : EnemyUpdater
                     {
                         if (UnityEngine.Random.Range(0f, 1f) < 0.5f)
                         {
-                            enemy.setAction(7);
+                            enemy.setAction(Constant.IAAttack);
                         }
                         else
                         {
-                            enemy.setAction(17);
+                            enemy.setAction(Constant.IAAttack1);
                         }
                     }
                     else
                     {
-                        enemy.setAction(7);
+                        enemy.setAction(Constant.IAAttack);
                     }
                 }
                 break;
@@ -224,7 +224,7 @@ public class BigCallBossUpdater : EnemyUpdater
                     {
                         if (UnityEngine.Random.Range(0f, 1f) > 0.5)
                         {
-                            enemy.setAction(2);
+                            enemy.setAction(Constant.IAStop);
                             ChangeState(EnemyState.BOSS_RANDOM_WAIT);
                         }
                         else
@@ -251,7 +251,7 @@ public class BigCallBossUpdater : EnemyUpdater
                 if (this.counter > 10)
                 {
                     getNextDesPoint();
-                    enemy.setAction(BOSS_WONDER);
+                    enemy.setAction(Constant.IAWalk);
 
                     double ran = UnityEngine.Random.Range(0f, 1f);
                     if (ran > 0.8f)
@@ -282,7 +282,7 @@ public class BigCallBossUpdater : EnemyUpdater
                 {
                     SetNextPosition(POSITION4);
                     ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
-                    enemy.setAction(BOSS_WONDER);
+                    enemy.setAction(Constant.IAWalk);
 
                 }
                 break;
@@ -291,7 +291,7 @@ public class BigCallBossUpdater : EnemyUpdater
                 if (result)
                 {
                     ChangeState(EnemyState.BOSS_CALL_ATTACK_WAIT);
-                    enemy.setAction(2);
+                    enemy.setAction(Constant.IAStop);
                 }
                 break;
         }
@@ -313,7 +313,7 @@ public class BigCallBossUpdater : EnemyUpdater
             isClockDirection = !isClockDirection;
             ChangeState(EnemyState.BOSS_CLOCK_ATTACK);
             SetNextPosition(POSITION6);
-            enemy.setAction(0);
+            enemy.setAction(Constant.IAWalk);
             enemy.SetColor(1f, 0.6f, 0.6f, 1f);
             attackCounter = 0;
         }
@@ -331,7 +331,7 @@ public class BigCallBossUpdater : EnemyUpdater
         moveTo(currentPoint.x, currentPoint.z, MOVE_DIRECTLY);
         setDirectionLine();
         //allocate animation
-        enemy.setAction(BOSS_WONDER);
+        enemy.setAction(Constant.IAWalk);
     }
 
     public void SetNextPosition(float x, float z)
@@ -339,7 +339,7 @@ public class BigCallBossUpdater : EnemyUpdater
         destPoints.Clear();
         moveTo(x, z, MOVE_DIRECTLY);
         setDirectionLine();
-        enemy.setAction(BOSS_WONDER);
+        enemy.setAction(Constant.IAWalk);
     }
 
     //------------------------------------------------------------
@@ -351,7 +351,7 @@ public class BigCallBossUpdater : EnemyUpdater
         isStarted = true;
         counter = 0;
         ChangeState(EnemyState.BOSS_ENTER);
-        enemy.setAction(BOSS_WONDER);
+        enemy.setAction(Constant.IAWalk);
 
         maxDamage = enemy.hp / 5f;
         if (maxDamage < 100)
@@ -401,8 +401,8 @@ public class BigCallBossUpdater : EnemyUpdater
                     //now it's time for special run
                     if (isNormalRun)
                     {
-                        enemy.setAction(2);
-                        enemy.setAction(2);
+                        enemy.setAction(Constant.IAStop);
+                        enemy.setAction(Constant.IAStop);
 						ChangeState(EnemyState.BOSS_RANDOM_WAIT);
                     }
                     else

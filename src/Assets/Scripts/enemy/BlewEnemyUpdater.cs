@@ -53,7 +53,7 @@ public class BlewEnemyUpdater : EnemyUpdater
     {
         counter = 0;
         ChangeState(EnemyState.NORMAL);
-        enemy.setAction(0);
+        enemy.setAction(Constant.IAWalk);
     }
 
     public override void CutHp(float hpCut)

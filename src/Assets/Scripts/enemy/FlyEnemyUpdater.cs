@@ -116,7 +116,7 @@ public class FlyEnemyUpdater : EnemyUpdater
                         }
 
 
-                        enemy.setAction(0);
+                        enemy.setAction(Constant.IAWalk);
 
                         enemy.speedOriginal = enemy.speed.z;
                     }
@@ -178,7 +178,7 @@ public class FlyEnemyUpdater : EnemyUpdater
         counter = 0;
         ChangeState(EnemyState.NORMAL);
 
-        enemy.setAction(0);
+        enemy.setAction(Constant.IAWalk);
     }
 
 

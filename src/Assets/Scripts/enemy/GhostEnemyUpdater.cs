@@ -138,7 +138,7 @@ public class GhostEnemyUpdater : EnemyUpdater
 	{
 		walkIndex = 0;
 		isAttack = false;
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 		state = EnemyState.NORMAL;
 		counter = 0;
 	}

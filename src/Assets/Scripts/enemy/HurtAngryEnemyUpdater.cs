@@ -75,7 +75,7 @@ public class HurtAngryEnemyUpdater : EnemyUpdater
 		counter = 0;
 		ChangeState(EnemyState.NORMAL);
 		enemy.ani.restoreFrameDuration();
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 		
 	}
 

@@ -81,7 +81,7 @@ public class HurtAngryLeftRightWalkUpdater : EnemyUpdater
 	
 	override public void ResetValue()
 	{
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 		
 		enemy.ani.restoreFrameDuration();
 		

@@ -143,7 +143,7 @@ public class LeftRightFlyEnemyUpdater : EnemyUpdater
 						enemy.gravity *= attackGravity;
 					}
 					
-					enemy.setAction(0);
+					enemy.setAction(Constant.IAWalk);
 					
 					enemy.speedOriginal = enemy.speed.z;
 				}
@@ -214,7 +214,7 @@ public class LeftRightFlyEnemyUpdater : EnemyUpdater
 		
 		ChangeState(EnemyState.NORMAL);
 		
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 	}
 
 	override public void CutHp(float hpCut) 

@@ -57,7 +57,7 @@ public class LeftRightWalkEnemyUpdater : EnemyUpdater
 	
 	override public void ResetValue()
 	{
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 		
 		state = EnemyState.NORMAL;
 		counter = 0;

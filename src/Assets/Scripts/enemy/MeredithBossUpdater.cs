@@ -148,7 +148,7 @@ public class MeredithBossUpdater : EnemyUpdater
 				{
 					enemy.SetColor(1, 1, 1, 1);
 					ChangeState(EnemyState.BOSS_CALL_ATTACK_END);
-					enemy.setAction(9);
+					enemy.setAction(Constant.IACall);
 					break;
 				}
 
@@ -158,16 +158,16 @@ public class MeredithBossUpdater : EnemyUpdater
 				{
 					if (UnityEngine.Random.Range(0, 1.0f) < 0.5f)
 					{
-						enemy.setAction(7);
+						enemy.setAction(Constant.IAAttack);
 					}
 					else
 					{
-						enemy.setAction(17);
+						enemy.setAction(Constant.IAAttack1);
 					}
 				}
 				else
 				{
-					enemy.setAction(7);
+					enemy.setAction(Constant.IAAttack);
 				}
 			}
 			break;
@@ -178,7 +178,7 @@ public class MeredithBossUpdater : EnemyUpdater
 			{
 				SingletonMonoBehaviour<InGameRoot>.instance.levelManager.currentLevel.isCall = true;
 				SetNextPosition(POSITION4);
-				enemy.setAction(0);
+				enemy.setAction(Constant.IAWalk);
 				ChangeState(EnemyState.NORMAL);
 			}
 			break;
@@ -187,7 +187,7 @@ public class MeredithBossUpdater : EnemyUpdater
 			if (isCloseEnough)
 			{
 				ChangeState(EnemyState.BOSS_CALL_ATTACK_START);
-				enemy.setAction(2);
+				enemy.setAction(Constant.IAStop);
 			}
 			break;
 		case EnemyState.BOSS_ENTER_WAIT_ENTER:
@@ -219,7 +219,7 @@ public class MeredithBossUpdater : EnemyUpdater
 			if(counter > 10)
 			{
 				getNextDesPoint();
-				enemy.setAction(0);
+				enemy.setAction(Constant.IAWalk);
 				
 				double a = UnityEngine.Random.Range(0, 1.0f);
 				
@@ -250,7 +250,7 @@ public class MeredithBossUpdater : EnemyUpdater
 		case EnemyState.BOSS_CALL_ATTACK_WAIT:
 			SetNextPosition(POSITION4);
 			ChangeState(EnemyState.BOSS_ENTER_WAIT_ENTER);
-			enemy.setAction(0);
+			enemy.setAction(Constant.IAWalk);
 			break;
 		case EnemyState.BOSS_CALL_ATTACK_WAIT_WAIT:
 			  
@@ -288,7 +288,7 @@ public class MeredithBossUpdater : EnemyUpdater
 
 			SetNextPosition(POSITION4);
 
-			enemy.setAction(0);
+			enemy.setAction(Constant.IAWalk);
 			
 			enemy.SetColor(1, 0.6f, 0.6f, 1);
 			
@@ -312,7 +312,7 @@ public class MeredithBossUpdater : EnemyUpdater
 		moveTo(currentPoint.x, currentPoint.z, MOVE_DIRECTLY);
 		
 		setDirectionLine();
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 	}
 	
 	public void SetNextPosition(float x, float z)
@@ -321,7 +321,7 @@ public class MeredithBossUpdater : EnemyUpdater
 		moveTo(x, z, MOVE_DIRECTLY);
 		
 		setDirectionLine();
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 	}
 	
 	override public void ResetValue()
@@ -336,7 +336,7 @@ public class MeredithBossUpdater : EnemyUpdater
 
 		ChangeState(EnemyState.BOSS_ENTER);
 
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 
 		maxDamage = enemy.hp / 5;
 
@@ -388,7 +388,7 @@ public class MeredithBossUpdater : EnemyUpdater
 				{
 					if (isNormalRun)
 					{
-						enemy.setAction(2);
+						enemy.setAction(Constant.IAStop);
 						ChangeState(EnemyState.BOSS_RANDOM_WAIT);
 					}
 					else

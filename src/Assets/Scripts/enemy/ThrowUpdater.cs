@@ -24,7 +24,7 @@ public class ThrowUpdater : EnemyUpdater//中喷
 			counter ++;
 			if (counter > enemy.throwInterval)
 			{
-				enemy.setAction(3);
+				enemy.setAction(Constant.IAThrow);
 				counter = 0;
 			}
 			break;
@@ -38,7 +38,7 @@ public class ThrowUpdater : EnemyUpdater//中喷
 	
 	override public void ResetValue()
 	{
-		enemy.setAction(2);
+		enemy.setAction(Constant.IAStop);
 		
 		state = EnemyState.NORMAL_ATTACK_WAIT;
 	}

@@ -132,7 +132,7 @@ public class TransferUpdater : EnemyUpdater
 	override public void ResetValue()
 	{	
 		isAttack = false;
-		enemy.setAction(2);
+		enemy.setAction(Constant.IAStop);
 		state = EnemyState.NORMAL_ATTACK_WAIT;
 		counter = 0;
 		timeCount = 0;

@@ -70,7 +70,7 @@ public class WalkEnemyUpdater : EnemyUpdater
 	override public void ResetValue()
 	{
 		isAttack = false;
-		enemy.setAction(0);
+		enemy.setAction(Constant.IAWalk);
 		state = EnemyState.NORMAL;
 		counter = 0;
 	}

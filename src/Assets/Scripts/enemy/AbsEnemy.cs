@@ -208,37 +208,37 @@ public abstract class AbsEnemy : AbsGameObject
     public void ShowCornerEffect()
     {
         GameObject item = Pool.INSTANCE.GetItem("attackblood");
-        AttackBlood component = item.GetComponent(typeof(AttackBlood)) as AttackBlood;
-        component.Show();
+        AttackBlood attackBlood = item.GetComponent<AttackBlood>();
+        attackBlood.Show();
         SingletonMonoBehaviour<InGameRoot>.instance.cornerBlood.Show();
     }
 
     public Vector3 ShowMerHeadShot(float dmg)
     {
-        Vector3 zero = Vector3.zero;
-        bool flag = false;
+        Vector3 hitPosition = Vector3.zero;
+        bool isVulnerable = false;
         if (isBoss)
         {
             if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
             {
-                flag = true;
+                isVulnerable = true;
             }
         }
         else
         {
-            flag = true;
+            isVulnerable = true;
         }
-        if (flag)
+        if (isVulnerable)
         {
-            Vector3 vector = new Vector3(headRect.Size.x, headRect.Size.y);
-            vector.x = UnityEngine.Random.Range(0f, vector.x);
-            vector.y = UnityEngine.Random.Range(0f, vector.y);
-            vector.x *= headRect.transform.lossyScale.x;
-            vector.y *= headRect.transform.lossyScale.y;
-            vector += headRect.transform.position;
-            addBlood(vector.x, vector.y);
+            Vector3 shotPosition = new Vector3(headRect.Size.x, headRect.Size.y);
+            shotPosition.x = UnityEngine.Random.Range(0f, shotPosition.x);
+            shotPosition.y = UnityEngine.Random.Range(0f, shotPosition.y);
+            shotPosition.x *= headRect.transform.lossyScale.x;
+            shotPosition.y *= headRect.transform.lossyScale.y;
+            shotPosition += headRect.transform.position;
+            addBlood(shotPosition.x, shotPosition.y);
             ShowHeadShot();
-            zero = vector;
+            hitPosition = shotPosition;
             DamageType damageType = DamageType.BulletShoot;
             if (Mercenary.INSTANCE != null && Mercenary.INSTANCE.type == MercenaryType.Jagota)
             {
@@ -251,7 +251,7 @@ public abstract class AbsEnemy : AbsGameObject
             ani.setMultiImage(true, 3f, color, 0.5f);
             shakeCount = 0;
         }
-        return zero;
+        return hitPosition;
     }
 
     public void ShowLineEffect()
@@ -267,29 +267,29 @@ public abstract class AbsEnemy : AbsGameObject
 
     public Vector3 ShowMerBodyShot(float dmg)
     {
-        Vector3 zero = Vector3.zero;
-        bool flag = false;
+        Vector3 hitPosition = Vector3.zero;
+        bool isVulnerable = false;
         if (isBoss)
         {
             if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
             {
-                flag = true;
+                isVulnerable = true;
             }
         }
         else
         {
-            flag = true;
+            isVulnerable = true;
         }
-        if (flag)
+        if (isVulnerable)
         {
-            Vector3 vector = new Vector3(bodyRect.Size.x, bodyRect.Size.y);
-            vector.x = UnityEngine.Random.Range(0f, vector.x);
-            vector.y = UnityEngine.Random.Range(0f, vector.y);
-            vector.x *= bodyRect.transform.lossyScale.x;
-            vector.y *= bodyRect.transform.lossyScale.y;
-            vector += bodyRect.transform.position;
-            addBlood(vector.x, vector.y);
-            zero = vector;
+            Vector3 shotPosition = new Vector3(bodyRect.Size.x, bodyRect.Size.y);
+            shotPosition.x = UnityEngine.Random.Range(0f, shotPosition.x);
+            shotPosition.y = UnityEngine.Random.Range(0f, shotPosition.y);
+            shotPosition.x *= bodyRect.transform.lossyScale.x;
+            shotPosition.y *= bodyRect.transform.lossyScale.y;
+            shotPosition += bodyRect.transform.position;
+            addBlood(shotPosition.x, shotPosition.y);
+            hitPosition = shotPosition;
             DamageType damageType = DamageType.BulletShoot;
             if (Mercenary.INSTANCE != null && Mercenary.INSTANCE.type == MercenaryType.Jagota)
             {
@@ -302,83 +302,83 @@ public abstract class AbsEnemy : AbsGameObject
             ani.setMultiImage(true, 3f, color, 0.5f);
             shakeCount = 0;
         }
-        return zero;
+        return hitPosition;
     }
 
     public void ShowMarkEffect(string actionName)
     {
         GameObject item = Pool.INSTANCE.GetItem("attackmarkblood");
-        AttackMarkBlood component = item.GetComponent(typeof(AttackMarkBlood)) as AttackMarkBlood;
-        Vector3 vector = base.gameObject.transform.position + base.gameObject.transform.lossyScale.x * aPosition;
-        vector.z = aPosition.z;
-        Vector3 vector2 = base.gameObject.transform.position + base.gameObject.transform.lossyScale.x * a1Position;
-        vector2.z = a1Position.z;
+        AttackMarkBlood markBlood = item.GetComponent<AttackMarkBlood>();
+        Vector3 aMarkPosition = base.gameObject.transform.position + base.gameObject.transform.lossyScale.x * aPosition;
+        aMarkPosition.z = aPosition.z;
+        Vector3 a1MarkPosition = base.gameObject.transform.position + base.gameObject.transform.lossyScale.x * a1Position;
+        a1MarkPosition.z = a1Position.z;
         if (isFlip)
         {
-            vector.z = 1f - vector.z;
-            vector2.z = 1f - vector2.z;
+            aMarkPosition.z = 1f - aMarkPosition.z;
+            a1MarkPosition.z = 1f - a1MarkPosition.z;
         }
         switch (enemyType)
         {
             case EnemyType.Acolyte:
                 if (actionName == "a")
                 {
-                    component.ShowKnifeBlood(vector);
+                    markBlood.ShowKnifeBlood(aMarkPosition);
                 }
                 else
                 {
-                    component.ShowKnifeBlood(vector2);
+                    markBlood.ShowKnifeBlood(a1MarkPosition);
                 }
                 break;
             case EnemyType.Husk1:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.Hellion:
                 if (actionName == "a")
                 {
-                    component.ShowKnifeBlood(vector);
+                    markBlood.ShowKnifeBlood(aMarkPosition);
                 }
                 else if (actionName == "a1")
                 {
-                    component.ShowKnifeBlood(vector2);
+                    markBlood.ShowKnifeBlood(a1MarkPosition);
                 }
                 break;
             case EnemyType.Goliath:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.Husk3:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.Husk2:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.Locust:
-                component.ShowBatBlood(vector);
+                markBlood.ShowBatBlood(aMarkPosition);
                 break;
             case EnemyType.Wraith:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.Burster:
                 {
-                    Pool.INSTANCE.Free(component.gameObject);
+                    Pool.INSTANCE.Free(markBlood.gameObject);
                     break;
                 }
             case EnemyType.Thumper:
-                component.ShowKnifeBlood(vector);
+                markBlood.ShowKnifeBlood(aMarkPosition);
                 break;
             case EnemyType.HuskPrime:
                 if (actionName == "a")
                 {
-                    component.ShowKnifeBlood(vector);
+                    markBlood.ShowKnifeBlood(aMarkPosition);
                 }
                 else if (actionName == "a1")
                 {
-                    component.ShowKnifeBlood(vector2);
+                    markBlood.ShowKnifeBlood(a1MarkPosition);
                 }
                 break;
             case EnemyType.Meredith:
                 {
-                    Pool.INSTANCE.Free(component.gameObject);
+                    Pool.INSTANCE.Free(markBlood.gameObject);
                     break;
                 }
         }
@@ -426,15 +426,15 @@ public abstract class AbsEnemy : AbsGameObject
         float xPosition = GameData.getXPosition(true);
         float xPosition2 = GameData.getXPosition(false);
         setWorldPosition(xPosition, 0f, 15f);
-        float num = 1f;
+        float speedScale = 1f;
         direction.x = xPosition2 - xPosition;
         direction.z = -14f;
         direction.y = 0f;
         direction.Normalize();
-        num = speedForward / direction.z;
-        direction.x *= num;
-        direction.y *= num;
-        direction.z *= num;
+        speedScale = speedForward / direction.z;
+        direction.x *= speedScale;
+        direction.y *= speedScale;
+        direction.z *= speedScale;
         speed = direction;
     }
 
@@ -449,11 +449,11 @@ public abstract class AbsEnemy : AbsGameObject
 
     public void SetActionDie()
     {
-        bool flag = UnityEngine.Random.Range(0f, 1f) > 0.5f;
+        bool isDieBack = UnityEngine.Random.Range(0f, 1f) > 0.5f;
         switch (enemyType)
         {
             case EnemyType.Husk2:
-                if (flag)
+                if (isDieBack)
                 {
                     action.action = 6;
                 }
@@ -618,11 +618,11 @@ public abstract class AbsEnemy : AbsGameObject
         }
     }
 
-    private void ShowBloodText(float num)
+    private void ShowBloodText(float hpCut)
     {
         GameObject item = Pool.INSTANCE.GetItem("bloodtext");
-        BloodText component = item.GetComponent<BloodText>();
-        component.show(bar.transform.position, num);
+        BloodText bloodText = item.GetComponent<BloodText>();
+        bloodText.show(bar.transform.position, hpCut);
     }
 
     public override void cutHp(float damage, bool isPlayerCause, DamageType damageType)
@@ -829,26 +829,26 @@ public abstract class AbsEnemy : AbsGameObject
             FPath head = borders.getHead(currentFrameIndex);
             if (head.contain(disToLeft, disToBottom))
             {
-                shootWhere = 1;
+                shootWhere = SHOOT_HEAD;
                 result = true;
             }
             else if (body.contain(disToLeft, disToBottom))
             {
-                shootWhere = 0;
+                shootWhere = SHOOT_BODY;
                 result = true;
             }
             if (result)
             {
                 if (BaseLevel.isAuto)
                 {
-                    shootWhere = 1;
+                    shootWhere = SHOOT_HEAD;
                 }
                 if (enemyUpdater.state == EnemyState.BOSS_ENTER_WAIT_DISAPPEAR || enemyUpdater.state == EnemyState.BOSS_CALL_ATTACK_START || enemyUpdater.state == 7)
                 {
                     if (gunType == 0)
                     {
                         addBlood(x, y);
-                        if (shootWhere == 1)
+                        if (shootWhere == SHOOT_HEAD)
                         {
                             ShowHeadShot();
                             AudioManager.INSTANCE.Play("headshot");
@@ -882,8 +882,8 @@ public abstract class AbsEnemy : AbsGameObject
             RuntimeProfile.missionEnemyHeadshot++;
         }
         GameObject item = Pool.INSTANCE.GetItem("headshot");
-        HeadShot component = item.GetComponent(typeof(HeadShot)) as HeadShot;
-        component.show(this, false);
+        HeadShot headShot = item.GetComponent<HeadShot>();
+        headShot.show(this, false);
         AudioManager.INSTANCE.Play("headshot");
     }
 
@@ -891,8 +891,8 @@ public abstract class AbsEnemy : AbsGameObject
     {
         Debug.Log("show bingo");
         GameObject item = Pool.INSTANCE.GetItem("bingo");
-        HeadShot component = item.GetComponent(typeof(HeadShot)) as HeadShot;
-        component.show(this, true);
+        HeadShot headShot = item.GetComponent<HeadShot>();
+        headShot.show(this, true);
         AudioManager.INSTANCE.Play("headshot");
     }
 
@@ -917,41 +917,41 @@ public abstract class AbsEnemy : AbsGameObject
             {
                 if (BaseLevel.isAuto)
                 {
-                    shootWhere = 1;
+                    shootWhere = SHOOT_HEAD;
                 }
                 addBlood(x, y);
             }
             if (isHit)
             {
                 getHitPosition(disToFootX, disToFootY);
-                if (shootWhere == 1)
+                if (shootWhere == SHOOT_HEAD)
                 {
                     ShowHeadShot();
                 }
-                float num = 0f;
+                float hpCut = 0f;
                 if (!SingletonMonoBehaviour<InGameRoot>.instance.levelManager.currentLevel.isCritic)
                 {
-                    if (shootWhere == 1)
+                    if (shootWhere == SHOOT_HEAD)
                     {
-                        num = (int)damage * 2;
+                        hpCut = (int)damage * 2;
                     }
-                    else if (shootWhere == 0)
+                    else if (shootWhere == SHOOT_BODY)
                     {
-                        num = (int)damage;
+                        hpCut = (int)damage;
                     }
                 }
                 else
                 {
                     ShowBingo();
                     RuntimeProfile.missionCrits++;
-                    num = origanlHp * UnityEngine.Random.Range(5f, 10f);
+                    hpCut = origanlHp * UnityEngine.Random.Range(5f, 10f);
                 }
                 DamageType damageType = GunData.GetDamageType();
                 if (SingletonMonoBehaviour<InGameRoot>.instance.levelManager.currentLevel.isCritic)
                 {
                     damageType = DamageType.BingoShoot;
                 }
-                cutHp(num, true, damageType);
+                cutHp(hpCut, true, damageType);
             }
             return isHit;
         }
@@ -964,7 +964,7 @@ public abstract class AbsEnemy : AbsGameObject
         FPath head = b.getHead(frameIndex);
         if (head.contain(disToLeft, disToBottom))
         {
-            shootWhere = 1;
+            shootWhere = SHOOT_HEAD;
             AudioManager.INSTANCE.Play("headshot");
             isHit = true;
             if (gunType == 0)
@@ -974,7 +974,7 @@ public abstract class AbsEnemy : AbsGameObject
         }
         else if (body.contain(disToLeft, disToBottom))
         {
-            shootWhere = 0;
+            shootWhere = SHOOT_BODY;
             isHit = true;
             if (gunType == 0)
             {
@@ -998,26 +998,26 @@ public abstract class AbsEnemy : AbsGameObject
             item.transform.localPosition = tmp;
             item.transform.localScale = tmp1;
             item.transform.parent = base.transform;
-            Blood component = item.GetComponent(typeof(Blood)) as Blood;
-            component.getInitInfoOnce();
-            component.gameObject.SetActive(true);
-            component.show();
+            Blood blood = item.GetComponent<Blood>();
+            blood.getInitInfoOnce();
+            blood.gameObject.SetActive(true);
+            blood.show();
         }
         else
         {
-            GameObject item2 = Pool.INSTANCE.GetItem("lighteffect");
+            GameObject lightItem = Pool.INSTANCE.GetItem("lighteffect");
             tmp.x = x;
             tmp.y = y;
             tmp.z = base.transform.localPosition.z - 20f;
             tmp1.x = scale * 1.5f;
             tmp1.y = scale * 1.5f;
             tmp1.z = 1f;
-            item2.SetActive(true);
-            item2.transform.position = tmp;
-            item2.transform.localScale = tmp1;
-            LightEffect component2 = item2.GetComponent<LightEffect>();
-            component2.InitFirst();
-            component2.Show();
+            lightItem.SetActive(true);
+            lightItem.transform.position = tmp;
+            lightItem.transform.localScale = tmp1;
+            LightEffect lightEffect = lightItem.GetComponent<LightEffect>();
+            lightEffect.InitFirst();
+            lightEffect.Show();
         }
     }
 

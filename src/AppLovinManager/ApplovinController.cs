@@ -52,7 +52,7 @@ public class ApplovinController : MonoBehaviour {
 			
 			if(MessageBox.INSTANCE!=null && MessageBox.INSTANCE.gameObject!=null){
 				
-				MessageBox.INSTANCE.Show(18,0,0,0);
+				MessageBox.INSTANCE.Show(MessageBox.TAG_VUNGLE_WATCHED,0,0,0);
 			}
 			break;
 		case "LOADED":

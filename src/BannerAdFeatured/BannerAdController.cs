@@ -23,7 +23,7 @@ public class BannerAdController : MonoBehaviour
 	public void Exit ()
 	{
 		if (!exitDialog.Show ()) {
-			MessageBox.INSTANCE.Show(21,0,0,0);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_EXIT,0,0,0);
 		}
 	}
 

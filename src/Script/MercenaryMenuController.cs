@@ -24,11 +24,11 @@ public class MercenaryMenuController : MonoBehaviour {
 		int price = BaseGameData.INSTANCE().mercenary.price(mercenary, current);
 		
 		if ((currency == 0 && Profile.cash < price) || (currency == 1 && Profile.gold < price)) {
-			MessageBox.INSTANCE.Show(-1, currency, price, mercenary);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, currency, price, mercenary);
 		} else if (current <= 0) {
-			MessageBox.INSTANCE.Show(2, currency, price, mercenary);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_BUY_MERCENARY, currency, price, mercenary);
 		} else {
-			MessageBox.INSTANCE.Show(3, currency, price, mercenary);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_UPGRADE_MERCENARY, currency, price, mercenary);
 		}
 	}
 }

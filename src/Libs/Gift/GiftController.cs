@@ -80,7 +80,7 @@ public class GiftController : MonoBehaviour {
 		}else{
 			Profile.UpdateGold(gift.count);
 		}
-		MessageBox.INSTANCE.Show(22,gift.type,gift.count,0);
+		MessageBox.INSTANCE.Show(MessageBox.TAG_GIFT_RECEIVED,gift.type,gift.count,0);
 	}
 	
 	public void InputBoxSubmit(string code)

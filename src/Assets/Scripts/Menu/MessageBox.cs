@@ -442,7 +442,7 @@ public class MessageBox : MonoBehaviour {
 		switch(tag){
 		case TAG_NOT_ENOUGH_MONEY:	// menu camera
 			nowMenu=Menu.nowMenu;
-			if(nowMenu==2){	// if now atop of shop, just transform to cash/ gold target page
+			if(nowMenu==Menu.SHOP){	// if now atop of shop, just transform to cash/ gold target page
 					if(Constants.SHOP_CHECKED_TYPE!=2){	// previously on others page
 						
 						Menu.INSTANCE.shopMenu.SetCheckedType(2);
@@ -450,7 +450,7 @@ public class MessageBox : MonoBehaviour {
 					}
 			}else{
 				Menu.SetTouchable(false);
-				Menu.targetMenu=2;
+				Menu.targetMenu=Menu.SHOP;
 				Constants.SHOP_CHECKED_TYPE=2;
 				
 				if(type==TYPE_CASH){

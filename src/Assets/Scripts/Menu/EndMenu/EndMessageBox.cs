@@ -199,8 +199,8 @@ public class EndMessageBox : MonoBehaviour
 				}else{
 					Constants.SHOP_CHECKED_INDEX[0] = 1;
 				}
-				Menu.targetMenu=2;
-				Menu.nowMenu=2;
+				Menu.targetMenu=Menu.SHOP;
+				Menu.nowMenu=Menu.SHOP;
 				break;
 				
 			case CTipType.Mercenary:
@@ -222,8 +222,8 @@ public class EndMessageBox : MonoBehaviour
 				
 				
 				 Constants.MERCENARY_CHECKED_INDEX = index;
-				 Menu.targetMenu=3;
-				Menu.nowMenu=3;
+				 Menu.targetMenu=Menu.MERCENARY;
+				Menu.nowMenu=Menu.MERCENARY;
 				//增加引导存储
 				break;
 				
@@ -252,8 +252,8 @@ public class EndMessageBox : MonoBehaviour
 					Constants.WEAPONMENU_SELECTED_TYPE=1;
 					Constants.WEAPONMENU_SELECTED[1]=index;
 				}
-				 Menu.targetMenu=4;
-				Menu.nowMenu=4;
+				 Menu.targetMenu=Menu.WEAPON;
+				Menu.nowMenu=Menu.WEAPON;
 				//增加引导存储
 				break;
 		}
@@ -375,7 +375,7 @@ public class EndMessageBox : MonoBehaviour
 	{
 		if (isHiding) return;
 		
-		Menu.targetMenu = 0;
+		Menu.targetMenu = Menu.FIRSTPAGE;
 		
 		Confirm();
 		Hide();

@@ -20,9 +20,9 @@ public class ShopMenuController : MonoBehaviour {
             int price = Constants.ADDITION_COST[itemIndex];
             if((money == 0 && Profile.cash < price)
  	        || (money == 1 && Profile.gold < price)) {
-                MessageBox.INSTANCE.Show(-1, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, money, price, itemIndex);
             } else {
-                MessageBox.INSTANCE.Show(4, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_BUY_EXTRA, money, price, itemIndex);
             }
                 
         } else if(itemIndex < 8) {
@@ -34,9 +34,9 @@ public class ShopMenuController : MonoBehaviour {
             int price = Constants.ADDITION_COST[itemIndex]*2;
             if((money == 0 && Profile.cash < price)
  	        || (money == 1 && Profile.gold < price)) {
-                MessageBox.INSTANCE.Show(-1, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, money, price, itemIndex);
             } else {
-                MessageBox.INSTANCE.Show(4, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_BUY_EXTRA, money, price, itemIndex);
             }
         } else if(itemIndex < 14) {
             itemIndex -= 8;
@@ -45,9 +45,9 @@ public class ShopMenuController : MonoBehaviour {
             int price = Constants.SHOP_ITEM_COST[itemIndex];
             if((money == 0 && Profile.cash < price)
  	        || (money == 1 && Profile.gold < price)) {
-                MessageBox.INSTANCE.Show(-1, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, money, price, itemIndex);
             } else {
-                MessageBox.INSTANCE.Show(5, money, price, itemIndex);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_BUY_ITEM, money, price, itemIndex);
             }
         } else {
             IabController.INSTANCE.Purchase(type);

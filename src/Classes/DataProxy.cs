@@ -266,7 +266,7 @@ public class Profile
 	 */
 	public static bool isArmorLocked {
 		get {
-			if (Constants.GetLevelInfomation()[0]>=5)
+			if (Constants.GetLevelInfomation()[0]>=Constants.ARMOR_UNLOCK_LEVEL)
 			{
 				return false;
 			}

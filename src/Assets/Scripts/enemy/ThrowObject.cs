@@ -152,8 +152,8 @@ public abstract class ThrowObject : AbsGameObject {
 	{
 		switch(flyType){
 		case FlyObjectType.ROCK:
-			hp = RuntimeProfile.enemyBlood[12];
-			damage = (int)RuntimeProfile.enemyDamage[12];
+			hp = RuntimeProfile.enemyBlood[(int)EnemyType.Stone];
+			damage = (int)RuntimeProfile.enemyDamage[(int)EnemyType.Stone];
 			break;
 	
 		}

@@ -89,8 +89,8 @@ public class GameData {
 	}
 
 	public static bool GetBool(string key, bool defaultTag) {
-		int a = PlayerPrefs.GetInt (key, defaultTag ? 1 : 0);
-		return a == 0 ? false : true;
+		int value = PlayerPrefs.GetInt (key, defaultTag ? 1 : 0);
+		return value == 0 ? false : true;
 	}
 
 	public static void init() {  // app 打开时 读取数据
@@ -255,11 +255,11 @@ public class GameData {
 
 	// 日版 僵尸出现的数量 n  随着关数变多  n越来越大   n形成一个等差数列  这个方法就是计算n的值
 	public static int getWaveEnemyNumInCall() {
-		int num = 6 + 7 * Constants.GetLevelInfomation () [0] / 20;
-		if (num > 20) {
-			num = 20;
+		int enemyNum = 6 + 7 * Constants.GetLevelInfomation () [0] / 20;
+		if (enemyNum > 20) {
+			enemyNum = 20;
 		}
-		return num;
+		return enemyNum;
 	}
 
 

@@ -168,24 +168,24 @@ public class RuntimeProfile
 			GameAudioAssist.PlayZombieAttack (enemy);
 		}
 	}
-	public static void changeBlood(float aaa)
+	public static void changeBlood(float damage)
 	{
 		if(Profile.isArmorLocked)
 		{
-			playerBlood -= Mathf.Abs(aaa);
+			playerBlood -= Mathf.Abs(damage);
 			GameAudioAssist.PlayHeroHurt(true);
 		}
 		else
 		{
 			GameAudioAssist.PlayHeroHurt(false);
-			if(Mathf.Abs(aaa)>Profile.armorBlood)
+			if(Mathf.Abs(damage)>Profile.armorBlood)
 			{
-				playerBlood -=Mathf.Abs(aaa)- Profile.armorBlood;
+				playerBlood -=Mathf.Abs(damage)- Profile.armorBlood;
 				Profile.armorBlood=0;
 			}
 			else
 			{
-				Profile.armorBlood -= (int)Mathf.Abs(aaa);
+				Profile.armorBlood -= (int)Mathf.Abs(damage);
 			}
 		}
 		

@@ -34,10 +34,10 @@ public class GrenadeScreen : MonoBehaviour
             sprites[i].gameObject.SetActive(false);
             sprites[i].transform.localScale = new Vector3(scale, scale, scale);
             Vector3 v3 = sprites[i].transform.position;
-            Vector3 newportion = 
+            Vector3 randomPosition = 
                 SingletonMonoBehaviour<InGameRoot>.instance.bgCamera.RandomPosition();
-            v3.x = newportion.x;
-            v3.y = newportion.y;
+            v3.x = randomPosition.x;
+            v3.y = randomPosition.y;
             v3.z = -704f - scale;
             sprites[i].transform.position = v3;
             sprites[i].transform.localRotation = Quaternion.Euler(new Vector3(0,0,UnityEngine.Random.Range(0f,360f)));

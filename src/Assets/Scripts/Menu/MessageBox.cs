@@ -818,8 +818,8 @@ public class MessageBox : MonoBehaviour {
 		}
 	}
 	
-	public void Show(int tag,int type,int money,int itemIndex, GameObject object1){
-		messageObject=object1;
+	public void Show(int tag,int type,int money,int itemIndex, GameObject receiver){
+		messageObject=receiver;
 		camObj.SetActive(true);
 		isHiding=false;
 		this.tag=tag;

@@ -108,10 +108,10 @@ public class BigCallBossUpdater : EnemyUpdater
         int count = points.Length;
         for (int i = 0; i < count; i++)
         {
-            LinkedPoint l = new LinkedPoint();
-            l.x = points[i][0];
-            l.z = points[i][1];
-            linkedPoint.Add(l);
+            LinkedPoint point = new LinkedPoint();
+            point.x = points[i][0];
+            point.z = points[i][1];
+            linkedPoint.Add(point);
         }
 
         for (int i = 0; i < count; i++)
@@ -578,9 +578,9 @@ public class BigCallBossUpdater : EnemyUpdater
                     {
                         shift = -DIS_MOVE_SHIFT;
                     }
-                    int p = (int)(enemy.leftBottomPoint.x + x) / 2;
-                    int s = (int)(enemy.leftBottomPoint.z + z) / 2;
-                    destPoints.Add(new PointInfo(p + shift, 0, s, false));
+                    int midX = (int)(enemy.leftBottomPoint.x + x) / 2;
+                    int midZ = (int)(enemy.leftBottomPoint.z + z) / 2;
+                    destPoints.Add(new PointInfo(midX + shift, 0, midZ, false));
                     destPoints.Add(new PointInfo(x, 0, z, true));
                 }
                 break;

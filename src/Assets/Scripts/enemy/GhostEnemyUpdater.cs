@@ -8,8 +8,8 @@ public class GhostEnemyUpdater : EnemyUpdater
 	private int count = 0;
 	private int walkIndex = 0;
 
-	private static Color desiredColor = new Color(1, 1, 1, 0.3f);
-	private static Color desiredColor1 = Color.white;
+	private static Color fadedColor = new Color(1, 1, 1, 0.3f);
+	private static Color solidColor = Color.white;
 
 	private float startZ = 0;
 
@@ -38,7 +38,7 @@ public class GhostEnemyUpdater : EnemyUpdater
 		switch (state)
 		{
 		case EnemyState.GHOST_ENEMY_WALK:
-			ModifyColor(desiredColor);
+			ModifyColor(fadedColor);
 			
 			enemy.Move();
 			
@@ -62,7 +62,7 @@ public class GhostEnemyUpdater : EnemyUpdater
 			break;
 		
 		case EnemyState.GHOST_ENEMY_STOP:
-			ModifyColor(desiredColor1);
+			ModifyColor(solidColor);
 			count--;
 			if (count < 0)
 			{
@@ -108,7 +108,7 @@ public class GhostEnemyUpdater : EnemyUpdater
 			break;
 
 		case EnemyState.NORMAL_ATTACK:
-			ModifyColor(desiredColor1);
+			ModifyColor(solidColor);
 			
 			enemy.attackCount++;
 			if(enemy.attackCount > 50)

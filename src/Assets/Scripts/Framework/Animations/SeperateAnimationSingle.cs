@@ -56,14 +56,14 @@ public class SeperateAnimationSingle : MonoBehaviour {
 	
 		timeFrames = new System.Collections.Generic.Dictionary<string, int[]>();
 		for (int i = 0, needle = sequences.count; i < needle; i++) {
-			int num = sequences[i].frameCount;
+			int frameCount = sequences[i].frameCount;
 			string name = sequences[i].name;
-			int[] tmptArr = new int[num];
-			for (int j = 0; j < num; j++) {
+			int[] frameTimes = new int[frameCount];
+			for (int j = 0; j < frameCount; j++) {
 				//default 2
-				tmptArr[j] = delta;
+				frameTimes[j] = delta;
 			}
-			timeFrames.Add(name,tmptArr);
+			timeFrames.Add(name,frameTimes);
 		}
 		SetTimeFrames(timeFrames);
 	}
@@ -77,16 +77,16 @@ public class SeperateAnimationSingle : MonoBehaviour {
 	public void BackUPTimeFrame(System.Collections.Generic.Dictionary<string,int[]> frameTime){
 
 		backUpTimeFrames = new System.Collections.Generic.Dictionary<string, int[]>();
-		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection valueCollection1 = frameTime.Keys; 
-		foreach (string key1 in valueCollection1) { 
+		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection keys = frameTime.Keys; 
+		foreach (string key in keys) { 
 			int[] tmpArr;
-			frameTime.TryGetValue(key1,out tmpArr);
+			frameTime.TryGetValue(key,out tmpArr);
 			int length = tmpArr.Length;
 			int[] tmpNewIntArr = new int[length];
 			for(int i =0; i < length ; i ++){
 				tmpNewIntArr[i] = tmpArr[i];
 			}
-			backUpTimeFrames.Add(key1, tmpNewIntArr);
+			backUpTimeFrames.Add(key, tmpNewIntArr);
 		}
 	}
 
@@ -128,12 +128,12 @@ public class SeperateAnimationSingle : MonoBehaviour {
 	///3.调整帧持续时间
 	public void changeFrameDuration( float multi){
 	
-		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection valueCollection1 = timeFrames.Keys; 
-		foreach (string key1 in valueCollection1) { 
+		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection keys = timeFrames.Keys; 
+		foreach (string key in keys) { 
 			int[] tmpArr;
-			timeFrames.TryGetValue(key1,out tmpArr);
+			timeFrames.TryGetValue(key,out tmpArr);
 			int[] oriArr;
-			backUpTimeFrames.TryGetValue(key1,out oriArr);
+			backUpTimeFrames.TryGetValue(key,out oriArr);
 			for(int i =0, needle = tmpArr.Length; i < needle  ; i ++){
 				tmpArr[i] =(int) (oriArr[i] * multi);
 				if(tmpArr[i] < 1){
@@ -145,13 +145,13 @@ public class SeperateAnimationSingle : MonoBehaviour {
 
 	public void restoreFrameDuration(){
 
-		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection valueCollection1 = timeFrames.Keys; 
-		foreach (string key1 in valueCollection1) { 
+		System.Collections.Generic.Dictionary<string,int[]>.KeyCollection keys = timeFrames.Keys; 
+		foreach (string key in keys) { 
 			int[] tmpArr;
-			timeFrames.TryGetValue(key1,out tmpArr);
+			timeFrames.TryGetValue(key,out tmpArr);
 
 			int[] oriArr;
-			backUpTimeFrames.TryGetValue(key1,out oriArr);
+			backUpTimeFrames.TryGetValue(key,out oriArr);
 
 			for(int i =0, needle = tmpArr.Length; i < needle  ; i ++){
 				tmpArr[i] = oriArr[i];

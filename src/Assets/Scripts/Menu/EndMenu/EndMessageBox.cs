@@ -384,9 +384,9 @@ public class EndMessageBox : MonoBehaviour
 	}
 	
 	//加载资源的类前置声明，引用类游戏加载类
-	private static LoadFinishCheck cr;
+	private static LoadFinishCheck loadFinishCheck;
 	//加载等待的对象，用于延迟操作的处理
-	private static System.Action cs;
+	private static System.Action loadWait;
 }
 
 public class FreshRewardMessageBox : MonoBehaviour

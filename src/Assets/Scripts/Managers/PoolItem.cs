@@ -3,32 +3,32 @@ using System.Collections.Generic;
 
 public class PoolItem 
 {
-	public GameObject t;
+	public GameObject prefab;
 	private List<GameObject> useList = new List<GameObject>();
 	private List<GameObject> unUseList = new List<GameObject>();
-	public PoolItem(GameObject tr) 
+	public PoolItem(GameObject original) 
 	{
-		t = tr;
+		prefab = original;
 	}
 
 	public GameObject getItem()
 	{
-		GameObject tr;
+		GameObject item;
 		lock ("girl pool")
 		{
 			if (unUseList.Count <= 0)
 			{
-				tr = GameObject.Instantiate(t) as GameObject;
-				useList.Add(tr);
+				item = GameObject.Instantiate(prefab) as GameObject;
+				useList.Add(item);
 			}
 			else 
 			{
-				tr = unUseList[0];
+				item = unUseList[0];
 				unUseList.RemoveAt(0);
-				useList.Add(tr);
+				useList.Add(item);
 			}
 		}
-		return tr;
+		return item;
 	}
 
 	public void FreeAll()

@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+
+public class LeftRightWalkEnemyUpdater : EnemyUpdater
+{
+	public LeftRightWalkEnemyUpdater() : base()
+	{
+		this.type = 2;
+	}
+	
+	override public void onSetEnemy (AbsEnemy enemy)
+	{
+		if (UnityEngine.Random.Range(0, 1.0f) > 0.5)
+		{
+			enemy.speed.x = enemy.speedLeftRight; 
+		}
+		else
+		{
+			enemy.speed.x = -enemy.speedLeftRight; 
+		}
+	}
+	
+	override public void MyUpdate()
+	{
+		switch (state)
+		{
+		case EnemyState.NORMAL:
+
+			LeftRightWalk();
+
+			if (enemy.leftBottomPoint.z <= 1) //移动到 可以攻击的位置
+			{
+				ChangeState(EnemyState.NORMAL_ATTACK);
+			}
+			break;
+		case EnemyState.NORMAL_ATTACK: //开始攻击
+			if (counter >= enemy.attackInterval)
+			{
+				counter = 0;
+				
+			}
+			
+			if (counter == 0)
+			{
+				enemy.attack();
+			}
+			counter ++;
+			break;
+			
+		case EnemyState.NORMAL_DYE:
+			handleNormalDye();
+			
+			break;
+		}
+		
+	}
+	
+	override public void ResetValue()
+	{
+		enemy.setAction(Constant.IAWalk);
+		
+		state = EnemyState.NORMAL;
+		counter = 0;
+	}
+	
+	
+	override public void CutHp(float hpCut)   //原地受伤暴怒
+	{
+	}
+}

@@ -9,12 +9,12 @@ public class WeaponMenuController : MonoBehaviour
 		Menu.SetTouchable(false);
 		if (Constants.WEAPONMENU_FROM_READY)
 		{
-			Menu.targetMenu = 1;
+			Menu.targetMenu = Menu.READY;
 			Constants.WEAPONMENU_FROM_READY = false;
 		}
 		else
 		{
-			Menu.targetMenu = 0;
+			Menu.targetMenu = Menu.FIRSTPAGE;
 		}
 		
 		Menu.INSTANCE.weaponMenu.Hide();

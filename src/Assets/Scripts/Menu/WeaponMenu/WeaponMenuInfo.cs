@@ -302,7 +302,7 @@ public class WeaponMenuInfo : MonoBehaviour
 	public void UnequipClick()
 	{	
 		int gunType = Constants.WEAPONMENU_SELECTED_TYPE;
-		if (gunType == 0)
+		if (gunType == (int)WeaponMenuType.EVO)
 		{
 			Profile.primitive_weapon = -1;
 		}

@@ -145,11 +145,11 @@ public class LevelResourceLoader : MonoBehaviour
 			CAndroidDebuger.Log("handTexture");
 		}
 		int count = this.loadList.Count;
-		SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1 = new Transform[count];
+		SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.gunTransforms = new Transform[count];
 		for (int i = 0; i < count; i++)
 		{
 			GameObject gameObject = CBundleResourcesManager.CreateGunFromBundle(this.loadList[i].name, value2, value, value3, this.fire, value4, this.gunFireParticle);
-			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1[i] = gameObject.transform;
+			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.gunTransforms[i] = gameObject.transform;
 			gameObject.transform.parent = SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.transform;
 			Helper.SetChildLayer(gameObject, "Gun");
 		}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class ChooseGun : MonoBehaviour {
 
-    public Transform[] obj1;
+    public Transform[] gunTransforms;
     public GameObject[] objs;
     public Dictionary<GunType,int> dic=new Dictionary<GunType,int>();
     GunController _currentGun;
@@ -16,13 +16,13 @@ public class ChooseGun : MonoBehaviour {
 	}
 	
 	public void SetUp () {
-        int length=obj1.Length;
+        int length=gunTransforms.Length;
         _length = length;
         objs = new GameObject[ length];
 
         for (int i = 0; i < length; i++)
         {
-            objs[i] = obj1[i].gameObject;
+            objs[i] = gunTransforms[i].gameObject;
             objs[i].transform.parent = SingletonMonoBehaviour<InGameRoot>.instance.gunPicNode.transform;
             objs[i].transform.localScale = Vector3.one;
             objs[i].SetActive(false);
@@ -35,14 +35,14 @@ public class ChooseGun : MonoBehaviour {
 
             objs[i].transform.localScale = Vector3.one * 10;
       
-            GunType gunTpe = ((GunType)System.Enum.Parse (typeof(GunType), ikey.key));
-            if (!dic.ContainsKey(gunTpe))
+            GunType gunType = ((GunType)System.Enum.Parse (typeof(GunType), ikey.key));
+            if (!dic.ContainsKey(gunType))
             {
-                dic.Add(gunTpe, i);
+                dic.Add(gunType, i);
             }
             else {
 
-                dic[gunTpe]=i;
+                dic[gunType]=i;
             }
         }
 
@@ -86,7 +86,7 @@ public class ChooseGun : MonoBehaviour {
         }
     }
 
-    public void callMe()
+    public void ChangeGun()
     {
         currentGunObject.SetActive(false);
         GunData.SwitchGun();

@@ -198,7 +198,7 @@ public class GunController:MonoBehaviour{
 		case GunState.STATE_WAIT_TIME:
 			if(Time.time - preTime > 0){
 				SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.currentGun.gunSmoke.Dismiss();
-				SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.callMe();
+				SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.ChangeGun();
 			}
 			
 			break;

@@ -17,7 +17,7 @@ public class CameraFadeInOutController {
                     rootFade = rObj.GetComponent<CameraFadeInOut>();
                     if (rootFade == null)
                     {
-                        rootFade = (CameraFadeInOut) rObj.AddComponent<CameraFadeInOut>();
+                        rootFade = rObj.AddComponent<CameraFadeInOut>();
                     }
                 }
                 break;
@@ -29,7 +29,7 @@ public class CameraFadeInOutController {
                     talkFade = rObj.GetComponent<CameraFadeInOut>();
                     if (talkFade == null)
                     {
-                        talkFade = (CameraFadeInOut)rObj.AddComponent<CameraFadeInOut>();
+                        talkFade = rObj.AddComponent<CameraFadeInOut>();
                     }
                 }
                 break;
@@ -41,7 +41,7 @@ public class CameraFadeInOutController {
                     videoFade = vObj.GetComponent<CameraFadeInOut>();
                     if (videoFade == null)
                     {
-                        videoFade = (CameraFadeInOut) vObj.gameObject.AddComponent<CameraFadeInOut>();
+                        videoFade = vObj.gameObject.AddComponent<CameraFadeInOut>();
                     }
                 }
                 break;

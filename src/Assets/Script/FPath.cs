@@ -102,7 +102,6 @@ public class FPath
     {
         return pointIsInPolygon(x, y, _pointList);
     }
-    public bool contain(double x, double y) { return contain((float)x, (float)y); }
 
     public static float calS(Vector2 p1, Vector2 p2, Vector2 p3)
     {

@@ -56,7 +56,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		
 		public RandomArrayGen ()
 		{	
-			int[] array = {(int)100,(int)0};
+			int[] array = {100,0};
 			this.array = array;
 			init ();
 		}
@@ -87,7 +87,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 		}
 		public void refineItem ()
 		{
-				float sum =(int) 0;
+				float sum = 0;
 		
 				switch (dataType) {
 				case PROPERTY:
@@ -132,7 +132,7 @@ public class RandomArrayGen<T> where T : RandomGenInterface
 						for(int j=0;j<size;j++)
 						{
 							RandomItem item = list[j];
-							item.property = (int)array[j];
+							item.property = array[j];
 							
 							fullWeight += item.property;
 						}
@@ -326,7 +326,7 @@ public class RandomItem {
 	public RandomItem (int property)
 	{			
 			this.property = property;
-			this.lowerSum = (int)0;	
+			this.lowerSum = 0;	
 			this.higherSum = lowerSum + property;
 			this.index = -1;
 			

@@ -129,7 +129,7 @@ public class StageData
         GameWordItem gameWordItem = new GameWordItem();
         gameWordItem.missionName = itemUse.missionName;
         gameWordItem.bossType = itemUse.bossType;
-        gameWordItem.cashReward = (int)((float)itemUse.cashReward * 0.8f);
+        gameWordItem.cashReward = (int)(itemUse.cashReward * 0.8f);
         gameWordItem.cinemaExistType = CinemaExistType.NoCinema;
         gameWordItem.description = itemShow.description;
         gameWordItem.endDescripWord = string.Empty;
@@ -488,7 +488,7 @@ public class DivisionLine : RandomGenInterface
         double px = cpoint.PX;
         double py2 = cpoint2.PY;
         double px2 = cpoint2.PX;
-        return py + (py2 - py) * ((double)percentX - px) / (px2 - px);
+        return py + (py2 - py) * (percentX - px) / (px2 - px);
     }
 
     public int lineType;
@@ -766,14 +766,14 @@ public class WormController : MonoBehaviour
             if (this.tweenTime < 0f)
             {
                 this.isTween = true;
-                this.tweenTime = (float)UnityEngine.Random.Range(6, 9);
+                this.tweenTime = UnityEngine.Random.Range(6, 9);
                 float d = 0f;
                 float d2 = 0f;
                 int num = 10;
                 while (num > 0)
                 {
                     num--;
-                    d = this.currentX + (float)UnityEngine.Random.Range(-100, 100);
+                    d = this.currentX + UnityEngine.Random.Range(-100, 100);
                     if (d >= this.left && d <= this.right)
                     {
                         break;
@@ -783,7 +783,7 @@ public class WormController : MonoBehaviour
                 while (num > 0)
                 {
                     num--;
-                    d2 = this.currentY + (float)UnityEngine.Random.Range(-100, 100);
+                    d2 = this.currentY + UnityEngine.Random.Range(-100, 100);
                     if (d2 >= this.bottom && d2 <= this.top)
                     {
                         break;

@@ -28,7 +28,7 @@ public class GameControllItem : CControllItem {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
         GameObject bundleObjectLoader = new GameObject();
-        CObjectLoader objectLoader = (CObjectLoader)bundleObjectLoader.AddComponent<CObjectLoader>();
+        CObjectLoader objectLoader = bundleObjectLoader.AddComponent<CObjectLoader>();
         objectLoader.SetUp((delegate() {
             return this.isResAndBundleLoad;
         }), (delegate() {

@@ -68,7 +68,7 @@ public class TalkManager : MonoBehaviour
         if (usedCamera.aspect >= 2)
         {
             float refHeight = 2000f;
-            float height = refHeight / (float)usedCamera.aspect;
+            float height = refHeight / usedCamera.aspect;
             usedCamera.orthographicSize = height / 2f;
         }
         else

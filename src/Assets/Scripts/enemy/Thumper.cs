@@ -106,12 +106,12 @@ public class Thumper : AbsEnemy
 
         FPath shield=b.getShield(frameIndex);
 
-        if (shield.contain((double)disToLeft, (double)disToBottom))
+        if (shield.contain(disToLeft, disToBottom))
         {
             shootWhere = ShootWhere.S_SHIELD;
             isHit = true;
         }
-        else if (head.contain((double)disToLeft, (double)disToBottom))
+        else if (head.contain(disToLeft, disToBottom))
         {
             shootWhere = ShootWhere.S_HEAD;
             isHit = true;
@@ -120,7 +120,7 @@ public class Thumper : AbsEnemy
                 showBloodEffect = true;
             }
         }
-        else if (body.contain((double)disToLeft, (double)disToBottom))
+        else if (body.contain(disToLeft, disToBottom))
         {
             shootWhere = ShootWhere.S_BODY;
             isHit = true;

@@ -272,10 +272,10 @@ public class TopBar : MonoBehaviour {
             currentGame = OrigNode;
         }
 
-        UINode[(int)OrigNode].SetActive(false);
-        UINode[(int)SecondNode].SetActive(false);
+        UINode[OrigNode].SetActive(false);
+        UINode[SecondNode].SetActive(false);
 
-        UINode[(int)currentGame].SetActive(true);
+        UINode[currentGame].SetActive(true);
         tweenPanelAlpha.from = 1f;
         tweenPanelAlpha.to = 1f;
         tweenPanelAlpha.ResetPlay();

@@ -6,33 +6,32 @@ public abstract class AbsMapBorder
     public void hit(float x, float y)
     {
         int count = this.areas.Count;
-        float num = (2000f - ViewCamera.instance.screenWidth) / 2f;
-        float num2 = (1000f - ViewCamera.instance.screenHeigth) / 2f;
-        float x2 = x - num;
-        float y2 = y - num2;
-        bool flag = false;
+        float offsetX = (2000f - ViewCamera.instance.screenWidth) / 2f;
+        float offsetY = (1000f - ViewCamera.instance.screenHeigth) / 2f;
+        float viewX = x - offsetX;
+        float viewY = y - offsetY;
+        bool isInArea = false;
         for (int i = 0; i < count; i++)
         {
             HitArea hitArea = this.areas[i];
             if (hitArea.path.contain(x, y))
             {
-                int num3 = hitArea.path.Length();
-                if (ViewCamera.instance.getHitPosition(hitArea, x2, y2))
+                if (ViewCamera.instance.getHitPosition(hitArea, viewX, viewY))
                 {
                     this.currentMatrialType = hitArea.materialType;
                     this.isShowHitEffect = true; 
-                    flag = true;
+                    isInArea = true;
                     break; 
                 }
                 else
                 {
-                    flag = true;
+                    isInArea = true;
                     this.isShowHitEffect = false;
                     break; 
                 }
             }
         }
-        if (!flag)
+        if (!isInArea)
         {
             Debug.Log("hit failed");
         }
@@ -60,12 +59,12 @@ public class HitArea
     {
         this.path = new FPath();
         this.trianglePlane = new TrianglePlane();
-        int num = fieldIndex.Length;
+        int count = fieldIndex.Length;
         int i = 0;
-        while (i < num)
+        while (i < count)
         {
-            int num2 = fieldIndex[i];
-            this.path.Add((float)allPoint[num2][0], (float)(realHeight - allPoint[num2][1]));
+            int pointIndex = fieldIndex[i];
+            this.path.Add(allPoint[pointIndex][0], realHeight - allPoint[pointIndex][1]);
             i++;
         }
         for (int j = 0; j < 3; j++)
@@ -122,8 +121,8 @@ public class LayerUtil
         LayerUtil.edge2.y = LayerUtil.edge2.y - v0.y;
         LayerUtil.edge2.z = LayerUtil.edge2.z - v0.z;
         LayerUtil.dirCrossEdge2 = Vector3.Cross(dir, LayerUtil.edge2);
-        float num = Vector3.Dot(LayerUtil.edge1, LayerUtil.dirCrossEdge2);
-        if ((double)num > 0.0)
+        float det = Vector3.Dot(LayerUtil.edge1, LayerUtil.dirCrossEdge2);
+        if (det > 0f)
         {
             LayerUtil.origToV0.Set(orig.x, orig.y, orig.z);
             LayerUtil.origToV0.x = LayerUtil.origToV0.x - v0.x;
@@ -136,26 +135,26 @@ public class LayerUtil
             LayerUtil.origToV0.x = LayerUtil.origToV0.x - orig.x;
             LayerUtil.origToV0.y = LayerUtil.origToV0.y - orig.y;
             LayerUtil.origToV0.z = LayerUtil.origToV0.z - orig.z;
-            num = -num;
+            det = -det;
         }
-        if (num < 0.001f)
+        if (det < 0.001f)
         {
             return false;
         }
-        float num2 = Vector3.Dot(LayerUtil.origToV0, LayerUtil.dirCrossEdge2);
-        if (!isEnableOutCross && (num2 < 0.001f || num2 > num))
+        float u = Vector3.Dot(LayerUtil.origToV0, LayerUtil.dirCrossEdge2);
+        if (!isEnableOutCross && (u < 0.001f || u > det))
         {
             return false;
         }
         LayerUtil.origv0CrossEdge1 = Vector3.Cross(LayerUtil.origToV0, LayerUtil.edge1);
-        float num3 = Vector3.Dot(dir, LayerUtil.origv0CrossEdge1);
-        if (!isEnableOutCross && (num3 < 0.001f || num2 + num3 > num))
+        float v = Vector3.Dot(dir, LayerUtil.origv0CrossEdge1);
+        if (!isEnableOutCross && (v < 0.001f || u + v > det))
         {
             return false;
         }
         float d = Vector3.Dot(LayerUtil.edge2, LayerUtil.origv0CrossEdge1);
-        float num4 = 1f / num;
-        d *= num4;
+        float invDet = 1f / det;
+        d *= invDet;
         LayerUtil.edge1.Set(dir.x, dir.y, dir.z);
         LayerUtil.edge1.x = LayerUtil.edge1.x * d;
         LayerUtil.edge1.y = LayerUtil.edge1.y * d;
@@ -351,8 +350,8 @@ public class MapBorderHalo : AbsMapBorder
             }
         };
         this.areas = new List<HitArea>();
-        int num = this.fields.Length;
-        for (int i = 0; i < num; i++)
+        int fieldCount = this.fields.Length;
+        for (int i = 0; i < fieldCount; i++)
         {
             HitArea item = new HitArea(this.allPoints, this.fields[i], this.height, this.realWorldPoints[i], this.materialType[i]);
             this.areas.Add(item);
@@ -544,8 +543,8 @@ public class MapBorderHost : AbsMapBorder
             }
         };
         this.areas = new List<HitArea>();
-        int num = this.fields.Length;
-        for (int i = 0; i < num; i++)
+        int fieldCount = this.fields.Length;
+        for (int i = 0; i < fieldCount; i++)
         {
             HitArea item = new HitArea(this.allPoints, this.fields[i], this.height, this.realWorldPoints[i], this.materialType[i]);
             this.areas.Add(item);

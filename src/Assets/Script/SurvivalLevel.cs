@@ -143,9 +143,9 @@ public class StageData
         gameWordItem.surviveTime = itemUse.surviveTime;
         gameWordItem.xpReward = 180;
         this.wordItem = gameWordItem;
-        string text = this.missionIndexString1.Replace('-', '_');
-        text = "line_" + text;
-        this.fileIndex = text;
+        string levelFile = this.missionIndexString1.Replace('-', '_');
+        levelFile = "line_" + levelFile;
+        this.fileIndex = levelFile;
         this.mode = (LevelMode)this.wordItem.levelMode;
         this.killNumber = this.wordItem.killEnemy;
         this.surviveTime = this.wordItem.surviveTime;
@@ -168,9 +168,9 @@ public class StageData
         else if (item.storyType == LevelEvtabexType.LEVEL_MAIN_LINE || item.storyType == LevelEvtabexType.LEVEL_BRANCH_LINE)
         {
             this.levelEvtabexType = item.storyType;
-            string text = item.missionIndex.Replace('-', '_');
-            text = "line_" + text;
-            this.fileIndex = text;
+            string levelFile = item.missionIndex.Replace('-', '_');
+            levelFile = "line_" + levelFile;
+            this.fileIndex = levelFile;
             this.mode = (LevelMode)item.levelMode;
             this.killNumber = item.killEnemy;
             this.surviveTime = item.surviveTime;
@@ -184,62 +184,62 @@ public class StageData
 
     public void ToDB()
     {
-        string text = "stage" + this.mapLocation;
+        string key = "stage" + this.mapLocation;
         if (this.isInUse)
         {
-            PlayerPrefs.SetInt(text + "mode", (int)this.mode);
-            PlayerPrefs.SetInt(text + "mapType", (int)this.mapType);
-            PlayerPrefs.SetString(text + "fileIndex", this.fileIndex);
-            PlayerPrefs.SetInt(text + "comboHard", this.comboHard);
-            PlayerPrefs.SetInt(text + "mapLocation", this.mapLocation);
-            PlayerPrefs.SetInt(text + "cashReward", this.cashReward); 
-            PlayerPrefs.SetInt(text + "goldReward", this.goldReward);
-            PlayerPrefs.SetInt(text + "xpReward", this.xpReward);
-            PlayerPrefs.SetInt(text + "maxEnemyNumPerWave", this.maxEnemyNumPerWave);
-            PlayerPrefs.SetInt(text + "bossType", (int)this.bossType);
-            PlayerPrefs.SetInt(text + "killNumber", this.killNumber);
-            PlayerPrefs.SetInt(text + "surviveTime", this.surviveTime);
-            PlayerPrefs.SetInt(text + "mistLevel", this.mistLevel);
-            PlayerPrefs.SetInt(text + "isClicked", (!this.isClicked) ? 0 : 1);
-            PlayerPrefs.SetInt(text + "isInUse", (!this.isInUse) ? 0 : 1);
-            PlayerPrefs.SetInt(text + "levelEvtabexType", (int)this.levelEvtabexType);
-            PlayerPrefs.SetString(text + "MissionIndex", this.missionIndexString);
-            PlayerPrefs.SetString(text + "MissionIndex1", this.missionIndexString1);
-            PlayerPrefs.SetString(text + "bonusCreateSecondString", this.bonusCreateSecondString);
-            PlayerPrefs.SetInt(text + "isWhiteStage", (!this.isWhiteStage) ? 0 : 1);
+            PlayerPrefs.SetInt(key + "mode", (int)this.mode);
+            PlayerPrefs.SetInt(key + "mapType", (int)this.mapType);
+            PlayerPrefs.SetString(key + "fileIndex", this.fileIndex);
+            PlayerPrefs.SetInt(key + "comboHard", this.comboHard);
+            PlayerPrefs.SetInt(key + "mapLocation", this.mapLocation);
+            PlayerPrefs.SetInt(key + "cashReward", this.cashReward); 
+            PlayerPrefs.SetInt(key + "goldReward", this.goldReward);
+            PlayerPrefs.SetInt(key + "xpReward", this.xpReward);
+            PlayerPrefs.SetInt(key + "maxEnemyNumPerWave", this.maxEnemyNumPerWave);
+            PlayerPrefs.SetInt(key + "bossType", (int)this.bossType);
+            PlayerPrefs.SetInt(key + "killNumber", this.killNumber);
+            PlayerPrefs.SetInt(key + "surviveTime", this.surviveTime);
+            PlayerPrefs.SetInt(key + "mistLevel", this.mistLevel);
+            PlayerPrefs.SetInt(key + "isClicked", (!this.isClicked) ? 0 : 1);
+            PlayerPrefs.SetInt(key + "isInUse", (!this.isInUse) ? 0 : 1);
+            PlayerPrefs.SetInt(key + "levelEvtabexType", (int)this.levelEvtabexType);
+            PlayerPrefs.SetString(key + "MissionIndex", this.missionIndexString);
+            PlayerPrefs.SetString(key + "MissionIndex1", this.missionIndexString1);
+            PlayerPrefs.SetString(key + "bonusCreateSecondString", this.bonusCreateSecondString);
+            PlayerPrefs.SetInt(key + "isWhiteStage", (!this.isWhiteStage) ? 0 : 1);
         }
         else
         {
-            PlayerPrefs.SetInt(text + "isInUse", (!this.isInUse) ? 0 : 1);
+            PlayerPrefs.SetInt(key + "isInUse", (!this.isInUse) ? 0 : 1);
         }
     }
 
     public void FromDB()
     {
-        string text = "stage" + this.mapLocation;
-        this.isInUse = (PlayerPrefs.GetInt(text + "isInUse", 0) != 0);
+        string key = "stage" + this.mapLocation;
+        this.isInUse = (PlayerPrefs.GetInt(key + "isInUse", 0) != 0);
         if (!this.isInUse)
         {
             return;
         }
-        this.mode = (LevelMode)PlayerPrefs.GetInt(text + "mode", 1);
-        this.mapType = (MapType)PlayerPrefs.GetInt(text + "mapType", 0);
-        this.fileIndex = PlayerPrefs.GetString(text + "fileIndex", "1");
-        this.comboHard = PlayerPrefs.GetInt(text + "comboHard", 0);
-        this.cashReward = PlayerPrefs.GetInt(text + "cashReward", 0);
-        this.goldReward = PlayerPrefs.GetInt(text + "goldReward", 0);
-        this.xpReward = PlayerPrefs.GetInt(text + "xpReward", 0);
-        this.maxEnemyNumPerWave = PlayerPrefs.GetInt(text + "maxEnemyNumPerWave", 0);
-        this.bossType = (EnemyType)PlayerPrefs.GetInt(text + "bossType", 9);
-        this.killNumber = PlayerPrefs.GetInt(text + "killNumber", 0);
-        this.surviveTime = PlayerPrefs.GetInt(text + "surviveTime", 0);
-        this.mistLevel = PlayerPrefs.GetInt(text + "mistLevel", 0);
-        this.isClicked = (PlayerPrefs.GetInt(text + "isClicked", 0) != 0);
-        this.isWhiteStage = (PlayerPrefs.GetInt(text + "isWhiteStage", 0) != 0);
-        this.levelEvtabexType = (LevelEvtabexType)PlayerPrefs.GetInt(text + "levelEvtabexType", 0);
-        this.missionIndexString = PlayerPrefs.GetString(text + "MissionIndex", "1");
-        this.missionIndexString1 = PlayerPrefs.GetString(text + "MissionIndex1", "1");
-        this.bonusCreateSecondString = PlayerPrefs.GetString(text + "bonusCreateSecondString", "0");
+        this.mode = (LevelMode)PlayerPrefs.GetInt(key + "mode", 1);
+        this.mapType = (MapType)PlayerPrefs.GetInt(key + "mapType", 0);
+        this.fileIndex = PlayerPrefs.GetString(key + "fileIndex", "1");
+        this.comboHard = PlayerPrefs.GetInt(key + "comboHard", 0);
+        this.cashReward = PlayerPrefs.GetInt(key + "cashReward", 0);
+        this.goldReward = PlayerPrefs.GetInt(key + "goldReward", 0);
+        this.xpReward = PlayerPrefs.GetInt(key + "xpReward", 0);
+        this.maxEnemyNumPerWave = PlayerPrefs.GetInt(key + "maxEnemyNumPerWave", 0);
+        this.bossType = (EnemyType)PlayerPrefs.GetInt(key + "bossType", 9);
+        this.killNumber = PlayerPrefs.GetInt(key + "killNumber", 0);
+        this.surviveTime = PlayerPrefs.GetInt(key + "surviveTime", 0);
+        this.mistLevel = PlayerPrefs.GetInt(key + "mistLevel", 0);
+        this.isClicked = (PlayerPrefs.GetInt(key + "isClicked", 0) != 0);
+        this.isWhiteStage = (PlayerPrefs.GetInt(key + "isWhiteStage", 0) != 0);
+        this.levelEvtabexType = (LevelEvtabexType)PlayerPrefs.GetInt(key + "levelEvtabexType", 0);
+        this.missionIndexString = PlayerPrefs.GetString(key + "MissionIndex", "1");
+        this.missionIndexString1 = PlayerPrefs.GetString(key + "MissionIndex1", "1");
+        this.bonusCreateSecondString = PlayerPrefs.GetString(key + "bonusCreateSecondString", "0");
         if (!this.bonusCreateSecondString.Equals(string.Empty))
         {
             this.bonusCreateSecond = long.Parse(this.bonusCreateSecondString);
@@ -266,9 +266,9 @@ public class StageData
             this.lastTime = Time.realtimeSinceStartup;
             this.isBonusFinished = false;
             DateTime now = DateTime.Now;
-            long num = now.Ticks / 10000000L;
-            long num2 = StageData.bonusExistTime - (num - this.bonusCreateSecond);
-            if (num2 <= 0L)
+            long nowSecond = now.Ticks / 10000000L;
+            long leftTime = StageData.bonusExistTime - (nowSecond - this.bonusCreateSecond);
+            if (leftTime <= 0L)
             {
                 this.isBonusFinished = true;
                 this.bonusTimeString = string.Empty;
@@ -279,7 +279,7 @@ public class StageData
                     finishedAction();
                 }
             }
-            else if (num2 < 0L)
+            else if (leftTime < 0L)
             {
                 this.isBonusFinished = true;
                 this.bonusTimeString = string.Empty;
@@ -287,10 +287,10 @@ public class StageData
             else
             {
                 this.bonusTimeString = string.Empty;
-                int num3 = (int)num2;
-                int num4 = num3 % 60;
-                int num5 = num3 / 60;
-                this.bonusTimeString = this.NumToString(num5) + ":" + this.NumToString(num4);
+                int leftSeconds = (int)leftTime;
+                int second = leftSeconds % 60;
+                int minute = leftSeconds / 60;
+                this.bonusTimeString = this.NumToString(minute) + ":" + this.NumToString(second);
                 if (updateAction != null)
                 {
                     updateAction(this.bonusTimeString);
@@ -469,21 +469,21 @@ public class DivisionLine : RandomGenInterface
 
     public double getY(float percentX)
     {
-        int num = 0;
+        int index = 0;
         for (int i = 0; i < this.points.Count; i++)
         {
             if (this.points[i].PX >= percentX)
             {
-                num = i;
+                index = i;
                 break;
             }
         }
-        if (num == 0)
+        if (index == 0)
         {
             return this.points[0].PY;
         }
-        CPoint cpoint = this.points[num - 1];
-        CPoint cpoint2 = this.points[num];
+        CPoint cpoint = this.points[index - 1];
+        CPoint cpoint2 = this.points[index];
         double py = cpoint.PY;
         double px = cpoint.PX;
         double py2 = cpoint2.PY;
@@ -546,13 +546,13 @@ public class SurvivalLevel : BaseLevel
 
     public override void setInfo()
     {
-        int num = this.stageData.surviveTime - this.liveTime;
-        if (num <= 0)
+        int leftTime = this.stageData.surviveTime - this.liveTime;
+        if (leftTime <= 0)
         {
-            num = 0;
+            leftTime = 0;
         }
-        string surviveTime = this.convertSeconds2Minutes(num);
-        if (num <= 10)
+        string surviveTime = this.convertSeconds2Minutes(leftTime);
+        if (leftTime <= 10)
         {
             InGameRoot.instance.inGameUI.topbar.tweenTimeScale[0].ResetFactor();
             InGameRoot.instance.inGameUI.topbar.tweenTimeScale[0].ResetStart();
@@ -646,17 +646,17 @@ public class Wave
         this.calculateProper(this.enemyTypes);
         Wave.enemyIndexGen.reset(this.enemyTypes);
         EnemyType enemyType = (EnemyType)Wave.enemyIndexGen.generate();
-        int num = 1;
+        int behaviourType = 1;
         int createPosition = Wave.enemyIndexGen.createPosition;
         EnemyItem enemyItem = this.enemyTypes[createPosition];
         this.calculateProper(enemyItem.behaviours);
         Wave.behaviourIndexGen.reset(enemyItem.behaviours);
-        num = Wave.behaviourIndexGen.generate();
+        behaviourType = Wave.behaviourIndexGen.generate();
         gameObject = this.CreateEnemy(enemyType);
         AbsEnemy absEnemy = (AbsEnemy)gameObject.GetComponent(typeof(AbsEnemy));
-        absEnemy.behaviourType = num;
+        absEnemy.behaviourType = behaviourType;
         absEnemy.getInitInfoOnce();
-        absEnemy.setBehaviour(num);
+        absEnemy.setBehaviour(behaviourType);
         absEnemy.isFlip = true;
         absEnemy.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
         absEnemy.bar.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
@@ -672,33 +672,33 @@ public class Wave
 
     public void calculateProper(List<EnemyItem> list)
     {
-        float num = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
-        if (num > 1f)
+        float progress = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
+        if (progress > 1f)
         {
-            num = 1f;
+            progress = 1f;
         }
         int count = list.Count;
-        float num2 = 0f;
+        float lowerSum = 0f;
         for (int i = 0; i < count; i++)
         {
-            list[i].setLowerSum(num2);
-            num2 = list[i].getHigherSum(num);
+            list[i].setLowerSum(lowerSum);
+            lowerSum = list[i].getHigherSum(progress);
         }
     }
 
     public void calculateProper(List<DivisionLine> list)
     {
-        float num = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
-        if (num > 1f)
+        float progress = this.waveIndex % InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum / ((float)InGameRoot.instance.levelManager.currentLevel.stageFileData.baseWaveNum * 1f);
+        if (progress > 1f)
         {
-            num = 1f;
+            progress = 1f;
         }
         int count = list.Count;
-        float num2 = 0f;
+        float lowerSum = 0f;
         for (int i = 0; i < count; i++)
         {
-            list[i].setLowerSum(num2);
-            num2 = list[i].getHigherSum(num);
+            list[i].setLowerSum(lowerSum);
+            lowerSum = list[i].getHigherSum(progress);
         }
     }
 
@@ -767,30 +767,30 @@ public class WormController : MonoBehaviour
             {
                 this.isTween = true;
                 this.tweenTime = UnityEngine.Random.Range(6, 9);
-                float d = 0f;
-                float d2 = 0f;
-                int num = 10;
-                while (num > 0)
+                float x = 0f;
+                float y = 0f;
+                int tries = 10;
+                while (tries > 0)
                 {
-                    num--;
-                    d = this.currentX + UnityEngine.Random.Range(-100, 100);
-                    if (d >= this.left && d <= this.right)
+                    tries--;
+                    x = this.currentX + UnityEngine.Random.Range(-100, 100);
+                    if (x >= this.left && x <= this.right)
                     {
                         break;
                     }
                 }
-                num = 10;
-                while (num > 0)
+                tries = 10;
+                while (tries > 0)
                 {
-                    num--;
-                    d2 = this.currentY + UnityEngine.Random.Range(-100, 100);
-                    if (d2 >= this.bottom && d2 <= this.top)
+                    tries--;
+                    y = this.currentY + UnityEngine.Random.Range(-100, 100);
+                    if (y >= this.bottom && y <= this.top)
                     {
                         break;
                     }
                 }
                 this.tweenp.from = base.transform.localPosition;
-                this.tweenp.to = new Vector3(d, d2, this.originalPosition.z);
+                this.tweenp.to = new Vector3(x, y, this.originalPosition.z);
                 this.tweenp.duration = Vector3.Distance(this.tweenp.from, this.tweenp.to) / 50f;
                 this.tweenp.ResetFactor();
                 this.tweenp.ResetPlay();

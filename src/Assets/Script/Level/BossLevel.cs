@@ -110,15 +110,15 @@ public class BossLevel : BaseLevel
             }
 
             Wave wave = GameInstance.INSTANCE.wavePool.GetFreeElement();
-            int num = Constants.GetLevelInfomation()[0];
-            if (num > 10)
+            int level = Constants.GetLevelInfomation()[0];
+            if (level > 10)
             {
-                num = 10;
+                level = 10;
             }
 
             wave.init(
                 stageFileData.enemyTypes,
-                (int)((UnityEngine.Random.Range(0.8f, 1)) * num + 4),
+                (int)((UnityEngine.Random.Range(0.8f, 1)) * level + 4),
                 1,
                 currentWaveNum
             );
@@ -158,15 +158,15 @@ public class BossLevel : BaseLevel
             }
 
             Wave wave = GameInstance.INSTANCE.wavePool.GetFreeElement();
-            int num = Constants.GetLevelInfomation()[0];
-            if (num > 10)
+            int level = Constants.GetLevelInfomation()[0];
+            if (level > 10)
             {
-                num = 10;
+                level = 10;
             }
 
             wave.init(
                 stageFileData.enemyTypes,
-                (int)((UnityEngine.Random.Range(0.8f, 1)) * num + 4),
+                (int)((UnityEngine.Random.Range(0.8f, 1)) * level + 4),
                 1,
                 currentWaveNum
             );

@@ -265,17 +265,17 @@ public class TopBar : MonoBehaviour {
     {
         if (Profile.mercenary_current != -1)
         {
-            currentGame = SecondNode;
+            currentNode = SecondNode;
         }
         else
         {
-            currentGame = OrigNode;
+            currentNode = OrigNode;
         }
 
         UINode[OrigNode].SetActive(false);
         UINode[SecondNode].SetActive(false);
 
-        UINode[currentGame].SetActive(true);
+        UINode[currentNode].SetActive(true);
         tweenPanelAlpha.from = 1f;
         tweenPanelAlpha.to = 1f;
         tweenPanelAlpha.ResetPlay();
@@ -675,6 +675,6 @@ public class TopBar : MonoBehaviour {
 	public GameObject[] UINode ;
 	
 	
-	private int currentGame ;
+	private int currentNode ;
 	
 }

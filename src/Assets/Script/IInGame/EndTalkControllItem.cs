@@ -61,8 +61,8 @@ public class EndTalkControllItem : CControllItem {
 
         }
 
-        TalkManager.INSTANCE.talk1 = contents;
-        TalkManager.INSTANCE.talk1Talker = contentNames;
+        TalkManager.INSTANCE.talks = contents;
+        TalkManager.INSTANCE.talkers = contentNames;
 
         TalkManager.INSTANCE.Show(false);
         InGameRoot.instance.commonPanelManager.SetCoverVisible(true);

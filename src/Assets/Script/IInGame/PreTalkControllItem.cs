@@ -67,8 +67,8 @@ public class PreTalkControllItem : CControllItem {
 
         }
 
-        TalkManager.INSTANCE.talk1 = contents;
-        TalkManager.INSTANCE.talk1Talker = contentNames;
+        TalkManager.INSTANCE.talks = contents;
+        TalkManager.INSTANCE.talkers = contentNames;
 
 
         TalkManager.INSTANCE.Show(true);

@@ -13,10 +13,10 @@ public class TalkManager : MonoBehaviour
     public UIPanel panel;
 
     List<TalkItem> items = new List<TalkItem>();
-    public string[] talk1 = new string[] {"hi I think you",
+    public string[] talks = new string[] {"hi I think you",
                                     "hi I think you",
                                     "hi I think you"};
-    public string[] talk1Talker = new string[] {"lanrinix",
+    public string[] talkers = new string[] {"lanrinix",
                                         "jly",
                                        "lanrinix"};
 
@@ -101,12 +101,12 @@ public class TalkManager : MonoBehaviour
     {
 
         SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetText(string.Empty);
-        if (index < talk1.Length)
+        if (index < talks.Length)
         {
             ShowWord();
             index++;
         }
-        else if (index == talk1.Length)
+        else if (index == talks.Length)
         {
 
             if (preItem != null)
@@ -147,15 +147,15 @@ public class TalkManager : MonoBehaviour
         else
         {
             var content = StageDataManager.selectData.wordItem.endDescripWord1;
-            var deleayTime = true;
+            var isClickContinue = true;
             if (content.Trim().Equals(string.Empty))
             {
-                deleayTime = false;
+                isClickContinue = false;
             }
             SingletonMonoBehaviour<InGameRoot>.instance.loadingTalkManager.Show(CLoadingType.ShowBgCircle, content,
                 null, () => { return SingletonMonoBehaviour<InGameRoot>.instance.gameMockData.nextControllTask.isLoad; },
                 () => { SingletonMonoBehaviour<InGameRoot>.instance.gameMockData.ActiveCurrent(); },
-                deleayTime
+                isClickContinue
                 );
         }
     }
@@ -172,17 +172,17 @@ public class TalkManager : MonoBehaviour
     void ShowWord()
     {
         this.canclickNext = false;
-        int tt = 0;
-        if (preTalker != null && preTalker.Equals(talk1Talker[index]))
+        int sameTalker = 0;
+        if (preTalker != null && preTalker.Equals(talkers[index]))
         {
-            tt = 1;
+            sameTalker = 1;
         }
         else
         {
             talkerCount++;
         }
 
-        if (tt == 0)
+        if (sameTalker == 0)
         {
             if (preItem != null)
             {
@@ -195,13 +195,13 @@ public class TalkManager : MonoBehaviour
             {
                 item.transform.parent = talkAnchor;
                 item.transform.localPosition = Vector3.zero;
-                item.SetText(talk1Talker[index], true);
+                item.SetText(talkers[index], true);
             }
             else
             {
                 item.transform.parent = talkAnchor1;
                 item.transform.localPosition = Vector3.zero;
-                item.SetText(talk1Talker[index], false);
+                item.SetText(talkers[index], false);
             }
             item.Begin(
                 () =>
@@ -210,13 +210,13 @@ public class TalkManager : MonoBehaviour
                     SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetNameAndText(item.talker, talkingContent);
                 });
             preItem = item;
-            preTalker = talk1Talker[index];
-            talkingContent = talk1[index];
+            preTalker = talkers[index];
+            talkingContent = talks[index];
         }
-        else if (tt == 1)
+        else if (sameTalker == 1)
         {
             canclickNext = true;
-            talkingContent = talk1[index];
+            talkingContent = talks[index];
             SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetNameAndText(preItem.talker, talkingContent);
         }
     }

@@ -53,7 +53,7 @@ public class GameWordManger
         var tmpWords = new List<GameWordItem>();
         for (var i = 0; i <= tmpLastMainIndex; i++)
         {
-            if (list[i].levelMode != 2 && list[i].levelMode != 3)
+            if (list[i].levelMode != (int)LevelMode.LEVEL_BOSS && list[i].levelMode != (int)LevelMode.LEVEL_CALL_BOSS)
             {
                 tmpWords.Add(list[i]);
             }
@@ -71,41 +71,41 @@ public class GameWordManger
     public int QueryNextCreate()
     {
         var tmpCount = list.Count;
-        var tmpNum = 0;
-        var tmpFlag = false;
-        var tmpMainCount = false;
+        var createCount = 0;
+        var isEnd = false;
+        var hasMainLine = false;
         for (var idx = LanrinixProfile.currentMainStageIndex; idx < tmpCount; idx++)
         {
             switch (list[idx].storyType)
             {
                 case LevelEvtabexType.LEVEL_MAIN_LINE:
-                    if (tmpMainCount)
+                    if (hasMainLine)
                     {
-                        tmpFlag = true;
+                        isEnd = true;
                     }
                     else
                     {
-                        tmpMainCount = true;
-                        tmpNum++;
+                        hasMainLine = true;
+                        createCount++;
                     }
 
                     break;
                 case LevelEvtabexType.LEVEL_BRANCH_LINE:
-                    tmpNum++;
+                    createCount++;
                     break;
                 case LevelEvtabexType.LEVEL_RANDOM_LINE:
                 case LevelEvtabexType.LEVEL_BONUS_LINE:
-                    tmpFlag = true;
+                    isEnd = true;
                     break;
             }
 
-            if (tmpFlag)
+            if (isEnd)
             {
                 break;
             }
         }
 
-        return tmpNum;
+        return createCount;
     }
 
     public GameWordItem GetItemByIndex(int index)

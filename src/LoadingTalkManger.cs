@@ -112,7 +112,7 @@ public class LoadingTalkManger : MonoBehaviour
 					{
 						this.loadEndAction();
 					}
-					SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.DismissLoadingIcon1();
+					SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.DismissMapBgLoadingIcon();
 					this.ChangeState(CLoadingState.LoadFinished);
 					if (this.isClickContinue)
 					{

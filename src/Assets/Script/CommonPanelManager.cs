@@ -141,7 +141,7 @@ public class CommonPanelManager : MonoBehaviour {
 		button.SetActive(true);
 	}
 
-	public void ShowLoadingIcon1()
+	public void ShowMapBgLoadingIcon()
 	{
 		if (!IsBgLoaded)//init
 		{
@@ -154,7 +154,7 @@ public class CommonPanelManager : MonoBehaviour {
 		}
 	}
 
-	public void DismissLoadingIcon1()
+	public void DismissMapBgLoadingIcon()
 	{
 		mapBgIconControllers.gameObject.SetActive(false);
 	}

@@ -236,7 +236,7 @@ public class GameMockData : MonoBehaviour {
 
     }
 
-    public static LoadTask GetMercenaryLoadTask1(MercenaryType type) {
+    public static LoadTask GetMercenaryLoadTask(MercenaryType type) {
         switch (type) {
             case MercenaryType.Hereiti:
                 return LanrinixResourceManager.loadTalkHereiti;

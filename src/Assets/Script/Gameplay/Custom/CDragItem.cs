@@ -31,7 +31,7 @@ public class CDragItem : MonoBehaviour
         savedParent = transform.parent.parent;
     }
 
-    public void Show(UITweener.OnFinished finished)
+    public void FadeOut(UITweener.OnFinished finished)
     {
         alphas.from = 1;
         alphas.to = 0;
@@ -42,7 +42,7 @@ public class CDragItem : MonoBehaviour
         alphas.onFinished = finished;
     }
 
-    public void Show1(UITweener.OnFinished finished)
+    public void FadeIn(UITweener.OnFinished finished)
     {
         alphas.from = 0;
         alphas.to = 1;

@@ -4,11 +4,11 @@ using System.Collections.Generic;
 public class TalkDelta : MonoBehaviour {
 
     public Transform[] trans;
-    public Dictionary<string, TMPData> datas;
+    public Dictionary<string, TalkerPicData> datas;
     // Use this for initialization
     void Awake()
     {
-        datas = new Dictionary<string, TMPData>();
+        datas = new Dictionary<string, TalkerPicData>();
         var length = trans.Length;
         for (int i = 0; i < length; i++)
         {
@@ -19,7 +19,7 @@ public class TalkDelta : MonoBehaviour {
     void Process(Transform trans)
     {
         var name = trans.name;
-        TMPData currentData = new TMPData();
+        TalkerPicData currentData = new TalkerPicData();
        Transform tf =  Helper.GetGameObject(trans.gameObject, "leftpic").transform;
        Transform rf = Helper.GetGameObject(trans.gameObject, "rightpic").transform;
        currentData.leftPosition = tf.localPosition;
@@ -36,7 +36,7 @@ public class TalkDelta : MonoBehaviour {
 	}
 }
 
-public class TMPData
+public class TalkerPicData
 {
     public Vector3 leftPosition;
     public Vector3 rightPosition;

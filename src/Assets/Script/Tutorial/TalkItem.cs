@@ -60,7 +60,7 @@ public class TalkItem : MonoBehaviour {
         var talkerName = talker.ToLower();
         enterEnd = onEnterEnd;
 
-        TMPData data = TalkManager.INSTANCE.delta.datas[talkerName];
+        TalkerPicData data = TalkManager.INSTANCE.delta.datas[talkerName];
 
 
         if (isLeft)

@@ -115,9 +115,9 @@ public class CUserSettings : MonoBehaviour {
 	private void SetUIPosition(Transform trans,string tag ,XmlNode node)
 	{
 		
-		string temp1 = node[tag].InnerText;
-		string []temp2 = temp1.Split(" ".ToCharArray());
-		Vector3 v3 = new Vector3(int.Parse(temp2[0]),int.Parse(temp2[1]));
+		string positionText = node[tag].InnerText;
+		string []xy = positionText.Split(" ".ToCharArray());
+		Vector3 v3 = new Vector3(int.Parse(xy[0]),int.Parse(xy[1]));
 		trans.localPosition = v3;
 	}
 	 

@@ -19,11 +19,11 @@ public class EndTalkControllItem : CControllItem {
 
         string[] splits = str.Split('|');
 
-        int num = splits.Length;
+        int count = splits.Length;
 
-        for (int i = 0; i < num; ++i) {
-            string[] sss = splits[i].Split('@');
-            taskToLoad.Add(LanrinixResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(sss[0])));
+        for (int i = 0; i < count; ++i) {
+            string[] talkerAndText = splits[i].Split('@');
+            taskToLoad.Add(LanrinixResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(talkerAndText[0])));
         }
 
         taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
@@ -49,15 +49,15 @@ public class EndTalkControllItem : CControllItem {
 
         string[] splits = str.Split('|');
 
-        int num = splits.Length;
+        int count = splits.Length;
 
-        string[] contentNames = new string[num];
-        string[] contents = new string[num];
+        string[] contentNames = new string[count];
+        string[] contents = new string[count];
 
-        for (int i = 0; i < num; ++i) {
-            string[] sss = splits[i].Split('@');
-            contentNames[i] = sss[0];
-            contents[i] = sss[1];
+        for (int i = 0; i < count; ++i) {
+            string[] talkerAndText = splits[i].Split('@');
+            contentNames[i] = talkerAndText[0];
+            contents[i] = talkerAndText[1];
 
         }
 

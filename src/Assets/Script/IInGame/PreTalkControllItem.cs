@@ -20,12 +20,12 @@ public class PreTalkControllItem : CControllItem {
 
         string[] splits = str.Split('|');
 
-        int num = splits.Length;
+        int count = splits.Length;
 
-        for (int i = 0; i < num; ++i) {
-            string[] sss = splits[i].Split('@');
+        for (int i = 0; i < count; ++i) {
+            string[] talkerAndText = splits[i].Split('@');
 
-            taskToLoad.Add(GameMockData.GetMercenaryLoadTask(sss[0]));
+            taskToLoad.Add(GameMockData.GetMercenaryLoadTask(talkerAndText[0]));
 
         }
 
@@ -55,15 +55,15 @@ public class PreTalkControllItem : CControllItem {
 
         string[] splits = str.Split('|');
 
-        int num = splits.Length;
+        int count = splits.Length;
 
-        string[] contentNames = new string[num];
-        string[] contents = new string[num];
+        string[] contentNames = new string[count];
+        string[] contents = new string[count];
 
-        for (int i = 0; i < num; ++i) {
-            string[] sss = splits[i].Split('@');
-            contentNames[i] = sss[0];
-            contents[i] = sss[1];
+        for (int i = 0; i < count; ++i) {
+            string[] talkerAndText = splits[i].Split('@');
+            contentNames[i] = talkerAndText[0];
+            contents[i] = talkerAndText[1];
 
         }
 

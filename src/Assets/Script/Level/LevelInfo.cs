@@ -158,8 +158,8 @@ public class LevelInfo : MonoBehaviour
 
     public void changeLayer(Transform tr, string layerName)
     {
-        Component[] ccc = Helper.GetComponents(tr.gameObject, typeof(Transform));
-        foreach (Component o in ccc)
+        Component[] transforms = Helper.GetComponents(tr.gameObject, typeof(Transform));
+        foreach (Component o in transforms)
         {
             ((Transform)o).gameObject.layer = LayerMask.NameToLayer(layerName);
         }
@@ -181,8 +181,8 @@ public class LevelInfo : MonoBehaviour
             bool isFast = false;
             bool isSlow = false;
             bool isHarmAngry = false;
-            bool hasGhoest = false;
-            bool hasTransform = false;
+            bool hasGhost = false;
+            bool hasTransfer = false;
             bool hasExplosiveZombieNum = false;
             EnemyType fastType = EnemyType.NONE;
             EnemyType slowType = EnemyType.NONE;
@@ -273,12 +273,12 @@ public class LevelInfo : MonoBehaviour
                     }
                     else if (behaviourType == 18)
                     {
-                        hasGhoest = true;
+                        hasGhost = true;
                         ghostType = item.type;
                     }
                     else if (behaviourType == 21)
                     {
-                        hasTransform = true;
+                        hasTransfer = true;
                         transType = item.type;
                     }
                 }
@@ -296,12 +296,12 @@ public class LevelInfo : MonoBehaviour
                 infoType = InfoType.ZOMBIE_EXPLOSION_INFO;
                 type = EnemyType.Burster;
             }
-            else if (hasTransform)
+            else if (hasTransfer)
             {
                 infoType = InfoType.ZOMBIE_TRANSFER;
                 type = transType;
             }
-            else if (hasGhoest)
+            else if (hasGhost)
             {
                 infoType = InfoType.ZOMBIE_GHOST;
                 type = ghostType;

@@ -28,7 +28,6 @@ public class WeaponMenuItem : MonoBehaviour
 		int gunIndex = (int)gunType;
 		int curLevel = GunData.GetGunLevel(gunIndex);
 		bool isLocked = GunData.IsGunLocked(gunIndex);
-		int gunLevel = GunData.GetGunLevel(gunIndex);
 		bool isEquiped = Profile.isGunEquiped(gunIndex);
 		
 		//default

@@ -67,7 +67,6 @@ public class UnlockMercenary : MonoBehaviour {
 				{
 					isShowWord = true ;
 					
-					string str = string.Empty+ mercenaryType ;
 					SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetNameAndText(string.Empty+ mercenaryType,talkContent) ;
 					SingletonMonoBehaviour<InGameRoot>.instance.commonPanelManager.SetButtonVisible(true);
 

@@ -106,12 +106,12 @@ public class GameMockData : MonoBehaviour {
 
         mockData = new StageData();
 
-        mockData.levelStoryType = LevelEvtabexType.LEVEL_RANDOM_LINE;
+        mockData.levelEvtabexType = LevelEvtabexType.LEVEL_RANDOM_LINE;
 
         Debug.Log("isMock " + isMock);
         if (isMock) {
             StageDataManager.selectData = mockData;
-            Debug.Log("MockData!! " + mockData.levelStoryType);
+            Debug.Log("MockData!! " + mockData.levelEvtabexType);
         }
 
         RuntimeProfile.SetDMGBlood();

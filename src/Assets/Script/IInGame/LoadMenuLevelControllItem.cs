@@ -43,7 +43,7 @@ public class LoadMenuLevelControllItem : CControllItem
 			LevelEvtabexType lastType = LevelEvtabexType.LEVEL_RANDOM_LINE;
 			if( StageDataManager.selectData != null)
 			{
-				lastType = StageDataManager.selectData.levelStoryType;
+				lastType = StageDataManager.selectData.levelEvtabexType;
 				if (StageDataManager.selectData.wordItem.missionIndex.Equals("5"))
 				{
 					LanrinixProfile.IsMission5Finshed = true;
@@ -56,7 +56,7 @@ public class LoadMenuLevelControllItem : CControllItem
 				{
 					LanrinixProfile.IsMission4Finshed = true;
 				}
-				if (StageDataManager.selectData.levelStoryType == LevelEvtabexType.LEVEL_BONUS_LINE)
+				if (StageDataManager.selectData.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE)
 				{
 					LanrinixProfile.BossNumber++;
 				}

@@ -75,7 +75,7 @@ public class StageDataManager
 
             length = datas.Count;
             for (int i = 0; i < length; i++) {
-                if (datas[i].levelStoryType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
+                if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
                     datas[i].Set(GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString),
                     GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString1));
                 }
@@ -139,24 +139,24 @@ public class StageDataManager
         stage.goldReward = 2;
         if (type == LevelEvtabexType.LEVEL_BRANCH_LINE ||
             type == LevelEvtabexType.LEVEL_MAIN_LINE) {
-            stage.levelStoryType = type;
+            stage.levelEvtabexType = type;
             GameWordItem tw = GameWordManger.INSTANCE.GetItemByIndex(LanrinixProfile.currentMainStageIndex);
             stage.Set(tw);
             LanrinixProfile.currentMainStageIndex++;
         }
         else if (type == LevelEvtabexType.LEVEL_RANDOM_LINE) {//pre words
-            stage.levelStoryType = type;
+            stage.levelEvtabexType = type;
             GameWordItem temp = GameWordManger.INSTANCE.RandomPreWord();
             GameWordItem temp1 = GameWordManger.INSTANCE.GetWordDescription((LevelMode)temp.levelMode);
             stage.Set(temp1,temp);
         }
         else {//boss	
             GameWordItem play = GameWordManger.INSTANCE.GetWordDescription(LevelMode.LEVEL_BOSS);
-            stage.levelStoryType = type;
+            stage.levelEvtabexType = type;
             stage.Set(play);
             stage.bonusCreateSecond = DateTime.Now.Ticks / 10000000;
             stage.bonusCreateSecondString = "" + stage.bonusCreateSecond;
-            stage.levelStoryType = type;
+            stage.levelEvtabexType = type;
             stage.bossType = LanrinixProfile.BossAvaiType;
             var growth = BaseGameData.INSTANCE().boss;
             var bossHp = RuntimeProfile.getAutoAdd(
@@ -190,14 +190,14 @@ public class StageDataManager
         int bonus_line = 0;
         int preword_line = 0;
         for (int i = 0; i < length; i++) {
-            if (datas[i].levelStoryType == LevelEvtabexType.LEVEL_MAIN_LINE ||
-            datas[i].levelStoryType == LevelEvtabexType.LEVEL_BRANCH_LINE) {
+            if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_MAIN_LINE ||
+            datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_BRANCH_LINE) {
                 main_line++;
             }
-            else if (datas[i].levelStoryType == LevelEvtabexType.LEVEL_BONUS_LINE) {
+            else if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE) {
                 bonus_line++;
             }
-            else if (datas[i].levelStoryType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
+            else if (datas[i].levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
                 preword_line++;
             }
         }

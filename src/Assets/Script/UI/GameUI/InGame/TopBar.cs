@@ -207,7 +207,7 @@ public class TopBar : MonoBehaviour {
                 bossObject[0].SetActive(true);
                 bossObject[1].SetActive(true);
 
-                if (StageDataManager.selectData.levelStoryType == LevelEvtabexType.LEVEL_BONUS_LINE)
+                if (StageDataManager.selectData.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE)
                 {
                     bossTimeObject[0].SetActive(true);
                     bossTimeObject[1].SetActive(true);

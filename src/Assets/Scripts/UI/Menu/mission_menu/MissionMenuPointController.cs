@@ -131,7 +131,7 @@ public class MissionMenuPointController : MonoBehaviour {
 				targetIndex = i;
 			} else {
 				StageData lastSd = StageDataManager.GetStageData(targetIndex);
-				if(sd.levelStoryType < lastSd.levelStoryType) {
+				if(sd.levelEvtabexType < lastSd.levelEvtabexType) {
 					targetIndex = i;
 				}
 			}
@@ -145,7 +145,7 @@ public class MissionMenuPointController : MonoBehaviour {
 		int count = points.Length;
 		for(int i = 0; i < count; i++) {
 			StageData sd = StageDataManager.GetStageData(i);
-			if(sd != null && sd.levelStoryType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
+			if(sd != null && sd.levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE) {
 				return true;
 			}
 		}

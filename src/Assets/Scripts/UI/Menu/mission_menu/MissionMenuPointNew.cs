@@ -49,8 +49,8 @@ public class MissionMenuPointNew : MonoBehaviour {
 	public void SetStageData(StageData data) {
 		stageData = data;
 		bool isBoss = stageData.mode == LevelMode.LEVEL_BOSS || stageData.mode == LevelMode.LEVEL_CALL_BOSS;
-		bool isRandom = stageData.levelStoryType == LevelEvtabexType.LEVEL_RANDOM_LINE;
-		bool isBonus = stageData.levelStoryType == LevelEvtabexType.LEVEL_BONUS_LINE;
+		bool isRandom = stageData.levelEvtabexType == LevelEvtabexType.LEVEL_RANDOM_LINE;
+		bool isBonus = stageData.levelEvtabexType == LevelEvtabexType.LEVEL_BONUS_LINE;
 		
 		if(isBonus) {
 			circles[0].spriteName = "c_blue_b";
@@ -101,7 +101,7 @@ public class MissionMenuPointNew : MonoBehaviour {
 		text.MakePixelPerfect();
 		diff.transform.localPosition = new Vector3(text.transform.localScale.x + 2, -5, 0);
 		
-		switch(stageData.levelStoryType) {
+		switch(stageData.levelEvtabexType) {
 			case LevelEvtabexType.LEVEL_MAIN_LINE:
 				diff.text = "SS";
 				break;

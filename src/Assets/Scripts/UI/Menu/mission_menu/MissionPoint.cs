@@ -100,7 +100,7 @@ public class MissionMenuPoint : MonoBehaviour {
 		textCollider.center = new Vector3(labelTextLength / 2, 0, -1);
 		textCollider.size = new Vector3(labelTextLength, 1.2f, 0);
 		
-		switch(stageData.levelStoryType) {
+		switch(stageData.levelEvtabexType) {
 		case LevelEvtabexType.LEVEL_MAIN_LINE:
 			icon.spriteName = "icon_mission_main";
 			icon.color = mainColor;

@@ -145,11 +145,11 @@ public class LevelResourceLoader : MonoBehaviour
 			CAndroidDebuger.Log("handTexture");
 		}
 		int count = this.loadList.Count;
-		SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1 = new Transform[count];
+		SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.gunTransforms = new Transform[count];
 		for (int i = 0; i < count; i++)
 		{
 			GameObject gun = CBundleResourcesManager.CreateGunFromBundle(this.loadList[i].name, brdfTex, handTex, gunFlashTex, this.fire, gunSmokeTex, this.gunFireParticle);
-			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.obj1[i] = gun.transform;
+			SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.gunTransforms[i] = gun.transform;
 			gun.transform.parent = SingletonMonoBehaviour<InGameRoot>.instance.chooseGun.transform;
 			Helper.SetChildLayer(gun, "Gun");
 		}

@@ -18,9 +18,9 @@ public class CMissionItem : MonoBehaviour {
 	public void SetMission(StageData data)
 	{
 		sprite.color = Color.blue;
-		if(data.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE){
+		if(data.levelLineType == LevelLineType.LEVEL_MAIN_LINE){
 			sprite.color = Color.red;
-		}else if(data.levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE){
+		}else if(data.levelLineType == LevelLineType.LEVEL_BRANCH_LINE){
 			sprite.color = Color.yellow;
 		}else{
 			
@@ -36,7 +36,7 @@ public class CMissionItem : MonoBehaviour {
 		if(!isClicked){
 			//启动!'
 			isClicked = true;
-			Debug.Log("click data:" + data.levelEvtabexType);
+			Debug.Log("click data:" + data.levelLineType);
 			StageDataManager.selectData = data;
 			data = null;
 			Application.LoadLevel("game");

@@ -56,7 +56,7 @@ public class RuntimeProfile
 		experience	= 0;
 		int[]  levelInfomation = Constants.GetLevelInfomation();
 		float enemyAdd = 1;
-		if(StageDataManager.selectData.levelEvtabexType==LevelLineType.LEVEL_RANDOM_LINE){
+		if(StageDataManager.selectData.levelLineType==LevelLineType.LEVEL_RANDOM_LINE){
 			enemyAdd = 0.8f;
 		}
 

@@ -10,7 +10,7 @@ public class FirstpageMenuController : MonoBehaviour {
 		
 		HelpController.SetShown(HelpType.FPMissionAccept);
 
-		if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE || StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE) {
+		if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_MAIN_LINE || StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BRANCH_LINE) {
 			string index = StageDataManager.selectData.wordItem.missionIndex;
 			string[] items = index.Split('-');
 			int chapter = int.Parse(items[0]);

@@ -50,7 +50,7 @@ public class StageData
 
     public string missionIndexString1 = string.Empty;
 
-    public LevelLineType levelEvtabexType;
+    public LevelLineType levelLineType;
 
     public float lastTime;
 
@@ -160,14 +160,14 @@ public class StageData
     {
         this.missionIndexString = item.missionIndex;
         this.wordItem = item;
-        if (this.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
+        if (this.levelLineType == LevelLineType.LEVEL_BONUS_LINE)
         {
             this.mode = LevelMode.LEVEL_BOSS;
             this.fileIndex = "line_1";
         }
         else if (item.storyType == LevelLineType.LEVEL_MAIN_LINE || item.storyType == LevelLineType.LEVEL_BRANCH_LINE)
         {
-            this.levelEvtabexType = item.storyType;
+            this.levelLineType = item.storyType;
             string levelFile = item.missionIndex.Replace('-', '_');
             levelFile = "line_" + levelFile;
             this.fileIndex = levelFile;
@@ -202,7 +202,7 @@ public class StageData
             PlayerPrefs.SetInt(key + "mistLevel", this.mistLevel);
             PlayerPrefs.SetInt(key + "isClicked", (!this.isClicked) ? 0 : 1);
             PlayerPrefs.SetInt(key + "isInUse", (!this.isInUse) ? 0 : 1);
-            PlayerPrefs.SetInt(key + "levelEvtabexType", (int)this.levelEvtabexType);
+            PlayerPrefs.SetInt(key + "levelEvtabexType", (int)this.levelLineType);
             PlayerPrefs.SetString(key + "MissionIndex", this.missionIndexString);
             PlayerPrefs.SetString(key + "MissionIndex1", this.missionIndexString1);
             PlayerPrefs.SetString(key + "bonusCreateSecondString", this.bonusCreateSecondString);
@@ -236,7 +236,7 @@ public class StageData
         this.mistLevel = PlayerPrefs.GetInt(key + "mistLevel", 0);
         this.isClicked = (PlayerPrefs.GetInt(key + "isClicked", 0) != 0);
         this.isWhiteStage = (PlayerPrefs.GetInt(key + "isWhiteStage", 0) != 0);
-        this.levelEvtabexType = (LevelLineType)PlayerPrefs.GetInt(key + "levelEvtabexType", 0);
+        this.levelLineType = (LevelLineType)PlayerPrefs.GetInt(key + "levelEvtabexType", 0);
         this.missionIndexString = PlayerPrefs.GetString(key + "MissionIndex", "1");
         this.missionIndexString1 = PlayerPrefs.GetString(key + "MissionIndex1", "1");
         this.bonusCreateSecondString = PlayerPrefs.GetString(key + "bonusCreateSecondString", "0");
@@ -261,7 +261,7 @@ public class StageData
 
     public void Check(Action finishedAction, Action<string> updateAction)
     {
-        if (this.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE && Time.realtimeSinceStartup - this.lastTime > 1f)
+        if (this.levelLineType == LevelLineType.LEVEL_BONUS_LINE && Time.realtimeSinceStartup - this.lastTime > 1f)
         {
             this.lastTime = Time.realtimeSinceStartup;
             this.isBonusFinished = false;

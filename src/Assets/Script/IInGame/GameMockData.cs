@@ -106,12 +106,12 @@ public class GameMockData : MonoBehaviour {
 
         mockData = new StageData();
 
-        mockData.levelEvtabexType = LevelLineType.LEVEL_RANDOM_LINE;
+        mockData.levelLineType = LevelLineType.LEVEL_RANDOM_LINE;
 
         Debug.Log("isMock " + isMock);
         if (isMock) {
             StageDataManager.selectData = mockData;
-            Debug.Log("MockData!! " + mockData.levelEvtabexType);
+            Debug.Log("MockData!! " + mockData.levelLineType);
         }
 
         RuntimeProfile.SetDMGBlood();

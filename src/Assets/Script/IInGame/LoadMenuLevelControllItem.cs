@@ -43,7 +43,7 @@ public class LoadMenuLevelControllItem : CControllItem
 			LevelLineType lastType = LevelLineType.LEVEL_RANDOM_LINE;
 			if( StageDataManager.selectData != null)
 			{
-				lastType = StageDataManager.selectData.levelEvtabexType;
+				lastType = StageDataManager.selectData.levelLineType;
 				if (StageDataManager.selectData.wordItem.missionIndex.Equals("5"))
 				{
 					LanrinixProfile.IsMission5Finshed = true;
@@ -56,7 +56,7 @@ public class LoadMenuLevelControllItem : CControllItem
 				{
 					LanrinixProfile.IsMission4Finshed = true;
 				}
-				if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
+				if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE)
 				{
 					LanrinixProfile.BossNumber++;
 				}

@@ -18,7 +18,7 @@ public class BossLevel : BaseLevel
 
     public override void normalUpdate()
     {
-        if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
+        if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE)
         {
             updateOnBonusBoss();
         }
@@ -67,7 +67,7 @@ public class BossLevel : BaseLevel
             enemy.calculate();
             enemy.setScaleAndPosition();
             enemy.origanlHp = enemy.hp;
-            if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
+            if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE)
             {
                 enemy.damage = RuntimeProfile.bossDMG;
                 enemy.hp = RuntimeProfile.bossHp;
@@ -183,7 +183,7 @@ public class BossLevel : BaseLevel
                 preHp = boss.hp;
             }
 
-            if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE && Time.time - preTime > 1)
+            if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE && Time.time - preTime > 1)
             {
                 liveTime = (int)(Time.time - startTime);
                 preTime = Time.time;

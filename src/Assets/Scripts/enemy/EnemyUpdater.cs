@@ -342,7 +342,7 @@ public abstract class EnemyUpdater
 
                 if (!enemy.isBoss)
                 {
-                    if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE)
+                    if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_RANDOM_LINE)
                     {
                         //random line coin * 0.7
                         RuntimeProfile.coinReward += (int)(0.7f * (enemy.origanlHp) / 12.0f);

@@ -77,8 +77,8 @@ public class ReadyMenuController : MonoBehaviour {
 			MessageBox.INSTANCE.Show((int)MsgType.MSG_NO_WEAPON, 0, 0, 0);
 			return;
 		}
-		if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE ||
-			StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE)
+		if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_MAIN_LINE ||
+			StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BRANCH_LINE)
 		{
 			string[] missionIndexs = StageDataManager.selectData.wordItem.missionIndex.Split("-"[0]);
 			int chapterIndex = int.Parse(missionIndexs[0]);

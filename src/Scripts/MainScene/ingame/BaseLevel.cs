@@ -459,7 +459,7 @@ public abstract class BaseLevel
     public int getCurrentEnemyNum(float numberPercent)
     {
         int currentWaveEnemyMaxNum = stageData.maxEnemyNumPerWave;
-        if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE)
+        if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_RANDOM_LINE)
         {
             currentWaveEnemyMaxNum = Constants.GetLevelInfomation()[0] + 3;
         }

@@ -75,7 +75,7 @@ public class StageDataManager
 
             length = datas.Count;
             for (int i = 0; i < length; i++) {
-                if (datas[i].levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE) {
+                if (datas[i].levelLineType == LevelLineType.LEVEL_RANDOM_LINE) {
                     datas[i].Set(GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString),
                     GameWordManger.INSTANCE.getItemByName(datas[i].missionIndexString1));
                 }
@@ -139,24 +139,24 @@ public class StageDataManager
         stage.goldReward = 2;
         if (type == LevelLineType.LEVEL_BRANCH_LINE ||
             type == LevelLineType.LEVEL_MAIN_LINE) {
-            stage.levelEvtabexType = type;
+            stage.levelLineType = type;
             GameWordItem tw = GameWordManger.INSTANCE.GetItemByIndex(LanrinixProfile.currentMainStageIndex);
             stage.Set(tw);
             LanrinixProfile.currentMainStageIndex++;
         }
         else if (type == LevelLineType.LEVEL_RANDOM_LINE) {//pre words
-            stage.levelEvtabexType = type;
+            stage.levelLineType = type;
             GameWordItem preWord = GameWordManger.INSTANCE.RandomPreWord();
             GameWordItem modeDescription = GameWordManger.INSTANCE.GetWordDescription((LevelMode)preWord.levelMode);
             stage.Set(modeDescription,preWord);
         }
         else {//boss	
             GameWordItem play = GameWordManger.INSTANCE.GetWordDescription(LevelMode.LEVEL_BOSS);
-            stage.levelEvtabexType = type;
+            stage.levelLineType = type;
             stage.Set(play);
             stage.bonusCreateSecond = DateTime.Now.Ticks / 10000000;
             stage.bonusCreateSecondString = "" + stage.bonusCreateSecond;
-            stage.levelEvtabexType = type;
+            stage.levelLineType = type;
             stage.bossType = LanrinixProfile.BossAvaiType;
             var growth = BaseGameData.INSTANCE().boss;
             var bossHp = RuntimeProfile.getAutoAdd(
@@ -190,14 +190,14 @@ public class StageDataManager
         int bonus_line = 0;
         int preword_line = 0;
         for (int i = 0; i < length; i++) {
-            if (datas[i].levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE ||
-            datas[i].levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE) {
+            if (datas[i].levelLineType == LevelLineType.LEVEL_MAIN_LINE ||
+            datas[i].levelLineType == LevelLineType.LEVEL_BRANCH_LINE) {
                 main_line++;
             }
-            else if (datas[i].levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE) {
+            else if (datas[i].levelLineType == LevelLineType.LEVEL_BONUS_LINE) {
                 bonus_line++;
             }
-            else if (datas[i].levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE) {
+            else if (datas[i].levelLineType == LevelLineType.LEVEL_RANDOM_LINE) {
                 preword_line++;
             }
         }

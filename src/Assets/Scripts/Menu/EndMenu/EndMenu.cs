@@ -41,7 +41,7 @@ public class EndMenu : MonoBehaviour
 		int level = (hs+1)*100/(bc+1) + hp/2 + (50-at)/(at+1);
 		if(RuntimeProfile.missionBossKill>0)
 			level += 50;
-		if(StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE)
+		if(StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_RANDOM_LINE)
 			level -= 50;
 		
 		if(!RuntimeProfile.isMissionComplete) {
@@ -90,8 +90,8 @@ public class EndMenu : MonoBehaviour
 			tp.Add("step", "complete_1");
 			CountlyController.recordEvent("tutorial", tp);
 		}
-		if(StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE ||
-		   StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BRANCH_LINE) {
+		if(StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_MAIN_LINE ||
+		   StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BRANCH_LINE) {
 			string chapter = StageDataManager.selectData.wordItem.missionIndex.Split('-')[0];
 			int chapterNum = int.Parse(chapter);
 			if(chapterNum == 3) {
@@ -100,7 +100,7 @@ public class EndMenu : MonoBehaviour
 				CountlyController.recordEvent("tutorial", dp);
 			}
 		}
-		else if(StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE && RuntimeProfile.isMissionComplete) {
+		else if(StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE && RuntimeProfile.isMissionComplete) {
 			CountlyController.recordEvent("bonus_mission");
 		}
 		
@@ -160,7 +160,7 @@ public class EndMenu : MonoBehaviour
 		bool hasShownTip = true;
 		int[] preLevelInfo = Constants.GetLevelInfomation(title.preExp);
 		int[] curLevelInfo = Constants.GetLevelInfomation(title.targetExp);
-		if(RuntimeProfile.isMissionComplete && StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_MAIN_LINE) {
+		if(RuntimeProfile.isMissionComplete && StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_MAIN_LINE) {
 			GAController.recordEvent("mission", "mission", StageDataManager.selectData.wordItem.missionIndex, 0);
 			System.Collections.Generic.Dictionary<string, string> tp30 = new System.Collections.Generic.Dictionary<string, string>();
 			tp30.Add("misson", StageDataManager.selectData.wordItem.missionIndex);

@@ -207,7 +207,7 @@ public class TopBar : MonoBehaviour {
                 bossObject[0].SetActive(true);
                 bossObject[1].SetActive(true);
 
-                if (StageDataManager.selectData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE)
+                if (StageDataManager.selectData.levelLineType == LevelLineType.LEVEL_BONUS_LINE)
                 {
                     bossTimeObject[0].SetActive(true);
                     bossTimeObject[1].SetActive(true);

@@ -49,7 +49,7 @@ public class MissionMenuInfo : MonoBehaviour {
 	public void Refresh() {
 		StageData data = StageDataManager.selectData;
 		GameWordItem wordItem = data.wordItem;
-		switch(data.levelEvtabexType) {
+		switch(data.levelLineType) {
 		case LevelLineType.LEVEL_BONUS_LINE:
 			titleLabel.text = "bonus: SSS";
 			break;

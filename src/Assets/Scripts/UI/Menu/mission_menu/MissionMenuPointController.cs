@@ -131,7 +131,7 @@ public class MissionMenuPointController : MonoBehaviour {
 				targetIndex = i;
 			} else {
 				StageData lastSd = StageDataManager.GetStageData(targetIndex);
-				if(sd.levelEvtabexType < lastSd.levelEvtabexType) {
+				if(sd.levelLineType < lastSd.levelLineType) {
 					targetIndex = i;
 				}
 			}
@@ -145,7 +145,7 @@ public class MissionMenuPointController : MonoBehaviour {
 		int count = points.Length;
 		for(int i = 0; i < count; i++) {
 			StageData sd = StageDataManager.GetStageData(i);
-			if(sd != null && sd.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE) {
+			if(sd != null && sd.levelLineType == LevelLineType.LEVEL_RANDOM_LINE) {
 				return true;
 			}
 		}

@@ -49,8 +49,8 @@ public class MissionMenuPointNew : MonoBehaviour {
 	public void SetStageData(StageData data) {
 		stageData = data;
 		bool isBoss = stageData.mode == LevelMode.LEVEL_BOSS || stageData.mode == LevelMode.LEVEL_CALL_BOSS;
-		bool isRandom = stageData.levelEvtabexType == LevelLineType.LEVEL_RANDOM_LINE;
-		bool isBonus = stageData.levelEvtabexType == LevelLineType.LEVEL_BONUS_LINE;
+		bool isRandom = stageData.levelLineType == LevelLineType.LEVEL_RANDOM_LINE;
+		bool isBonus = stageData.levelLineType == LevelLineType.LEVEL_BONUS_LINE;
 		
 		if(isBonus) {
 			circles[0].spriteName = "c_blue_b";
@@ -101,7 +101,7 @@ public class MissionMenuPointNew : MonoBehaviour {
 		text.MakePixelPerfect();
 		diff.transform.localPosition = new Vector3(text.transform.localScale.x + 2, -5, 0);
 		
-		switch(stageData.levelEvtabexType) {
+		switch(stageData.levelLineType) {
 			case LevelLineType.LEVEL_MAIN_LINE:
 				diff.text = "SS";
 				break;

@@ -100,7 +100,7 @@ public class MissionMenuPoint : MonoBehaviour {
 		textCollider.center = new Vector3(labelTextLength / 2, 0, -1);
 		textCollider.size = new Vector3(labelTextLength, 1.2f, 0);
 		
-		switch(stageData.levelEvtabexType) {
+		switch(stageData.levelLineType) {
 		case LevelLineType.LEVEL_MAIN_LINE:
 			icon.spriteName = "icon_mission_main";
 			icon.color = mainColor;

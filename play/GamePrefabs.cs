@@ -1,5 +1,5 @@
 // The prefabs of the _game scene: the enemies (the scene's LevelResourceLoader.Enemys) and the effects the game loads by
-// path (ResourceManager: prefab/newEnemyPrefab/<name>), each with what its scripts find on it: the pool's
+// path (LanrinixResourceManager: prefab/newEnemyPrefab/<name>), each with what its scripts find on it: the pool's
 // UniqueKey, the sprite nodes "node1"/"node2" of its SeperateAnimation, the enemy's "bloodbar", "headArea" and "bodyArea",
 // and the frame sequences its code plays. An enemy's sequences are the frames of the shipped trimpic data, in the
 // order of its hit borders (BorderManager), which the code indexes by frame; the effects have no shipped art and
@@ -38,7 +38,7 @@ public static partial class Scenes
 		foreach (MercenaryType type in new[] { MercenaryType.Leila, MercenaryType.Gurney, MercenaryType.Jagota, MercenaryType.Hereiti })
 		{
 			MercenaryType t = type;
-			Resources.RegisterPrefab(ResourceManager.pathOfMercenary + "Mercenary" + (t == MercenaryType.Leila ? "Leilia" : t.ToString()), () => Companion(t));
+			Resources.RegisterPrefab(LanrinixResourceManager.pathOfMercenary + "Mercenary" + (t == MercenaryType.Leila ? "Leilia" : t.ToString()), () => Companion(t));
 		}
 	}
 
@@ -75,7 +75,7 @@ public static partial class Scenes
 	/// <summary>An effect the game loads by path (its pool key is the name in lower case), with the parts its script reads.</summary>
 	static void Effect(string name, params Type[] scripts)
 	{
-		Resources.RegisterPrefab(ResourceManager.path + name, () =>
+		Resources.RegisterPrefab(LanrinixResourceManager.path + name, () =>
 		{
 			GameObject go = Figure(name.ToLower(), scripts[0], scripts[0] == typeof(Rock) ? Frames(BorderManager.INSTANCE.rockBorder, "b") : Blank("r"));
 			for (int i = 1; i < scripts.Length; i++) go.AddComponent(scripts[i]);

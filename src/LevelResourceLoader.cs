@@ -62,7 +62,7 @@ public class LevelResourceLoader : MonoBehaviour
         if (StageDataManager.selectData.mode == LevelMode.LEVEL_CALL_BOSS)
 		{
 		}
-		ResourceManager.DoLoad();
+		LanrinixResourceManager.DoLoad();
 		this.isLoad = true;
 	}
 
@@ -163,19 +163,19 @@ public class LevelResourceLoader : MonoBehaviour
 		switch (StageDataManager.selectData.mapType)
 		{
 		case MapType.BG_Road:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceRoad);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceRoad);
 		case MapType.BG_Omega:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceOmega);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceOmega);
 		case MapType.BG_Host:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceHost);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceHost);
 		case MapType.BG_Mine:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceMine);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceMine);
 		case MapType.BG_Ruins:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceRuin);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceRuin);
 		case MapType.BG_Halo:
-			return ResourceManager.AddTask(ResourceManager.loadSpaceHalo);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadSpaceHalo);
 		case MapType.BG_Room:
-			return ResourceManager.AddTask(ResourceManager.loadRoom);
+			return LanrinixResourceManager.AddTask(LanrinixResourceManager.loadRoom);
 		default:
 			Debug.LogError("Failed " + StageDataManager.selectData.mapType);
 			return null;
@@ -186,7 +186,7 @@ public class LevelResourceLoader : MonoBehaviour
 	{
 		List<LoadTask> list = new List<LoadTask>();
 		taskToLoad.Add(this.GetSceneAdd());
-		int count = ResourceManager.taskList.Count;
+		int count = LanrinixResourceManager.taskList.Count;
 		int count2 = this.fileData.enemyTypes.Count;
 		for (int i = 0; i < count2; i++)
 		{
@@ -197,34 +197,34 @@ public class LevelResourceLoader : MonoBehaviour
 				DivisionLine divisionLine = enemyItem.behaviours[j];
 				if (divisionLine.getType() == 0)
 				{
-					ResourceManager.AddTask(ResourceManager.loadRock);
+					LanrinixResourceManager.AddTask(LanrinixResourceManager.loadRock);
 					break;
 				}
 				if (divisionLine.getType() == 21)
 				{
-					ResourceManager.AddTask(ResourceManager.loadFarAwayParticle);
-					ResourceManager.AddTask(ResourceManager.loadNearbyParticle);
+					LanrinixResourceManager.AddTask(LanrinixResourceManager.loadFarAwayParticle);
+					LanrinixResourceManager.AddTask(LanrinixResourceManager.loadNearbyParticle);
 				}
 			}
 		}
-		ResourceManager.AddTask(ResourceManager.loadBulletLine);
-		ResourceManager.AddTask(ResourceManager.loadBloodText);
-		ResourceManager.AddTask(ResourceManager.loadBulletLand);
-		ResourceManager.AddTask(ResourceManager.loadBulletAir);
-		ResourceManager.AddTask(ResourceManager.loadGrenadeLand);
-		ResourceManager.AddTask(ResourceManager.loadGrenadeAir);
-		ResourceManager.AddTask(ResourceManager.loadGrenadeLandSpecial);
-		ResourceManager.AddTask(ResourceManager.loadGrenadeAirSpecial);
-		ResourceManager.AddTask(ResourceManager.loadBlood);
-		ResourceManager.AddTask(ResourceManager.loadHeadShot);
-		ResourceManager.AddTask(ResourceManager.loadBingo);
-		ResourceManager.AddTask(ResourceManager.loadAttackBlood);
-		ResourceManager.AddTask(ResourceManager.loadAttackMarkBlood);
-		ResourceManager.AddTask(ResourceManager.loadLightEffect);
-		int count4 = ResourceManager.taskList.Count;
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBulletLine);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBloodText);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBulletLand);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBulletAir);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadGrenadeLand);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadGrenadeAir);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadGrenadeLandSpecial);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadGrenadeAirSpecial);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBlood);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadHeadShot);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadBingo);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadAttackBlood);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadAttackMarkBlood);
+		LanrinixResourceManager.AddTask(LanrinixResourceManager.loadLightEffect);
+		int count4 = LanrinixResourceManager.taskList.Count;
 		for (int k = count; k < count4; k++)
 		{
-			list.Add(ResourceManager.taskList[k]);
+			list.Add(LanrinixResourceManager.taskList[k]);
 		}
 		taskToLoad.AddRange(list);
 		switch ((MercenaryType)Profile.mercenary_current)
@@ -232,16 +232,16 @@ public class LevelResourceLoader : MonoBehaviour
 		case MercenaryType.None:
 			break;
 		case MercenaryType.Leila:
-			taskToLoad.Add(ResourceManager.AddTask(ResourceManager.loadLeilia));
+			taskToLoad.Add(LanrinixResourceManager.AddTask(LanrinixResourceManager.loadLeilia));
 			break;
 		case MercenaryType.Gurney:
-			taskToLoad.Add(ResourceManager.AddTask(ResourceManager.loadGurney));
+			taskToLoad.Add(LanrinixResourceManager.AddTask(LanrinixResourceManager.loadGurney));
 			break;
 		case MercenaryType.Hereiti:
-			taskToLoad.Add(ResourceManager.AddTask(ResourceManager.loadHereiti));
+			taskToLoad.Add(LanrinixResourceManager.AddTask(LanrinixResourceManager.loadHereiti));
 			break;
 		case MercenaryType.Jagota:
-			taskToLoad.Add(ResourceManager.AddTask(ResourceManager.loadJagota));
+			taskToLoad.Add(LanrinixResourceManager.AddTask(LanrinixResourceManager.loadJagota));
 			break;
 		}
 		return list;

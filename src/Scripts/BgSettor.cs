@@ -123,7 +123,7 @@ public class BgSettor : IgnoreTimeScale
 				mapName = "spacehalo";
 				break;
 			}
-			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(ResourceManager.allResources[mapName + "_add"]) as GameObject);
+			BgSettor.cachedSceneObject = (UnityEngine.Object.Instantiate(LanrinixResourceManager.allResources[mapName + "_add"]) as GameObject);
 		}
 		return BgSettor.cachedSceneObject;
 	}

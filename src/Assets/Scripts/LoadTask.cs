@@ -17,14 +17,14 @@ public class LoadTask
 	public LoadTask(string s)
 	{
 		this.name = s;
-		this.path = ResourceManager.currentPath;
+		this.path = LanrinixResourceManager.currentPath;
 	}
 
 	public LoadTask(string name, bool isAsset)
 	{
 		this.name = name;
 		this.isAsset = isAsset;
-		this.path = ResourceManager.currentPath;
+		this.path = LanrinixResourceManager.currentPath;
 	}
 
 	public int semaphore
@@ -48,13 +48,13 @@ public class LoadTask
 		if (!this.isAsset)
 		{
 			UnityEngine.Object asset = Resources.Load(this.path + this.name, typeof(UnityEngine.Object));
-			if (ResourceManager.allResources.ContainsKey(this.name))
+			if (LanrinixResourceManager.allResources.ContainsKey(this.name))
 			{
-				ResourceManager.allResources[this.name] = asset;
+				LanrinixResourceManager.allResources[this.name] = asset;
 			}
 			else
 			{
-				ResourceManager.allResources.Add(this.name, asset);
+				LanrinixResourceManager.allResources.Add(this.name, asset);
 			}
 		}
 		else
@@ -72,22 +72,22 @@ public class LoadTask
 			{
 				Debug.LogError("!! " + this.name);
 			}
-			if (ResourceManager.allResources.ContainsKey(this.name))
+			if (LanrinixResourceManager.allResources.ContainsKey(this.name))
 			{
-				ResourceManager.allResources[this.name] = asset;
+				LanrinixResourceManager.allResources[this.name] = asset;
 			}
 			else
 			{
-				ResourceManager.allResources.Add(this.name, asset);
+				LanrinixResourceManager.allResources.Add(this.name, asset);
 			}
 		}
 	}
 
 	public void release()
 	{
-		if (ResourceManager.allResources.ContainsKey(this.name))
+		if (LanrinixResourceManager.allResources.ContainsKey(this.name))
 		{
-			ResourceManager.allResources[this.name] = null;
+			LanrinixResourceManager.allResources[this.name] = null;
 		}
 	}
 }

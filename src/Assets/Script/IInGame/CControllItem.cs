@@ -38,7 +38,7 @@ public abstract class CControllItem
     public void RelesaeResource()
     {
         CBundleResourcesManager.INSTANCE.StartRelease(bundleToLoad);
-        ResourceManager.StartRelease(taskToLoad);
+        LanrinixResourceManager.StartRelease(taskToLoad);
     }
 
     public virtual void Do()

@@ -23,7 +23,7 @@ public class EndTalkControllItem : CControllItem {
 
         for (int i = 0; i < count; ++i) {
             string[] talkerAndText = splits[i].Split('@');
-            taskToLoad.Add(ResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(talkerAndText[0])));
+            taskToLoad.Add(LanrinixResourceManager.AddTask(GameMockData.GetMercenaryLoadTask(talkerAndText[0])));
         }
 
         taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
@@ -33,7 +33,7 @@ public class EndTalkControllItem : CControllItem {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
 
-        ResourceManager.DoLoad();
+        LanrinixResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

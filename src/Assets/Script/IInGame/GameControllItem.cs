@@ -23,7 +23,7 @@ public class GameControllItem : CControllItem {
         BorderManager.INSTANCE.Check();
 
 
-        ResourceManager.DoLoad();
+        LanrinixResourceManager.DoLoad();
 
         CBundleResourcesManager.INSTANCE.StartLoad();
 
@@ -74,16 +74,16 @@ public class GameControllItem : CControllItem {
 
         switch ((MercenaryType)Profile.mercenary_current) {
             case MercenaryType.Gurney:
-                obj = Object.Instantiate(ResourceManager.allResources["MercenaryGurney"]) as GameObject;
+                obj = Object.Instantiate(LanrinixResourceManager.allResources["MercenaryGurney"]) as GameObject;
                 break;
             case MercenaryType.Leila:
-                obj = Object.Instantiate(ResourceManager.allResources["MercenaryLeilia"]) as GameObject;
+                obj = Object.Instantiate(LanrinixResourceManager.allResources["MercenaryLeilia"]) as GameObject;
                 break;
             case MercenaryType.Hereiti:
-                obj = Object.Instantiate(ResourceManager.allResources["MercenaryHereiti"]) as GameObject;
+                obj = Object.Instantiate(LanrinixResourceManager.allResources["MercenaryHereiti"]) as GameObject;
                 break;
             case MercenaryType.Jagota:
-                obj = Object.Instantiate(ResourceManager.allResources["MercenaryJagota"]) as GameObject;
+                obj = Object.Instantiate(LanrinixResourceManager.allResources["MercenaryJagota"]) as GameObject;
                 break;
             case MercenaryType.None:
                 break;

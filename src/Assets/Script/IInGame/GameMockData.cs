@@ -52,7 +52,7 @@ public class GameMockData : MonoBehaviour {
 
         isGameResourcesLoaded = false;
 
-        ResourceManager.init();
+        LanrinixResourceManager.init();
         currentIndex = -1;
         StageDataManager.OnApplicationLoaded();
 
@@ -239,11 +239,11 @@ public class GameMockData : MonoBehaviour {
     public static LoadTask GetMercenaryLoadTask(MercenaryType type) {
         switch (type) {
             case MercenaryType.Hereiti:
-                return ResourceManager.loadTalkHereiti;
+                return LanrinixResourceManager.loadTalkHereiti;
             case MercenaryType.Gurney:
-                return ResourceManager.loadTalkGurney;
+                return LanrinixResourceManager.loadTalkGurney;
             case MercenaryType.Leila:
-                return ResourceManager.loadTalkLeila;
+                return LanrinixResourceManager.loadTalkLeila;
             default:
                 return null;
 
@@ -253,27 +253,27 @@ public class GameMockData : MonoBehaviour {
     public static LoadTask GetMercenaryLoadTask(string name) {
         switch (name) {
             case "Leila":
-                return ResourceManager.loadTalkLeila;
+                return LanrinixResourceManager.loadTalkLeila;
             case "Ynali":
-                return ResourceManager.loadTalkYnali;
+                return LanrinixResourceManager.loadTalkYnali;
             case "Theodore":
-                return ResourceManager.loadTalkTheodore;
+                return LanrinixResourceManager.loadTalkTheodore;
             case "Quine":
-                return ResourceManager.loadTalkQuine;
+                return LanrinixResourceManager.loadTalkQuine;
             case "Gurney":
-                return ResourceManager.loadTalkGurney;
+                return LanrinixResourceManager.loadTalkGurney;
             case "Hanegan":
-                return ResourceManager.loadTalkHanegan;
+                return LanrinixResourceManager.loadTalkHanegan;
             case "Asathra":
-                return ResourceManager.loadTalkAsathra;
+                return LanrinixResourceManager.loadTalkAsathra;
             case "Jagota":
-                return ResourceManager.loadTalkJagota;
+                return LanrinixResourceManager.loadTalkJagota;
             case "Hereiti":
-                return ResourceManager.loadTalkHereiti;
+                return LanrinixResourceManager.loadTalkHereiti;
             case "Meredith":
-                return ResourceManager.loadTalkMeredith;
+                return LanrinixResourceManager.loadTalkMeredith;
             case "Meredith1":
-                return ResourceManager.loadTalkMeredith1;
+                return LanrinixResourceManager.loadTalkMeredith1;
             default:
                 return null;
 

@@ -75,7 +75,7 @@ public class LoadMenuLevelControllItem : CControllItem
         GameInstance.INSTANCE = null;
         StageDataManager.selectData = null;
         BgSettor.cachedSceneObject = null;
-        ResourceManager.DoReleaseAll();
+        LanrinixResourceManager.DoReleaseAll();
         CBundleResourcesManager.INSTANCE.DoReleaseAll();
 
         GameObject.DestroyImmediate(AudioManager.INSTANCE.gameObject);

@@ -32,13 +32,13 @@ public class PreTalkControllItem : CControllItem {
         taskToLoad.Add(InGameRoot.instance.levelResourceLoader.GetSceneAdd());
 
 
-        ResourceManager.AddTask(taskToLoad);
+        LanrinixResourceManager.AddTask(taskToLoad);
     }
 
     public override IEnumerator LoadResource() {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
-        ResourceManager.DoLoad();
+        LanrinixResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

@@ -24,7 +24,7 @@ public class UnLockMercenaryControllItem : CControllItem {
         CBundleResourcesManager.INSTANCE.StartLoad();
 
 
-        ResourceManager.DoLoad();
+        LanrinixResourceManager.DoLoad();
         isResourceLoad = true;
         yield return null;
     }

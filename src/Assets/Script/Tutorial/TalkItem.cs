@@ -54,7 +54,7 @@ public class TalkItem : MonoBehaviour {
     public void Begin(System.Action onEnterEnd)
     {
         sprite = sprteObj.AddComponent<UISprite>();
-        sprite.atlas = (ResourceManager.allResources[talker] as GameObject).GetComponent<UIAtlas>();
+        sprite.atlas = (LanrinixResourceManager.allResources[talker] as GameObject).GetComponent<UIAtlas>();
         sprite.spriteName = talker;
         TalkManager.INSTANCE.panel.AddWidget(sprite);
         var talkerName = talker.ToLower();

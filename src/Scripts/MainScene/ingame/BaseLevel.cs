@@ -725,7 +725,7 @@ public abstract class BaseLevel
 
                 UnityEngine.Object.Destroy(poolNodeGo);
 
-                ResourceManager.DoReleaseAll();
+                LanrinixResourceManager.DoReleaseAll();
                 SingletonMonoBehaviour<InGameRoot>.instance.levelManager.gameObject.SetActive(false);
                 SingletonMonoBehaviour<InGameRoot>.instance.inGameUI.gameObject.SetActive(false);
                 SingletonMonoBehaviour<InGameRoot>.instance.levelManager.DoPause();

@@ -47,7 +47,7 @@ public class LevelManager : MonoBehaviour
 		}
 		for (int i = 0; i < resList.Count; i++)
 		{
-			Pool.INSTANCE.prefabs.Add(ResourceManager.allResources[resList[i].name] as GameObject);
+			Pool.INSTANCE.prefabs.Add(LanrinixResourceManager.allResources[resList[i].name] as GameObject);
 		}
 		Pool.INSTANCE.SetUp();
 		InGameRoot.instance.chooseGun.SetUp();

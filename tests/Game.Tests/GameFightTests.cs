@@ -431,7 +431,7 @@ public class GameFightTests
 	/// crosshair moves by the given amount, and lifts; the view follows over a few frames.</summary>
 	static void Drag(Vector3 by)
 	{
-		Vector2 to = Mission.Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
+		Vector2 to = Mission.DragTo(by);
 		Hud.OnBgPressLeft();
 		Input.QueueTouches(Finger(TouchPhase.Began, Mission.Left));
 		Input.QueueTouches(Finger(TouchPhase.Moved, to));

@@ -81,7 +81,7 @@ static class Mission
 				alive.Sort((a, b) => a.leftBottomPoint.z.CompareTo(b.leftBottomPoint.z));
 				Vector3 by = HeadOf(alive[0]) - Game.aim.transform.position;
 				if (by.magnitude < 10) return null;
-				to = Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f);
+				to = DragTo(by);
 			}
 			step = (step + 1) % 8;
 			return step > 3 ? (Touch?)null : new Touch { fingerId = 1, position = step == 1 ? Left : to, phase = step == 1 ? TouchPhase.Began : step == 2 ? TouchPhase.Moved : TouchPhase.Ended };
@@ -129,5 +129,9 @@ static class Mission
 	}
 
 	public static readonly Vector2 Left = new Vector2(200, 300);
+
+	/// <summary>Where a finger put down at Left moves to so that the view's drag (GameTouchManager.handleDrag) moves the
+	/// crosshair by the given amount.</summary>
+	public static Vector2 DragTo(Vector3 by) { return Left + new Vector2(by.x, by.y) / (0.2f + Profile.moveSensitivity * 0.5f); }
 	static Touch Finger(TouchPhase phase) { return new Touch { fingerId = 2, position = new Vector2(Screen.width * 3 / 4, Screen.height / 2), phase = phase }; }
 }
